@@ -1,0 +1,127 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.IO;
+using System.Net.Http;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using Main;
+namespace Restaurant
+{
+    partial class OrderPrint
+    {
+        /// <summary>
+        /// Builds the modified-bill ticket. When ShowFlag is false it prints the ticket; when true
+        /// it hands back the ticket text instead. Any exception returns false.
+        /// </summary>
+        private bool OrderFormat1Bill(string posName, string OrderNo, String dt, String time, String uid, ArrayList itemcode, ArrayList itemname, ArrayList itemRate, ArrayList itemqty, bool ShowFlag, string Steward, string postype, string tbl, string OrderFlag, string orderRemark, ArrayList itemremark)
+        {
+            try
+            {
+                string tvpper = "";
+                MemoryStream ms = new MemoryStream();
+                using (BinaryWriter writer = new BinaryWriter(ms))
+                {
+                    writer.Write((char)(27));
+                    writer.Write('@');
+                    //set 1/8" gap
+                    writer.Write((char)(27));
+                    writer.Write('3');
+                    writer.Write((byte)0x18);
+
+                    tvpper += Convert.ToChar(27) + Convert.ToChar(64);
+
+                    tvpper += Convert.ToChar(27) + Convert.ToChar(97)
+                        + Convert.ToChar(1);
+                   
+                    tvpper += "*************Bill Modify**************" + "\n";
+                    // ESC ! 16 selects double-height text for the outlet and table lines.
+                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Outlet : " + posName + "\n";
+                    // Table and server lines appear only when postype is "0".
+                    if (postype == "0")
+                        tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Table : " + tbl +  "\n";
+                    // ESC ! 8 switches to emphasized text for the rest of the ticket.
+                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "Bill No           Date          Time     " + "\n";
+                    // Column widths 19 + 14 + 9 make 42, the width of the dashed rules.
+                    tvpper += OrderNo.PadRight(19) + dt.PadRight(14) + time.PadRight(9) + "\n";
+                    
+                        if (postype == "0")
+                            tvpper += "Cashier  : " + uid.PadRight(12) + "Server : " + Steward.PadRight(10) + "\n";
+                        else
+                            tvpper += "Cashier  : " + uid.PadRight(12) + "" + "\n";
+                        if (orderRemark != "") tvpper += "Remark  : " + orderRemark + "" + "\n";
+                    
+
+                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "------------------------------------------" + "\n";
+                    tvpper += "Item Name                              Qty" + "\n";
+                    tvpper += "------------------------------------------" + "\n";
+                    // itemqty and itemremark are read by the same index as itemname. If either is
+                    // shorter, the exception makes the method return false.
+                    for (int i = 0; i <= itemname.Count - 1; i++)
+                    {
+                        // 36 + 5 gives 41 columns. Names longer than 36 characters are not cut and
+                        // push the quantity right.
+                        tvpper += itemname[i].ToString().PadRight(36) + itemqty[i].ToString().PadLeft(5) + "\n";
+                        if (itemremark[i].ToString() != "")
+                            tvpper += "   ##" + itemremark[i].ToString().PadRight(37) + "\n";
+                    }
+                    tvpper += "------------------------------------------" + "\n";
+                    
+                    // Feeds blank lines so the last printed line clears the cutter before the cut.
+                    tvpper += "\n";
+                    tvpper += "\n";
+                    tvpper += "\n";
+                    tvpper += "\n";
+
+                    tvpper += Convert.ToChar(27) + "i";
+
+                    writer.Write(tvpper);
+                    //---- Cut ----
+                    writer.Write((byte)(66));
+                    writer.Write((byte)(3));
+
+                    writer.Flush();
+                }
+                if (ShowFlag == false)
+                {
+                    SqlDataAdapter da = new SqlDataAdapter("select * from POS_Printer where Flag='O' and MachineName=@MachineName", global.conn);
+                    // A null machine name becomes DBNull, which matches no rows, so nothing
+                    // prints.
+                    da.SelectCommand.Parameters.AddWithValue("@MachineName", (object)global.objmain.Get_MachineName() ?? DBNull.Value);
+                    DataSet ds = new DataSet();
+                    da.Fill(ds);
+                    foreach (DataRow dr in ds.Tables[0].Rows)
+                    {
+                        // The same bytes go to every matching printer. ToArray still works after
+                        // the writer has closed the stream.
+                        Print(dr["Printer"].ToString(), ms.ToArray());
+                    }
+
+                }
+                else
+                {
+                    global.objmain.Set_ReturnValue(tvpper);
+                }
+                return true;
+            }
+            catch
+            { return false; }
+        }
+
+        private class KitchenPrintRow
+{
+    public string Type { get; set; }
+    public string Text { get; set; }
+    public string Qty { get; set; } 
+    public Font Font { get; set; }
+}
+        int taxcount = 0;
+        
+
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Restaurant
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            try
+            {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                 
+                using (SplashForm p = new SplashForm())
+                {
+                    p.Show();
+                    // Paints the splash now, because no message loop is running yet.
+                    p.Refresh();
+
+                    int i = 0;
+                    // Steps 0, 20, …, 100 give six updates, about 1.8 seconds of splash.
+                    while (i <= 100)
+                    {
+                        Thread.Sleep(300);
+                        p.UpdateProgress(i, "Loading... " + i + "%");
+                        i = i + 20;
+                    }
+
+                    p.Close();
+                }
+                MainClass f = new MainClass();
+                Application.Run(new frmWelcome());
+            }
+            catch (Exception f)
+            { }
+        }
+    }
+}
