@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Net.Http.Headers;
 using System.Collections;
 using System.Drawing.Imaging;
-using Restaurant.Properties;
 using System.Net.Http;
 namespace Restaurant
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Web;
 using System.Collections;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 using System.Drawing.Printing;
 namespace Restaurant

@@ -9,8 +9,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using iTextSharp.text.pdf;
-using iTextSharp.text;
 
 namespace Restaurant
 {

@@ -381,10 +381,10 @@ namespace Restaurant {
                 // messages list throws here, so the call returns false and writes no log row.
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -500,10 +500,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -604,10 +604,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -728,10 +728,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -851,10 +851,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -978,10 +978,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }
@@ -1097,10 +1097,10 @@ namespace Restaurant {
 
                 response txtDeserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(temp);
 
-                List<Message> msg = txtDeserialized.messages;
+                List<Model.Message> msg = txtDeserialized.messages;
                 string msgstatus = "";
 
-                foreach (Message message in msg)
+                foreach (Model.Message message in msg)
                 {
                     msgstatus = message.message_status;
                 }

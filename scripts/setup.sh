@@ -1,0 +1,42 @@
+#!/usr/bin/env bash
+# Sourced by test.sh and start.sh: installs the Debian packages that are missing, starts
+# PostgreSQL on 127.0.0.1:5433 (and Xvfb where there is no display), builds the winspool
+# stand-in, and offers make_db to build a database from db/.
+set -e
+ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
+PGPORT=5433
+PGDIR=/var/tmp/restaurant-pg
+export MONO_IOMAP=all
+
+need=""
+for p in mono-devel libgdiplus xvfb xauth postgresql gcc fonts-dejavu-core cups printer-driver-cups-pdf poppler-utils; do
+  dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+done
+if [ -n "$need" ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+
+PGBIN=$(ls -d /usr/lib/postgresql/*/bin | tail -1)
+if ! "$PGBIN/pg_isready" -q -h 127.0.0.1 -p $PGPORT; then
+  if [ ! -f $PGDIR/PG_VERSION ]; then
+    mkdir -p $PGDIR && chown postgres $PGDIR
+    su postgres -c "$PGBIN/initdb -D $PGDIR -A trust" >/dev/null
+  fi
+  su postgres -c "$PGBIN/pg_ctl -D $PGDIR -o '-p $PGPORT -k /tmp -c listen_addresses=127.0.0.1' -l $PGDIR/log -w start" >/dev/null
+fi
+psql -q -h 127.0.0.1 -p $PGPORT -U postgres -tc "select 1 from pg_roles where rolname='pos'" | grep -q 1 ||
+  psql -q -h 127.0.0.1 -p $PGPORT -U postgres -c "create role pos login superuser password 'pos'"
+
+# make_db NAME: the database NAME from the stand-in's compatibility SQL, db/schema.sql and db/sample.sql.
+make_db() {
+  psql -q -h 127.0.0.1 -p $PGPORT -U postgres -c "drop database if exists $1 with (force)" -c "create database $1 owner pos"
+  psql -q -h 127.0.0.1 -p $PGPORT -U pos -d "$1" -v ON_ERROR_STOP=1 \
+    -f "$ROOT/stubs/SqlClient/compat.sql" -f "$ROOT/db/schema.sql" -f "$ROOT/db/sample.sql" >/dev/null
+}
+
+if [ -z "$DISPLAY" ]; then
+  export DISPLAY=:99
+  pgrep -f "Xvfb :99" >/dev/null || (Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &)
+  sleep 1
+fi
