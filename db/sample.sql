@@ -10,3 +10,22 @@ INSERT INTO pos_pos_mst (id, pos_desc, property_id, pos_typ, header, footer, bil
   (2, 'Bar', 1, 0, 'Sample Bar', 'Visit again', 1, 1);
 INSERT INTO pos_orderbill (posid, grpid, ord, reset_daily) VALUES (1, 0, 'B00001', true), (2, 0, 'B00001', true);
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('BILLPRN', 'B', 0, 'POS1', 1), ('BILLPRN', 'B', 0, 'POS1', 2);
+
+-- issue 3
+
+-- issue 4
+
+-- issue 5
+
+-- issue 6
+
+-- issue 7
+
+-- issue 8
+
+-- issue 9
+
+-- issue 10
+
+-- issue 11
+
