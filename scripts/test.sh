@@ -3,6 +3,7 @@
 # "N passed, N failed".
 source "$(dirname "$0")/setup.sh"
 make_db restaurant_template
+make_queues restaurant_template
 cd "$ROOT"
 dotnet build tests/Restaurant.Tests -nologo -v q -clp:ErrorsOnly
 RUNNER=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472)
