@@ -737,7 +737,7 @@ namespace Restaurant {
                 }
 
                 SqlCommand cmd1 = new SqlCommand();
-                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Cancel '+@BillNo,@DT,'P',@Status,@Num)";
+                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Reprint '+@BillNo,@DT,'P',@Status,@Num)";
                 cmd1.Parameters.Add(Prm("@BillNo", billno));
                 cmd1.Parameters.Add(Prm("@DT", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm")));
                 cmd1.Parameters.Add(Prm("@Status", msgstatus));
@@ -754,7 +754,6 @@ namespace Restaurant {
         }
         /// <summary>
         /// Sends the "undo_settlement" template, whose values are also matched by parameter_name.
-        /// Its log row goes to RERP_WHATSAPPSMS_LOG, not POS_WHATSAPPSMS_LOG.
         /// </summary>
         public static bool sendWhatsappUndoSettlement(string txtphone, string branchname, string billno,string amount,string userid,string otp)
         {
@@ -860,7 +859,7 @@ namespace Restaurant {
                 }
 
                 SqlCommand cmd1 = new SqlCommand();
-                cmd1.CommandText = "Insert into RERP_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Cancel '+@BillNo,@DT,'P',@Status,@Num)";
+                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Undo_Settlement '+@BillNo,@DT,'P',@Status,@Num)";
                 cmd1.Parameters.Add(Prm("@BillNo", billno));
                 cmd1.Parameters.Add(Prm("@DT", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm")));
                 cmd1.Parameters.Add(Prm("@Status", msgstatus));
@@ -987,7 +986,7 @@ namespace Restaurant {
                 }
 
                 SqlCommand cmd1 = new SqlCommand();
-                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Cancel '+@BillNo,@DT,'P',@Status,@Num)";
+                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Modify '+@BillNo,@DT,'P',@Status,@Num)";
                 cmd1.Parameters.Add(Prm("@BillNo", billno));
                 cmd1.Parameters.Add(Prm("@DT", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm")));
                 cmd1.Parameters.Add(Prm("@Status", msgstatus));
@@ -1106,7 +1105,7 @@ namespace Restaurant {
                 }
 
                 SqlCommand cmd1 = new SqlCommand();
-                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Cancel '+@BillNo,@DT,'P',@Status,@Num)";
+                cmd1.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('W','Bill_Modify '+@BillNo,@DT,'P',@Status,@Num)";
                 cmd1.Parameters.Add(Prm("@BillNo", billno));
                 cmd1.Parameters.Add(Prm("@DT", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm")));
                 cmd1.Parameters.Add(Prm("@Status", msgstatus));
@@ -1435,7 +1434,7 @@ namespace Restaurant {
                 if (dr["OP_BAL"].ToString() != "" && dr["OP_Rate"].ToString() != "")
                     recamt = recamt + Convert.ToDouble(dr["OP_BAL"]) * Convert.ToDouble(dr["OP_Rate"]);
             }
-            DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Dt<=@Dt and TRN_TYPE in('GR','SP')", "trn", Prm("@Dt", dt.ToString("yyyy/MM/dd")));
+            DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Code=@Code and S_Code=@Store and Dt<=@Dt and TRN_TYPE in('GR','SP')", "trn", Prm("@Code", itemcode), Prm("@Store", store), Prm("@Dt", dt.ToString("yyyy/MM/dd")));
             foreach (DataRow dr in ds1.Tables[0].Rows)
             {
                 if (dr["qty"].ToString() != "")
@@ -1444,8 +1443,8 @@ namespace Restaurant {
                     recamt = recamt + Convert.ToDouble(dr["amt"]);
             }
             double qoh = 0, amt = 0;
-            DataSet ds3 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Dt<=@Dt and TRN_TYPE not in('GR','SP')", "trn", Prm("@Dt", dt.ToString("yyyy/MM/dd")));
-            foreach (DataRow dr in ds1.Tables[0].Rows)
+            DataSet ds3 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Code=@Code and S_Code=@Store and Dt<=@Dt and TRN_TYPE not in('GR','SP')", "trn", Prm("@Code", itemcode), Prm("@Store", store), Prm("@Dt", dt.ToString("yyyy/MM/dd")));
+            foreach (DataRow dr in ds3.Tables[0].Rows)
             {
                 if (dr["qty"].ToString() != "")
                     qoh = opbal + Convert.ToDouble(dr["qty"]);
@@ -1607,7 +1606,7 @@ namespace Restaurant {
                                         c5.Top = Convert.ToInt32(temp);
                                         if (c5 is DataGridView)
                                         {
-                                            DataGridView dg = (DataGridView)c4;
+                                            DataGridView dg = (DataGridView)c5;
                                             for (int i = 0; i <= dg.Columns.Count - 1; i++)
                                             {
                                                 rat = Convert.ToInt32(Convert.ToDouble(dg.Columns[i].Width) * Convert.ToDouble(frm.Width) / startingWidth);
@@ -1630,7 +1629,7 @@ namespace Restaurant {
                                         c5.Top = Convert.ToInt32(temp);
                                         if (c5 is DataGridView)
                                         {
-                                            DataGridView dg = (DataGridView)c4;
+                                            DataGridView dg = (DataGridView)c5;
                                             for (int i = 0; i <= dg.Columns.Count - 1; i++)
                                             {
                                                 rat = Convert.ToInt32(Convert.ToDouble(dg.Columns[i].Width) * Convert.ToDouble(frm.Width) / startingWidth);
@@ -2605,8 +2604,8 @@ namespace Restaurant {
             }
         }
         /// <summary>
-        /// The first position argument goes to DrawRectangle's x and the second to its y. Drawing
-        /// through CreateGraphics is wiped by the panel's next repaint.
+        /// Draws at x posleft, y postop. Drawing through CreateGraphics is wiped by the panel's next
+        /// repaint.
         /// </summary>
         public static void drawrectanglePanel(Panel pnl, int postop, int posleft, int width, int height)
         {
@@ -2614,7 +2613,7 @@ namespace Restaurant {
 
             Pen SelectPen = new Pen(Color.Red, 2);
 
-            g.DrawRectangle(SelectPen, postop, posleft, width, height);
+            g.DrawRectangle(SelectPen, posleft, postop, width, height);
         }
 
         /// <summary>
@@ -3891,7 +3890,7 @@ namespace Restaurant {
                 string MyString = (Convert.ToInt32(strrefno.Substring(startpos))).ToString();
                 if (zero.Length > MyString.Length)
                 {
-                    MyString = MyString.PadLeft(zero.Length - MyString.Length, '0');
+                    MyString = MyString.PadLeft(zero.Length - 1, '0');
                 }
 
                 prefix = prefix + MyString;
