@@ -12,14 +12,15 @@ cd "$ROOT"
 dotnet build tests/Restaurant.Tests -nologo -v q -clp:ErrorsOnly
 sed -i "s/Initial Catalog=[a-z0-9_]*;/Initial Catalog=$DB;/" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll.config
 RUNNER=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472)
-rm -f /tmp/restaurant-tests.xml
+rm -f /tmp/$DB.xml
 set +e
-timeout -k 10 1200 mono "$RUNNER/xunit.console.exe" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll -noshadow -parallel none -xml /tmp/restaurant-tests.xml "$@"
+timeout -k 10 1200 mono "$RUNNER/xunit.console.exe" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll -noshadow -parallel none -xml /tmp/$DB.xml "$@"
 rc=$?
 set -e
-python3 - <<'PY'
+python3 - /tmp/$DB.xml <<'PY'
 import xml.etree.ElementTree as ET
-a = ET.parse("/tmp/restaurant-tests.xml").getroot().find("assembly")
+import sys
+a = ET.parse(sys.argv[1]).getroot().find("assembly")
 print("%s passed, %s failed" % (a.get("passed"), int(a.get("failed")) + int(a.get("errors"))))
 PY
 exit $rc
