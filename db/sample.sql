@@ -16,6 +16,48 @@ INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES 
 -- issue 4
 
 -- issue 5
+-- KOT printing: GST 5 % (CGST + SGST on the amount less discount), two kitchens with a printer
+-- each for POS1, items of both, the table group 'Garden' with its printers (formats 2 and 3), an
+-- order-copy printer, and orders of today (live) and of an earlier date (_HIS, a day after the
+-- 12th) with variants and remarks. The Bar prints its kitchen tickets with format 15.
+INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (51, 'CG51', 'CGST 2.5%', '0', 51), (52, 'SG51', 'SGST 2.5%', '1', 52);
+INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (51, 'GST 5%', 'P');
+INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno) VALUES
+  (51, 1, 'CG51', 51, 'P', 2.5, 'Disc', ''), (51, 2, 'SG51', 52, 'P', 2.5, 'Disc', '');
+INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (51, 'K51', 'MAIN KITCHEN'), (52, 'K52', 'TANDOOR');
+INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, item_rate, taxid) VALUES
+  (501, 'I501', 'Paneer Butter Masala', 51, 220, 51), (502, 'I502', 'Dal Makhani', 51, 180, 51),
+  (503, 'I503', 'Butter Naan', 52, 40, 51), (504, 'I504', 'Tandoori Roti', 52, 25, 51);
+INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (51, 'Extra Cheese', 30, 501), (52, 'Less Spicy', 0, 501);
+INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code, tbl) VALUES
+  ('KITCHEN51', 'K', 51, 'POS1', 1, NULL), ('KITCHEN52', 'K', 52, 'POS1', 1, NULL),
+  ('GARDEN51', 'T', 51, 'POS1', 1, 'Garden'), ('GARDEN52', 'T', 52, 'POS1', 1, 'Garden'), ('ORDERPRN', 'O', 0, 'POS1', 1, NULL);
+INSERT INTO pos_online_mst (id, description, flag) VALUES (51, 'Garden', 'TG');
+INSERT INTO pos_table_mst (table_no, posid, table_group) VALUES ('K51', 1, 51), ('K52', 1, 51);
+UPDATE pos_pos_mst SET order_format = 15 WHERE id = 2;
+INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, remark) VALUES
+  (CURRENT_DATE, 1, 1, 'K50001', 'K51', 'RAVI', 3, 'ADMIN', '12:30:00', 'Birthday table'),
+  (CURRENT_DATE, 1, 1, 'K50002', 'K52', 'RAVI', 2, 'ADMIN', '12:45:00', ''),
+  (CURRENT_DATE, 1, 2, 'K50003', 'B51', 'RAVI', 2, 'ADMIN', '13:00:00', 'Serve together');
+INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_disc, taxid, item_remark) VALUES
+  (CURRENT_DATE, 1, 1, 'K50001', 1, 503, 'I503', 'Butter Naan', 4, 40, 0, 51, ''),
+  (CURRENT_DATE, 1, 1, 'K50001', 2, 501, 'I501', 'Paneer Butter Masala', 2, 220, 10, 51, 'No onion'),
+  (CURRENT_DATE, 1, 1, 'K50001', 3, 502, 'I502', 'Dal Makhani', 1, 180, 0, 51, ''),
+  (CURRENT_DATE, 1, 1, 'K50002', 1, 501, 'I501', 'Paneer Butter Masala', 1, 220, 0, 51, ''),
+  (CURRENT_DATE, 1, 1, 'K50002', 2, 504, 'I504', 'Tandoori Roti', 3, 25, 0, 51, ''),
+  (CURRENT_DATE, 1, 2, 'K50003', 1, 502, 'I502', 'Dal Makhani', 2, 180, 0, 51, 'Extra butter'),
+  (CURRENT_DATE, 1, 2, 'K50003', 2, 503, 'I503', 'Butter Naan', 2, 40, 0, 51, '');
+INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, remark, bill_no, sts)
+  SELECT (date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, p, o, t, 'RAVI', 2, 'ADMIN', '20:15:00', 'Window seat', NULL, 'O'
+  FROM (VALUES (1, 'K50011', 'K51'), (2, 'K50012', 'B51')) v(p, o, t);
+INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_disc, taxid, item_remark)
+  SELECT (date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, p, o, s, i, 'I' || i, d, q, r, 0, 51, m
+  FROM (VALUES (1, 'K50011', 1, 501, 'Paneer Butter Masala', 3, 220, 'Mild'), (1, 'K50011', 2, 504, 'Tandoori Roti', 5, 25, ''),
+               (2, 'K50012', 1, 501, 'Paneer Butter Masala', 1, 220, 'Mild'), (2, 'K50012', 2, 504, 'Tandoori Roti', 2, 25, '')) v(p, o, s, i, d, q, r, m);
+INSERT INTO pos_variant_trn (dt, property_id, posid, order_no, itemid, s_no, variant_code, variant_qty) VALUES
+  (CURRENT_DATE, 1, 1, 'K50001', 501, 2, 51, 1), (CURRENT_DATE, 1, 1, 'K50001', 501, 2, 52, 1),
+  ((date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, 1, 'K50011', 501, 1, 52, 1),
+  ((date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, 2, 'K50012', 501, 1, 51, 1);
 
 -- issue 6
 

@@ -102,6 +102,16 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Bill printing (issue 4) =====
 
 -- ===== KOT printing (issue 5) =====
+-- Read by the kitchen tickets: delivery-platform order numbers of a bill, the typed name of an
+-- open item, the table masters (table group = POS_Online_mst row with Flag 'TG'), and the
+-- snapshots an order or bill had when last modified (sn / SNO numbers them).
+CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
+CREATE TABLE IF NOT EXISTS pos_item_deviation (dt date, posid int, order_no varchar(20), itemid int, s_no int, item_desc varchar(100));
+CREATE TABLE IF NOT EXISTS pos_table_mst (table_no varchar(20), posid int, table_group int);
+CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
+CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 
 -- ===== Billing screen (issue 6) =====
 

@@ -138,9 +138,9 @@ namespace Restaurant
                                 if (str == finditemdesc(Convert.ToInt32(dr2["ItemID"]), dr1["Order_No"].ToString(), dr2["S_No"].ToString(), poscode))
                                 {
                                     // The first row of an item stores its quantity as a string and
-                                    // later rows replace it with an int. Convert handles both, but
+                                    // later rows replace it with a double. Convert handles both, but
                                     // every reader must go through Convert.
-                                    itemqty[i] = Convert.ToInt32(itemqty[i]) + Convert.ToInt32(dr2["Item_Qty"].ToString());
+                                    itemqty[i] = Convert.ToDouble(itemqty[i]) + Convert.ToDouble(dr2["Item_Qty"].ToString());
                                 }
                                 i++;
                             }
@@ -595,10 +595,8 @@ namespace Restaurant
                         // flags "Z" and "S" print, and other flags are ignored.
                         SqlDataAdapter adAgg = new SqlDataAdapter("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no=@billno and DT=@dt", global.conn);
                         adAgg.SelectCommand.Parameters.AddWithValue("@billno", BillNo ?? "");
-                        // dt arrives as display text and Convert.ToDateTime parses it with the
-                        // current culture. Its day and month order must match that culture, or the
-                        // lookup uses the wrong date or throws.
-                        adAgg.SelectCommand.Parameters.AddWithValue("@dt", Convert.ToDateTime(dt).ToString("yyyy/MM/dd"));
+                        // dt arrives as dd/MM/yyyy display text and is read back in that format.
+                        adAgg.SelectCommand.Parameters.AddWithValue("@dt", DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd"));
                         DataSet ds1 = new DataSet();
                         adAgg.Fill(ds1, "tbl");
                         {
@@ -625,7 +623,8 @@ namespace Restaurant
                         print += System.Convert.ToChar(27).ToString() + "i";
 
 
-                        bwriter.Write(print);
+                        bwriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(print));
+                        bwriter.Write((byte)29); bwriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         bwriter.Write(System.Convert.ToByte(66));
                         bwriter.Write(System.Convert.ToByte(3));
 
@@ -769,9 +768,8 @@ namespace Restaurant
                         print += "------------------------------------------\n";
                         SqlDataAdapter adAgg = new SqlDataAdapter("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no=@billno and DT=@dt", global.conn);
                         adAgg.SelectCommand.Parameters.AddWithValue("@billno", BillNo ?? "");
-                        // The same culture-dependent parse of dt as in KitchenFormat1 applies
-                        // here.
-                        adAgg.SelectCommand.Parameters.AddWithValue("@dt", Convert.ToDateTime(dt).ToString("yyyy/MM/dd"));
+                        // dt is read back from dd/MM/yyyy, as in KitchenFormat1.
+                        adAgg.SelectCommand.Parameters.AddWithValue("@dt", DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd"));
                         DataSet ds1 = new DataSet();
                         adAgg.Fill(ds1, "tbl");
                         {
@@ -795,7 +793,8 @@ namespace Restaurant
                         print += System.Convert.ToChar(27).ToString() + "i";
 
 
-                        bwriter.Write(print);
+                        bwriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(print));
+                        bwriter.Write((byte)29); bwriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         bwriter.Write(System.Convert.ToByte(66));
                         bwriter.Write(System.Convert.ToByte(3));
 

@@ -104,7 +104,7 @@ namespace Restaurant
                                 else
                                 {
                                     str = str + itemqty[index].ToString().PadRight(5) + itemname[index].ToString().Substring(0, 36) + "\n";
-                                    str = str + itemname[index].ToString().Substring(37).PadRight(40) + "\n";
+                                    str = str + itemname[index].ToString().Substring(36).PadRight(40) + "\n";
                                 }
                                 if (itemremark[index].ToString() != "")
                                     str = str + "   **" + itemremark[index].ToString().PadRight(37) + "\n";
@@ -119,10 +119,9 @@ namespace Restaurant
                         }
 
                         str += "------------------------------------------\n";
-                        // Runs once per department and parses dt with the current culture. An
-                        // unparsable date throws, and the method returns false. Single quotes in
-                        // BillNo are doubled for the SQL literal.
-                        DataSet dset = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + BillNo.Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        // Runs once per department and reads dt back from dd/MM/yyyy. Single
+                        // quotes in BillNo are doubled for the SQL literal.
+                        DataSet dset = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + BillNo.Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dataRow in dset.Tables[0].Rows)
                         {
                             // Only flags Z and S add a line; other rows are skipped.
@@ -135,10 +134,10 @@ namespace Restaurant
                         for (int index = 0; index <= lineafter; ++index)
                             str += "\n";
                         str = str + Convert.ToChar(27).ToString() + "i";
-                        // BinaryWriter.Write(string) puts a length prefix ahead of the UTF-8 text.
-                        // That, with the two bytes below, is exactly what memoryStream hands to
-                        // the printer.
-                        binaryWriter.Write(str);
+                        // The text goes as code page 437 bytes, with no length prefix. That, with
+                        // the cut bytes below, is exactly what memoryStream hands to the printer.
+                        binaryWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(str));
+                        binaryWriter.Write((byte)29); binaryWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter.Write((byte)66);
                         binaryWriter.Write((byte)3);
                         binaryWriter.Flush();
@@ -251,7 +250,7 @@ namespace Restaurant
                                     str = str + itemqty[index].ToString().PadRight(5) + itemname[index].ToString().Substring(0, 36) + "\n";
                                     // The wrapped part is indented 5 spaces so it sits under the
                                     // name column.
-                                    str = str + "     " + itemname[index].ToString().Substring(37).PadRight(35) + "\n";
+                                    str = str + "     " + itemname[index].ToString().Substring(36).PadRight(35) + "\n";
                                 }
                                 if (itemremark[index].ToString() != "")
                                     str = str + "   **" + itemremark[index].ToString().PadRight(37) + "\n";
@@ -264,7 +263,7 @@ namespace Restaurant
                         }
 
                         str = str + Convert.ToChar(27).ToString() + '!' + Convert.ToChar(8).ToString() + "------------------------------------------\n";
-                        DataSet dataSet = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + BillNo.Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dataSet = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + BillNo.Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dataRow in dataSet.Tables[0].Rows)
                         {
                             if (dataRow["Flag"].ToString() == "Z")
@@ -276,7 +275,8 @@ namespace Restaurant
                         for (int index = 0; index <= lineafter; ++index)
                             str += "\n";
                         str = str + Convert.ToChar(27).ToString() + "i";
-                        binaryWriter.Write(str);
+                        binaryWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(str));
+                        binaryWriter.Write((byte)29); binaryWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter.Write((byte)66);
                         binaryWriter.Write((byte)3);
                         binaryWriter.Flush();
@@ -395,9 +395,9 @@ namespace Restaurant
                 fmt.Alignment = row.Type == "CENTER" ? StringAlignment.Center : StringAlignment.Near;
                 fmt.LineAlignment = StringAlignment.Near;
                 fmt.Trimming = StringTrimming.Word;
-                // LineLimit draws only whole lines, and the 10000 height below leaves wrapping
-                // alone to decide the height.
-                fmt.FormatFlags = StringFormatFlags.LineLimit;
+                // No LineLimit when drawing: each rectangle is the measured height, so whole
+                // lines fit, and on Mono's printer graphics LineLimit drops every line below the
+                // first few of the page.
 
                 if (row.Type == "ITEM")
                 {
@@ -598,7 +598,7 @@ namespace Restaurant
 
                         DataSet order = global.GetDataset(
                             "SELECT SOrder_No, Flag FROM POS_AGG_Order WHERE Bill_no='" + BillNo.Replace("'", "''") +
-                            "' AND DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                            "' AND DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
 
                         if (order.Tables.Count > 0)
                         {

@@ -160,9 +160,9 @@ namespace Restaurant
                         // This query runs once per department, so every department's ticket
                         // repeats the delivery-platform order numbers for this bill. A null BillNo
                         // is treated as empty, and single quotes are doubled for the SQL literal.
-                        // dt must parse under the current culture. Rows flagged Z or S are printed
-                        // and all other flags are skipped.
-                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        // dt is read back from dd/MM/yyyy. Rows flagged Z or S are printed and all
+                        // other flags are skipped.
+                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in ds99.Tables[0].Rows)
                         {
                             if (dr["Flag"].ToString() == "Z")
@@ -184,8 +184,9 @@ namespace Restaurant
 
                         // ESC i is the ESC/POS cut command that ends the ticket.
                         sb_print = sb_print + Convert.ToChar(27).ToString() + "i";
-                        writer.Write(sb_print);
+                        writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(sb_print));
 
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();
@@ -316,7 +317,7 @@ namespace Restaurant
                                     sb_print = sb_print + itemqty[x].ToString().PadRight(5) + (itemname[x].ToString().PadRight(25)) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
                                 else
                                 {
-                                    sb_print = sb_print + itemqty[x].ToString().PadLeft(5) + (itemname[x].ToString()).Substring(0, 25) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
+                                    sb_print = sb_print + itemqty[x].ToString().PadRight(5) + (itemname[x].ToString()).Substring(0, 25) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
                                     sb_print = sb_print + (itemname[x].ToString()).Substring(25).PadRight(40) + "\n";
                                 }
 
@@ -360,7 +361,7 @@ namespace Restaurant
 
                         sb_print = sb_print + ("Gross Amount:").PadRight(20) + (total).ToString("0.00").PadLeft(20) + "\n";
                         sb_print = sb_print + "------------------------------------------\n";
-                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in ds99.Tables[0].Rows)
                         {
                             if (dr["Flag"].ToString() == "Z")
@@ -377,8 +378,9 @@ namespace Restaurant
                             sb_print = sb_print + "\n";
                         }
                         sb_print = sb_print + Convert.ToChar(27).ToString() + "i";
-                        writer.Write(sb_print);
+                        writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(sb_print));
 
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();
@@ -505,7 +507,7 @@ namespace Restaurant
                                     sb_print = sb_print + itemqty[x].ToString().PadRight(5) + (itemname[x].ToString().PadRight(25)) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
                                 else
                                 {
-                                    sb_print = sb_print + itemqty[x].ToString().PadLeft(5) + (itemname[x].ToString()).Substring(0, 25) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
+                                    sb_print = sb_print + itemqty[x].ToString().PadRight(5) + (itemname[x].ToString()).Substring(0, 25) + (Convert.ToDouble(itemqty[x]) * Convert.ToDouble(itemRate[x])).ToString("0.00").PadLeft(10) + "\n";
                                     sb_print = sb_print + (itemname[x].ToString()).Substring(25).PadRight(40) + "\n";
                                 }
 
@@ -540,7 +542,7 @@ namespace Restaurant
                         }
                         sb_print = sb_print + ("Gross Amount:").PadRight(20) + (total).ToString("0.00").PadLeft(20) + "\n";
                         sb_print = sb_print + "------------------------------------------\n";
-                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet ds99 = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in ds99.Tables[0].Rows)
                         {
                             if (dr["Flag"].ToString() == "Z")
@@ -557,8 +559,9 @@ namespace Restaurant
                             sb_print = sb_print + "\n";
                         }
                         sb_print = sb_print + Convert.ToChar(27).ToString() + "i";
-                        writer.Write(sb_print);
+                        writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(sb_print));
 
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();
@@ -624,8 +627,9 @@ namespace Restaurant
                         sb_print = sb_print + "\n";
                     }
                     sb_print = sb_print + Convert.ToChar(27).ToString() + "i";
-                    writer.Write(sb_print);
+                    writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(sb_print));
 
+                    writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     writer.Write((byte)66);
                     writer.Write((byte)3);
                     writer.Flush();
@@ -647,9 +651,8 @@ namespace Restaurant
         }
 
         /// <summary>
-        /// Prints a Bill Modify ticket for each department. Every ticket lists all items in
-        /// itemname, not only that department's, with the name first, the quantity last and no
-        /// variants. A table line prints only for postype 0, not 8.
+        /// Prints a Bill Modify ticket for each department, listing that department's items with
+        /// the name first, the quantity last and no variants. A table line prints only for postype 0, not 8.
         /// </summary>
         bool KitchenFormat1BillKitchen(string posName, string OrderNo, String dt, String time, String uid, ArrayList itemcode, ArrayList itemname, ArrayList itemRate, ArrayList itemqty
                                          , bool ShowFlag, string Steward, string postype, string tbl, ArrayList itemKit, string OrderFlag, string orderRemark, ArrayList itemremark, int lineafter)
@@ -704,6 +707,7 @@ namespace Restaurant
 
                         for (int x = 0; x <= (itemname.Count - 1); x++)
                         {
+                            if (s != itemKit[x].ToString()) continue;
                             // The line is 36 characters of name plus 5 of quantity, 41 in all. A
                             // longer name is cut at 36 with the quantity right after it, unpadded,
                             // and the rest goes on one line padded to 40.
@@ -726,8 +730,9 @@ namespace Restaurant
                             sb_print = sb_print + "\n";
                         }
                         sb_print = sb_print + Convert.ToChar(27).ToString() + "i";
-                        writer.Write(sb_print);
+                        writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(sb_print));
 
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();

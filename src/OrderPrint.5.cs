@@ -98,9 +98,10 @@ namespace Restaurant
                     // follows the last text line.
                     PrintData = PrintData + Convert.ToChar(27) + "i";
 
-                    binaryWriter_.Write(PrintData);
+                    binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
-                    // Every job in this class ends with these two bytes after the cut command.
+                    // Every job in this class ends with GS V 66 3 (feed and cut) after ESC i.
+                    binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     binaryWriter_.Write((byte)0x42); // B
                     binaryWriter_.Write((byte)0x03); // ETX
                     binaryWriter_.Flush();
@@ -123,7 +124,7 @@ namespace Restaurant
                     else
                     {
                         // Preview returns the string with its control characters but without the
-                        // two trailing bytes.
+                        // trailing cut bytes.
                         @global.objmain.Set_ReturnValue(PrintData);
                     }
                 }
@@ -188,8 +189,9 @@ namespace Restaurant
 
                         PrintData = PrintData + Convert.ToChar(27) + "i";
 
-                        binaryWriter_.Write(PrintData);
+                        binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
+                        binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter_.Write((byte)0x42); // B
                         binaryWriter_.Write((byte)0x03); // ETX
                         binaryWriter_.Flush();
@@ -334,10 +336,9 @@ namespace Restaurant
 
                         PrintData = PrintData + "------------------------------------------\n";
                         // This lookup runs once per department and returns the same rows each
-                        // time. dt must parse with Convert.ToDateTime under the current culture,
-                        // or the whole call returns false. The date is sent as yyyy/MM/dd, and a
+                        // time. dt is read back from dd/MM/yyyy and sent as yyyy/MM/dd, and a
                         // null BillNo is searched as an empty bill number.
-                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in dsg.Tables[0].Rows)
                         {
                             // Rows with a Flag other than Z or S add nothing.
@@ -357,8 +358,9 @@ namespace Restaurant
 
                         PrintData = PrintData + Convert.ToChar(27) + "i";
 
-                        binaryWriter_.Write(PrintData);
+                        binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
+                        binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter_.Write((byte)0x42); // B
                         binaryWriter_.Write((byte)0x03); // ETX
                         binaryWriter_.Flush();
@@ -526,7 +528,7 @@ namespace Restaurant
                         }
 
                         PrintData = PrintData + "------------------------------------------\n";
-                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in dsg.Tables[0].Rows)
                         {
                             if (dr["Flag"].ToString() == "Z")
@@ -545,8 +547,9 @@ namespace Restaurant
 
                         PrintData = PrintData + Convert.ToChar(27) + "i";
 
-                        binaryWriter_.Write(PrintData);
+                        binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
+                        binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter_.Write((byte)0x42); // B
                         binaryWriter_.Write((byte)0x03); // ETX
                         binaryWriter_.Flush();
@@ -721,7 +724,7 @@ namespace Restaurant
                         }
 
                         PrintData = PrintData + "------------------------------------------\n";
-                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dsg = @global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + (BillNo ?? "").Replace("'", "''") + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in dsg.Tables[0].Rows)
                         {
                             if (dr["Flag"].ToString() == "Z")
@@ -740,8 +743,9 @@ namespace Restaurant
 
                         PrintData = PrintData + Convert.ToChar(27) + "i";
 
-                        binaryWriter_.Write(PrintData);
+                        binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
+                        binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         binaryWriter_.Write((byte)0x42); // B
                         binaryWriter_.Write((byte)0x03); // ETX
                         binaryWriter_.Flush();

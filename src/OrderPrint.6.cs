@@ -126,10 +126,9 @@ namespace Restaurant
                         }
                         textToPrint += "-------------------------------\n";
                         // This runs once per department, so every ticket of the bill repeats the
-                        // partner order numbers. dt is parsed with the current culture and
-                        // reformatted as yyyy/MM/dd; a dt that does not parse throws. Only rows
-                        // flagged Z or S are printed.
-                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        // partner order numbers. dt is read back from dd/MM/yyyy and reformatted
+                        // as yyyy/MM/dd. Only rows flagged Z or S are printed.
+                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow drcommon in dscommon.Tables[0].Rows)
                         {
                             if (drcommon["Flag"].ToString() == "Z")
@@ -147,10 +146,9 @@ namespace Restaurant
                         }
                         // ESC i cuts the paper after the trailing feeds.
                         textToPrint += Convert.ToChar(27) + "i";
-                        // BinaryWriter.Write(string) puts a length prefix before the UTF-8 bytes,
-                        // and both reach the printer. Characters beyond ASCII take more than one
-                        // byte each.
-                        BinWriter.Write(textToPrint);
+                        // The text reaches the printer as code page 437 bytes, one per character,
+                        // with no length prefix.
+                        BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
                     }
                     if (!ShowFlag)
                     {
@@ -265,7 +263,7 @@ namespace Restaurant
                             }
                         }
                         textToPrint += "-------------------------------\n";
-                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow drcommon in dscommon.Tables[0].Rows)
                         {
                             if (drcommon["Flag"].ToString() == "Z")
@@ -282,7 +280,7 @@ namespace Restaurant
                             textToPrint += "\n";
                         }
                         textToPrint += Convert.ToChar(27) + "i";
-                        BinWriter.Write(textToPrint);
+                        BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
                     }
                     if (!ShowFlag)
                     {
@@ -393,7 +391,7 @@ namespace Restaurant
                             }
                         }
                         textToPrint += "--------------------------------\n";
-                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'", "tbl");
+                        DataSet dscommon = global.GetDataset("Select SOrder_No,Flag from POS_AGG_Order where  Bill_no='" + SqlText(BillNo) + "' and DT='" + DateTime.ParseExact(dt, "dd/MM/yyyy", null).ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow drcommon in dscommon.Tables[0].Rows)
                         {
                             if (drcommon["Flag"].ToString() == "Z")
@@ -412,9 +410,10 @@ namespace Restaurant
                         textToPrint += Convert.ToChar(27) + "i";
 
 
-                        BinWriter.Write(textToPrint);
-                        // These two bytes go to the printer after the text. They are not part of
+                        BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
+                        // These cut bytes go to the printer after the text. They are not part of
                         // the preview text passed to Set_ReturnValue.
+                        BinWriter.Write((byte)29); BinWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         BinWriter.Write((byte)66);
                         BinWriter.Write((byte)3);
                         BinWriter.Flush();
@@ -550,7 +549,8 @@ namespace Restaurant
                         textToPrint += Convert.ToChar(27) + "i";
 
 
-                        BinWriter.Write(textToPrint);
+                        BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
+                        BinWriter.Write((byte)29); BinWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         BinWriter.Write((byte)66);
                         BinWriter.Write((byte)3);
                         BinWriter.Flush();
@@ -596,7 +596,7 @@ namespace Restaurant
                 using (BinaryWriter BinWriter = new BinaryWriter(stm))
                 {
                     // Write(char) emits one byte for each of these values, so the printer gets ESC
-                    // @ and ESC 3 24 as raw codes ahead of the length-prefixed text. ESC 3 n sets
+                    // @ and ESC 3 24 as raw codes ahead of the text. ESC 3 n sets
                     // the line spacing to n units.
                     BinWriter.Write((char)27);
                     BinWriter.Write((char)64);
@@ -635,7 +635,8 @@ namespace Restaurant
                     textToPrint += "\n";
                     textToPrint += "\n";
                     textToPrint += Convert.ToChar(27) + "i";
-                    BinWriter.Write(textToPrint);
+                    BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
+                    BinWriter.Write((byte)29); BinWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     BinWriter.Write((byte)66);
                     BinWriter.Write((byte)3);
                     BinWriter.Flush();
@@ -741,9 +742,10 @@ namespace Restaurant
                         textToPrint += "\n";
                     }
                     textToPrint += Convert.ToChar(27) + "i";
-                    // Same length-prefixed UTF-8 text as the other formats, followed by the same
-                    // two extra bytes, which the preview text does not include.
-                    BinWriter.Write(textToPrint);
+                    // Same code page 437 text as the other formats, followed by the same cut
+                    // bytes, which the preview text does not include.
+                    BinWriter.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
+                    BinWriter.Write((byte)29); BinWriter.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     BinWriter.Write((byte)66);
                     BinWriter.Write((byte)3);
                     BinWriter.Flush();

@@ -34,9 +34,9 @@ namespace Restaurant
                     writer.Write('3');
                     writer.Write((byte)0x18);
 
-                    tvpper += Convert.ToChar(27) + Convert.ToChar(64);
+                    tvpper += Convert.ToChar(27).ToString() + Convert.ToChar(64);
 
-                    tvpper += Convert.ToChar(27) + Convert.ToChar(97)
+                    tvpper += Convert.ToChar(27).ToString() + Convert.ToChar(97)
                         + Convert.ToChar(1);
                    
                     tvpper += "*************Bill Modify**************" + "\n";
@@ -80,8 +80,9 @@ namespace Restaurant
 
                     tvpper += Convert.ToChar(27) + "i";
 
-                    writer.Write(tvpper);
+                    writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(tvpper));
                     //---- Cut ----
+                    writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     writer.Write((byte)(66));
                     writer.Write((byte)(3));
 

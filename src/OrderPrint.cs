@@ -466,15 +466,16 @@ namespace Restaurant
                                 // from every parallel list.
                                 if (Convert.ToDouble(dr2["Item_Qty"]) == Convert.ToDouble(Item_Qty[h]))
                                 {
-                                    // These six lists are indexed together. Any list that is
-                                    // filled per item must lose the same position here, or later
-                                    // entries shift against each other.
+                                    // These lists are indexed together. Any list that is filled
+                                    // per item must lose the same position here, or later entries
+                                    // shift against each other.
                                     Item_Code.RemoveAt(h);
                                     Item_Desc.RemoveAt(h);
                                     Item_Rate.RemoveAt(h);
                                     Item_Qty.RemoveAt(h);
                                     arrKitchen.RemoveAt(h);
                                     ArrRemark.RemoveAt(h);
+                                    ArrVarDetail.RemoveAt(h);
                                 }
                                 else if (Convert.ToDouble(dr2["Item_Qty"]) > Convert.ToDouble(Item_Qty[h]))
                                 {
@@ -495,7 +496,7 @@ namespace Restaurant
                     }
                     // Items that are in the latest snapshot but no longer in the live order are
                     // appended as "(-)" lines with their snapshot quantity, rate and kitchen, plus
-                    // an empty remark so ArrRemark stays aligned.
+                    // an empty remark and variant so ArrRemark and ArrVarDetail stay aligned.
                     da2 = new SqlDataAdapter("Select * from POS_ITEM_TRN_MOD where sn=(select max(sn) from POS_item_trn_Mod where Order_No in(Select Order_No from POS_Order_TRN_Mod where Order_No=@orderno and POSID=@poscode) and POSID=@poscode and dt='" + dt.ToString("yyyy/MM/dd") + "') and Order_No in(Select Order_No from POS_Order_TRN_Mod where Order_No=@orderno and POSID=@poscode) and POSID=@poscode and dt='" + dt.ToString("yyyy/MM/dd") + "' and ITEMID not in(Select ITEMID from POS_ITEM_TRN where Order_No in(Select Order_No from POS_Order_TRN where Order_No=@orderno and POSID=@poscode) and POSID=@poscode and dt='" + dt.ToString("yyyy/MM/dd") + "') ", global.conn);
                     da2.SelectCommand.Parameters.AddWithValue("@orderno", OrderNo ?? "");
                     da2.SelectCommand.Parameters.AddWithValue("@poscode", poscode ?? "");
@@ -509,6 +510,7 @@ namespace Restaurant
                         Item_Qty.Add(dr2["ITEM_Qty"].ToString());
                         arrKitchen.Add(findItemKitchen(dr2["ItemID"].ToString()));
                         ArrRemark.Add("");
+                        ArrVarDetail.Add("");
                     }
                 }
                 // Most formats print an order ticket and a kitchen ticket. Formats 3, 9, 10, 11,

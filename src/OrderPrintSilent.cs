@@ -89,10 +89,11 @@ namespace Restaurant
                 {
                     ptest = ptest + "\n";
                 }
-                // ESC i closes the text. The two bytes after it go only to the printed stream,
+                // ESC i closes the text. The cut bytes after it go only to the printed stream,
                 // never to the preview.
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -180,7 +181,8 @@ namespace Restaurant
                 ptest = ptest + Convert.ToChar(27) + "i";
                 // The printed bytes follow the reset and line-spacing command already in the
                 // stream.
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -258,7 +260,8 @@ namespace Restaurant
                     ptest = ptest + "\n";
                 }
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -337,7 +340,8 @@ namespace Restaurant
                     ptest = ptest + "\n";
                 }
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -411,7 +415,8 @@ namespace Restaurant
                     ptest = ptest + "\n";
                 }
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -515,7 +520,8 @@ namespace Restaurant
                     ptest = ptest + "\n";
                 }
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)
@@ -608,7 +614,8 @@ namespace Restaurant
                     ptest = ptest + "\n";
                 }
                 ptest = ptest + Convert.ToChar(27) + "i";
-                osw.Write(ptest);
+                osw.Write(System.Text.Encoding.GetEncoding(437).GetBytes(ptest));
+                osw.Write((byte)29); osw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                 osw.Write((Byte)66); osw.Write((Byte)3);
                 osw.Flush();
                 if (ShowFlag == false)

@@ -222,13 +222,13 @@ namespace Main
         }
 
         /// <summary>
-        /// Records split by char(2), fields by char(1): tax name, taxable amount, tax amount.
+        /// Records split by char(2), fields by char(1): tax name, tax amount, taxable amount.
         /// </summary>
         public string CalculateTax(string taxId, string amt, string discAmt, object extra)
         {
             ArrayList recs = new ArrayList();
             foreach (string[] l in TaxLines(taxId, amt, discAmt))
-                recs.Add(l[0] + Convert.ToChar(1) + l[2] + Convert.ToChar(1) + l[3]);
+                recs.Add(l[0] + Convert.ToChar(1) + l[3] + Convert.ToChar(1) + l[2]);
             return Pack(recs);
         }
 
