@@ -652,7 +652,8 @@ namespace Restaurant
 
         /// <summary>
         /// Prints a Bill Modify ticket for each department, listing that department's items with
-        /// the name first, the quantity last and no variants. A table line prints only for postype 0, not 8.
+        /// the name first, the quantity last and no variants. A table line prints only for postype
+        /// 0, not 8.
         /// </summary>
         bool KitchenFormat1BillKitchen(string posName, string OrderNo, String dt, String time, String uid, ArrayList itemcode, ArrayList itemname, ArrayList itemRate, ArrayList itemqty
                                          , bool ShowFlag, string Steward, string postype, string tbl, ArrayList itemKit, string OrderFlag, string orderRemark, ArrayList itemremark, int lineafter)
