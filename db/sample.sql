@@ -22,6 +22,27 @@ INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES 
 -- issue 7
 
 -- issue 8
+-- Manager screens: two items, two vendors, a guest and a company with a due, the receipt series,
+-- and the business date's sale in the Bar: bill 8001 settled, 8002 unsettled, 8003 cancelled, order 8004 open.
+INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (1, 'Cash', 'C'), (2, 'Card', 'R') ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, item_rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_online_mst (description, flag) VALUES ('Fresh Farms', 'VR'), ('City Dairy', 'VR');
+INSERT INTO pos_guest (guestname, phone, flag) VALUES ('Ravi Kumar', '9000000001', 'D'), ('Acme Travels', '9000000002', 'C');
+INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, payamount, uid, payment_remark)
+  SELECT '', CURRENT_DATE - 1, now(), id::text, 500, 'ADMIN', 'Credit bill' FROM pos_guest WHERE guestname = 'Ravi Kumar';
+UPDATE pos_config SET rec_refno = 'R000001' WHERE rec_refno IS NULL;
+INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts) VALUES
+  (CURRENT_DATE, 1, 2, '8001', 'T1', 2, 'ADMIN', '12:10', '8001', 'B'), (CURRENT_DATE, 1, 2, '8002', 'T2', 3, 'ADMIN', '12:20', '8002', 'B'),
+  (CURRENT_DATE, 1, 2, '8003', 'T3', 1, 'ADMIN', '12:30', '8003', 'C'), (CURRENT_DATE, 1, 2, '8004', 'T4', 2, 'ADMIN', '13:00', NULL, 'O');
+INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, order_rate) VALUES
+  (CURRENT_DATE, 1, 2, '8001', 1, 81, 'TEA81', 'Masala Tea', 2, 20, 20), (CURRENT_DATE, 1, 2, '8001', 2, 82, 'SAN82', 'Veg Sandwich', 1, 60, 60),
+  (CURRENT_DATE, 1, 2, '8002', 1, 82, 'SAN82', 'Veg Sandwich', 2, 60, 60), (CURRENT_DATE, 1, 2, '8003', 1, 81, 'TEA81', 'Masala Tea', 1, 20, 20),
+  (CURRENT_DATE, 1, 2, '8004', 1, 81, 'TEA81', 'Masala Tea', 3, 20, 20);
+INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, tax1, tax2, total, tender, sts, uid, time, reason) VALUES
+  (CURRENT_DATE, 1, 2, '8001', 'T1', 2, 100, 2.5, 2.5, 105, 105, 'P', 'ADMIN', '12:40', NULL),
+  (CURRENT_DATE, 1, 2, '8002', 'T2', 3, 120, 3, 3, 126, 0, 'B', 'ADMIN', '12:50', NULL),
+  (CURRENT_DATE, 1, 2, '8003', 'T3', 1, 20, 0.5, 0.5, 21, 0, 'C', 'ADMIN', '12:35', 'Wrong table');
+INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45');
 
 -- issue 9
 

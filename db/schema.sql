@@ -108,6 +108,14 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Day end and reports (issue 7) =====
 
 -- ===== Manager screens, part 1 (issue 8) =====
+-- Cash received (Rec) and paid out (Pay) on a business date; the day end's cash lines sum them.
+CREATE TABLE IF NOT EXISTS pos_exp_trn (dt date, rec numeric(18,2) DEFAULT 0, pay numeric(18,2) DEFAULT 0, remark varchar(200));
+-- Stock received (Rec, Trn_Type R), issued (Iss, I) or wasted (Iss, W); Vendor holds the ID of a
+-- POS_Online_Mst row of Flag 'VR' as text, '' for none.
+CREATE TABLE IF NOT EXISTS pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0, vendor varchar(20), trn_type char(1));
+-- A guest's or company's ledger: PayAmount what they owe, RecAmount what they paid; dues are
+-- the sum of PayAmount - RecAmount.
+CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
 
 -- ===== Manager screens, part 2 (issue 9) =====
 

@@ -3891,7 +3891,7 @@ namespace Restaurant {
                 string MyString = (Convert.ToInt32(strrefno.Substring(startpos))).ToString();
                 if (zero.Length > MyString.Length)
                 {
-                    MyString = MyString.PadLeft(zero.Length - MyString.Length, '0');
+                    MyString = MyString.PadLeft(zero.Length - 1, '0');
                 }
 
                 prefix = prefix + MyString;

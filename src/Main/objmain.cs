@@ -296,6 +296,8 @@ namespace Main
 
         public void showExpenseEntry()
         {
+            frmExpenseEntry frm = new frmExpenseEntry();
+            frm.ShowDialog();
         }
 
         Color ConfigColor(string column, Color defaultColor)
