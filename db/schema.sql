@@ -132,6 +132,14 @@ CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, ti
 -- ===== Tools (issue 10) =====
 
 -- ===== global.cs helpers (issue 11) =====
+-- Inventory tables as issue 7 defines them (the same statements: whichever comes first makes
+-- them), and the last reference number of each store and stock document type (GetNextRefNo).
+CREATE TABLE IF NOT EXISTS pos_store_mst (s_code varchar(20), s_name varchar(100), property_id int);
+CREATE TABLE IF NOT EXISTS pos_inv_item_mst (id varchar(20), name varchar(100), cat_code varchar(20), main_unit int, cost numeric(18,2));
+CREATE TABLE IF NOT EXISTS pos_inv_item_qoh (id varchar(20), code varchar(20), s_code varchar(20), op_bal numeric(18,3), op_rate numeric(18,2));
+CREATE TABLE IF NOT EXISTS pos_inv_item_trn (auto_id serial, dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
+  code varchar(20), qty numeric(18,3), rate numeric(18,2), disc numeric(18,2) DEFAULT 0, uom int, batch_no varchar(20), remark varchar(200));
+CREATE TABLE IF NOT EXISTS pos_inv_ref (s_code varchar(20), trn_type varchar(5), ref_no varchar(20));
 
 -- ===== History tables and views (keep last) =====
 CREATE TABLE pos_order_trn_his (LIKE pos_order_trn);

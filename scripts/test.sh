@@ -13,6 +13,11 @@ dotnet build tests/Restaurant.Tests -nologo -v q -clp:ErrorsOnly
 sed -i "s/Initial Catalog=[a-z0-9_]*;/Initial Catalog=$DB;/" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll.config
 RUNNER=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472)
 rm -f /tmp/$DB.xml
+# The SMS gateway stand-in (stubs/sms): its port and the requests it got are kept in $SMS_DIR.
+export SMS_DIR=/tmp/$DB-sms
+rm -rf $SMS_DIR && mkdir $SMS_DIR
+python3 stubs/sms/sms.py & SMS_PID=$!
+trap 'kill $SMS_PID' EXIT
 set +e
 timeout -k 10 1200 mono "$RUNNER/xunit.console.exe" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll -noshadow -parallel none -xml /tmp/$DB.xml "$@"
 rc=$?

@@ -11,8 +11,9 @@ namespace Restaurant
         static SqlConnection conn = new SqlConnection();
         public static DataSet getDataset(string strquery)
         {
-            // ConnectionString can only be set while the connection is closed. If an earlier call
-            // threw between Open and Close, this line throws.
+            // ConnectionString can only be set while the connection is closed: an earlier call
+            // that threw between Open and Close left it open.
+            conn.Close();
             conn.ConnectionString = global.objmain.Get_ConnectionString();
             conn.Open();
             SqlDataAdapter Adapter = new SqlDataAdapter(strquery, conn);
@@ -27,6 +28,7 @@ namespace Restaurant
         /// </summary>
         public static int ExecuteNonQuery(string strsqlquery)
         {
+            conn.Close();
             conn.ConnectionString = global.objmain.Get_ConnectionString();
             conn.Open();
             SqlCommand cmd = new SqlCommand(strsqlquery, conn);

@@ -1364,6 +1364,7 @@ namespace Restaurant {
             if (!dr1.HasRows)
             {
                 DialogResult dr = MessageBox.Show("Would You Like To Open Shift Now ! ....?", "Shift Open", MessageBoxButtons.YesNo);
+                dr1.Dispose();
                 if (dr == DialogResult.Yes)
                 {
                     dr1.Dispose();
@@ -2824,7 +2825,7 @@ namespace Restaurant {
                 // Net amount per row is qty*rate less the Disc percent of it. For example, 10 at
                 // 20 with Disc 5 gives 200 - 10 = 190. SUM over no rows still returns one row of
                 // NULLs, which read as "" and are skipped.
-                DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Dt<=@Dt and TRN_TYPE in('MR','PU')", "trn", Prm("@Dt", dt.ToString("yyyy/MM/dd")));
+                DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Code=@Code and S_Code=@Store and Dt<=@Dt and TRN_TYPE in('MR','PU')", "trn", Prm("@Code", itemcode), Prm("@Store", store), Prm("@Dt", dt.ToString("yyyy/MM/dd")));
                 foreach (DataRow dr in ds1.Tables[0].Rows)
                 {
                     if (dr["qty"].ToString() != "")
@@ -2877,7 +2878,7 @@ namespace Restaurant {
                     if (dr["OP_BAL"].ToString() != "" && dr["OP_Rate"].ToString() != "")
                         opamt = opamt + Convert.ToDouble(dr["OP_BAL"]) * Convert.ToDouble(dr["OP_Rate"]);
                 }
-                DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Dt<=@Dt and TRN_TYPE in('MR','PU')", "trn", Prm("@Dt", dt.ToString("yyyy/MM/dd")));
+                DataSet ds1 = GetDataset("select sum(qty) as qty,sum(qty*rate-qty*rate*Disc/100) as amt from POS_INV_Item_Trn where Code=@Code and S_Code=@Store and Dt<=@Dt and TRN_TYPE in('MR','PU')", "trn", Prm("@Code", itemcode), Prm("@Store", store), Prm("@Dt", dt.ToString("yyyy/MM/dd")));
                 foreach (DataRow dr in ds1.Tables[0].Rows)
                 {
                     if (dr["qty"].ToString() != "")

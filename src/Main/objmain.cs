@@ -27,15 +27,20 @@ namespace Main
         DateTime sysDate = DateTime.MinValue;
         string compName = "", compCode = "";
 
+        // Read once: under Mono, System.Web (HttpUtility, global.SMSWHATSAPPEMAIL) puts its web
+        // configuration in place of App.config's for the rest of the run.
+        static readonly System.Collections.Specialized.NameValueCollection appSettings = new System.Collections.Specialized.NameValueCollection(ConfigurationManager.AppSettings);
+        static readonly ConnectionStringSettings connection = ConfigurationManager.ConnectionStrings["POS"];
+
         public static string Setting(string key, string defaultValue)
         {
-            string v = ConfigurationManager.AppSettings[key];
+            string v = appSettings[key];
             return string.IsNullOrEmpty(v) ? defaultValue : v;
         }
 
         public string Get_ConnectionString()
         {
-            ConnectionStringSettings cs = ConfigurationManager.ConnectionStrings["POS"];
+            ConnectionStringSettings cs = connection;
             return cs == null ? "" : cs.ConnectionString;
         }
 
