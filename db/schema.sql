@@ -112,6 +112,8 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Manager screens, part 2 (issue 9) =====
 
 -- ===== Tools (issue 10) =====
+-- Item rates by outlet (frmitemRatePos, frmCopyRatetoAnotherPOS).
+CREATE TABLE pos_item_rate (posid int, itemid int, item_rate numeric(18,2));
 
 -- ===== global.cs helpers (issue 11) =====
 

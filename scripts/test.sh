@@ -13,6 +13,15 @@ dotnet build tests/Restaurant.Tests -nologo -v q -clp:ErrorsOnly
 sed -i "s/Initial Catalog=[a-z0-9_]*;/Initial Catalog=$DB;/" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll.config
 RUNNER=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472)
 rm -f /tmp/$DB.xml
+# The Tally stand-in (stubs/tally) on a free port, written into the settings' TallyURL; it keeps
+# what it is sent in $TALLY_DIR. The second database (POSLocal) of the tests: ${DB}_local.
+export TALLY_DIR=/tmp/$DB-tally
+rm -rf $TALLY_DIR
+TALLY_PORT=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+sed -i -e "s#\"TallyURL\" value=\"[^\"]*\"#\"TallyURL\" value=\"http://127.0.0.1:$TALLY_PORT\"#" \
+  -e "/POSLocal/s/Initial Catalog=[a-z0-9_]*;/Initial Catalog=${DB}_local;/" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll.config
+python3 stubs/tally/tally.py $TALLY_PORT & TALLY_PID=$!
+trap 'kill $TALLY_PID' EXIT
 set +e
 timeout -k 10 1200 mono "$RUNNER/xunit.console.exe" tests/Restaurant.Tests/bin/Debug/net48/Restaurant.Tests.dll -noshadow -parallel none -xml /tmp/$DB.xml "$@"
 rc=$?

@@ -1785,7 +1785,7 @@ namespace Restaurant
                 throw new System.ComponentModel.Win32Exception();
             }
         }
-        private void ResetSeries()
+        internal static void ResetSeries()
         {
             string reset = "";
             // With several config rows, the last Series_On wins. 'G' resets per POS and group, 'P'

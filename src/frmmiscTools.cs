@@ -155,7 +155,7 @@ namespace Restaurant
             // The rest of this handler does not use this form's controls, so it can close before
             // frmpos opens.
             Close();
-            frmpos ObjCall = new frmpos();
+            frmposBilling ObjCall = new frmposBilling();
             // The return value is set before Show so frmpos can read it as it loads.
             @global.objmain.Set_ReturnValue("BMA");
             ObjCall.Show();

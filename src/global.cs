@@ -1143,8 +1143,8 @@ namespace Restaurant {
             }
         }
         /// <summary>
-        /// Same as ConnectionOpen but for connlocal. It is built from the same Get_ConnectionString
-        /// value.
+        /// Same as ConnectionOpen but for connlocal, the second database: its connection string is
+        /// the settings' "POSLocal".
         /// </summary>
         public static void ConnectionOpenLocal()
         {
@@ -1154,7 +1154,7 @@ namespace Restaurant {
                 {
                     if (connlocal.State == ConnectionState.Closed)
                     {
-                        connlocal.ConnectionString = objmain.Get_ConnectionString();
+                        connlocal.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["POSLocal"].ConnectionString;
                         connlocal.Open();
                     }
                 }

@@ -29,6 +29,9 @@ namespace Restaurant
 
         private void mnuTools_Click(object sender, EventArgs e)
         {
+            frmmiscTools frm = new frmmiscTools();
+            frm.MdiParent = this;
+            frm.Show();
         }
 
         private void mnuInventoryLedger_Click(object sender, EventArgs e)
