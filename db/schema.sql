@@ -130,6 +130,8 @@ CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, ti
 -- ===== Manager screens, part 2 (issue 9) =====
 
 -- ===== Tools (issue 10) =====
+-- Item rates by outlet (frmitemRatePos, frmCopyRatetoAnotherPOS).
+CREATE TABLE pos_item_rate (posid int, itemid int, item_rate numeric(18,2));
 
 -- ===== global.cs helpers (issue 11) =====
 

@@ -1,6 +1,6 @@
-// Placeholders until the owning areas land: the bill printing (issue 4) that the manager screens
-// of issue 8 call. The lead deletes each one when the real class merges.
+// Placeholders until the owning areas land. The lead deletes each one when the real class merges.
 using System;
+using System.Windows.Forms;
 
 namespace Restaurant
 {
@@ -11,4 +11,17 @@ namespace Restaurant
         public bool PrintStockReceipt(DateTime dt, string trntype, string Vendor, bool ShowFlag) { throw new NotImplementedException(); }
         public bool PrintGuestReceipt(DateTime dt, string recno, bool ShowFlag) { throw new NotImplementedException(); }
     }
+
+    // settlement (issue 3)
+    public partial class frmBillSettlement : Form
+    {
+        public DateTimePicker dtpSettDate;
+        public DateTimePicker dtpCancelDate;
+        public DateTimePicker dtpundo;
+        public DateTimePicker dtpundosettlement;
+    }
+
+    // manager screens, part 2 (issue 9)
+    public partial class frmNCKotModify : Form { }
+    public partial class frmNCbillmodification : Form { }
 }
