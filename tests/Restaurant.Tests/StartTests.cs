@@ -27,7 +27,7 @@ namespace Restaurant.Tests
             Assert.Equal(false, cfg["stw_man"]);
             Assert.Equal("B", cfg["Round_BY"]);
             Assert.Equal(6L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_UOM_MST")));
-            global.MDIPOS.Close();
+            global.MDIPOS.Hide(); // closing it would end the application for the tests after this one
         }
 
         [Fact]
