@@ -104,6 +104,141 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== KOT printing (issue 5) =====
 
 -- ===== Billing screen (issue 6) =====
+-- Bill modification keeps each replaced version of a bill, its orders and its items here, as
+-- version SNO (SN on the items): OrderPrint's "M" tickets and the day end's modified-bill report
+-- read them. They are not day-end tables: they stay for the report of any date.
+CREATE TABLE pos_bill_trn_mod (
+  dt date, property_id int, posid int, bill_no varchar(20), tbl varchar(20), stw varchar(20), pax int,
+  sub_total numeric(18,2), disc numeric(18,2), tax1 numeric(18,2), tax2 numeric(18,2), tax3 numeric(18,2), tax4 numeric(18,2),
+  roundoff numeric(18,2), total numeric(18,2), sts char(1), uid varchar(20), time varchar(10), remark varchar(200),
+  auid varchar(20), dv_time varchar(10), sno int
+);
+CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN sno int;
+CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN sn int;
+
+-- Order and bill numbers: the POS_OrderBill row of the outlet with Series_Type 'O' numbers its
+-- orders, the other one its bills. ORD holds the next number; it goes up as GenNextNumber does
+-- ("B00009" -> "B00010").
+CREATE FUNCTION pos_take_no(p_pos int, p_type text) RETURNS text AS $$
+DECLARE
+  n text;
+BEGIN
+  SELECT s.ord INTO n FROM pos_orderbill s WHERE s.posid = p_pos AND coalesce(s.series_type, 'B') = p_type ORDER BY s.grpid LIMIT 1 FOR UPDATE;
+  IF n IS NULL THEN
+    RAISE EXCEPTION 'No % series in POS_OrderBill for outlet %', CASE p_type WHEN 'O' THEN 'order' ELSE 'bill' END, p_pos;
+  END IF;
+  UPDATE pos_orderbill s SET ord = substring(n from '^\D*') || lpad((substring(n from '\d.*$')::bigint + 1)::text, length(substring(n from '\d.*$')), '0')
+    WHERE s.posid = p_pos AND coalesce(s.series_type, 'B') = p_type AND s.ord = n;
+  RETURN n;
+END $$ LANGUAGE plpgsql;
+
+-- frmposBilling's order: @tmpitem is global.Item(), @tmpvariant global.Variant().
+CREATE FUNCTION pos_save_order(propertyid int, pos int, dt date, tbl text, stw text, pax int, uid text, ipadd text,
+  tmpitem json, tmpvariant json, OUT orderno text) AS $$
+#variable_conflict use_variable
+BEGIN
+  orderno := pos_take_no(pos, 'O');
+  INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, sts, ipadd)
+    VALUES (dt, propertyid, pos, orderno, tbl, stw, pax, uid, to_char(localtime, 'HH24:MI:SS'), 'O', ipadd);
+  PERFORM pos_write_items(propertyid, pos, dt, orderno, tmpitem, tmpvariant);
+END $$ LANGUAGE plpgsql;
+
+-- Item rows of @tmpitem that are not yet in the order (by ORD_NO, else p_order, and SN), with
+-- their group, code and name from the item master; then the variants of @tmpvariant.
+CREATE FUNCTION pos_write_items(p_property int, p_pos int, p_dt date, p_order text, p_items json, p_variants json) RETURNS void AS $$
+  INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, main_item, itemid, item_code, item_desc, grpid,
+      item_qty, item_rate, order_rate, item_disc, taxid, item_remark)
+    SELECT p_dt, p_property, p_pos, coalesce(nullif(t.ord_no, ''), p_order), t.sn, 0, m.id, m.item_code, m.item_desc, m.grpid,
+      t.item_qty, t.item_rate, t.act_rate, coalesce(t.disc, 0), t.taxid, t.remark
+    FROM json_to_recordset(p_items) AS t(itemid int, item_qty numeric, item_rate numeric, disc numeric, taxid int, remark text,
+      act_rate numeric, ord_no text, sn int) JOIN pos_item_mst m ON m.id = t.itemid
+    WHERE NOT EXISTS (SELECT 1 FROM pos_item_trn i WHERE i.posid = p_pos AND i.dt = p_dt
+      AND i.order_no = coalesce(nullif(t.ord_no, ''), p_order) AND i.s_no = t.sn);
+  INSERT INTO pos_variant_trn (dt, property_id, posid, order_no, itemid, s_no, variant_code, variant_qty)
+    SELECT p_dt, p_property, p_pos, coalesce(nullif(v.order_no, ''), p_order), v.itemid, v.sn, v.variantid, v.qty
+    FROM json_to_recordset(p_variants) AS v(variantid int, itemid int, sn int, order_no text, qty numeric);
+$$ LANGUAGE sql;
+
+-- A bill's tax rows from @tmptax (global.TaxTrn(), one row per tax name) and its items' taxes
+-- from @tmpitem's Tax1..Tax4 (the taxes named in POS_Config's TAX1..TAX4), summed on the bill.
+CREATE FUNCTION pos_bill_taxes(p_property int, p_pos int, p_dt date, p_bill text, p_items json, p_taxes json) RETURNS void AS $$
+  DELETE FROM pos_tax_trn x WHERE x.posid = p_pos AND x.dt = p_dt AND x.bill_no = p_bill;
+  INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
+    SELECT p_dt, p_property, p_pos, p_bill, c.id, t.taxable, t.tax, t.tax_per
+    FROM json_to_recordset(p_taxes) AS t(taxname text, taxable numeric, tax numeric, tax_per numeric) JOIN pos_taxcode c ON c.taxname = t.taxname;
+  UPDATE pos_item_trn i SET item_tax1 = t.tax1, item_tax2 = t.tax2, item_tax3 = t.tax3, item_tax4 = t.tax4, bill_no = p_bill
+    FROM json_to_recordset(p_items) AS t(ord_no text, sn int, tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric)
+    WHERE i.posid = p_pos AND i.dt = p_dt AND i.order_no = t.ord_no AND i.s_no = t.sn;
+  UPDATE pos_bill_trn b SET tax1 = s.t1, tax2 = s.t2, tax3 = s.t3, tax4 = s.t4
+    FROM (SELECT coalesce(sum(t.tax1), 0) t1, coalesce(sum(t.tax2), 0) t2, coalesce(sum(t.tax3), 0) t3, coalesce(sum(t.tax4), 0) t4
+          FROM json_to_recordset(p_items) AS t(tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric)) s
+    WHERE b.posid = p_pos AND b.dt = p_dt AND b.bill_no = p_bill;
+$$ LANGUAGE sql;
+
+-- frmposBilling's bill for the open orders of @tmpitem's items: bill status 'B', orders 'B'.
+CREATE FUNCTION pos_save_bill(propertyid int, pos int, dt date, uid text, ipadd text, sub_total numeric, disc numeric,
+  roundoff numeric, total numeric, tmpitem json, tmptax json, OUT billno text) AS $$
+#variable_conflict use_variable
+BEGIN
+  billno := pos_take_no(pos, 'B');
+  INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, stw, pax, sub_total, disc, roundoff, total, sts, bill_typ, uid, time, ipadd)
+    SELECT dt, propertyid, pos, billno, min(a.tbl), min(a.stw), max(a.pax), sub_total, disc, roundoff, total, 'B', 'D', uid,
+      to_char(localtime, 'HH24:MI:SS'), ipadd
+    FROM pos_order_trn a WHERE a.posid = pos AND a.dt = dt AND a.sts = 'O'
+      AND a.order_no IN (SELECT t.ord_no FROM json_to_recordset(tmpitem) AS t(ord_no text))
+    HAVING count(*) > 0;
+  IF NOT FOUND THEN
+    RAISE EXCEPTION 'No open order to bill';
+  END IF;
+  UPDATE pos_order_trn a SET bill_no = billno, sts = 'B' WHERE a.posid = pos AND a.dt = dt AND a.sts = 'O'
+    AND a.order_no IN (SELECT t.ord_no FROM json_to_recordset(tmpitem) AS t(ord_no text));
+  PERFORM pos_bill_taxes(propertyid, pos, dt, billno, tmpitem, tmptax);
+END $$ LANGUAGE plpgsql;
+
+-- Bill modification of a billed, unsettled bill: the version replaced goes to the _MOD tables
+-- as the next SNO, then @tmpitem (every item of the bill after the change; new ones in ORD_NO
+-- with a new SN) and @tmpvariant replace the items, and the bill takes the new totals.
+CREATE FUNCTION pos_modify_bill(propertyid int, pos int, dt date, billno text, stw text, uid text, auid text, ipadd text,
+  sub_total numeric, disc numeric, roundoff numeric, total numeric, tmpitem json, tmpvariant json, tmptax json) RETURNS void AS $$
+#variable_conflict use_variable
+DECLARE
+  n int;
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pos_bill_trn b WHERE b.posid = pos AND b.dt = dt AND b.bill_no = billno AND b.sts = 'B') THEN
+    RAISE EXCEPTION 'Bill % is not open for modification', billno;
+  END IF;
+  SELECT coalesce(max(m.sno), 0) + 1 INTO n FROM pos_bill_trn_mod m WHERE m.posid = pos AND m.dt = dt AND m.bill_no = billno;
+  INSERT INTO pos_bill_trn_mod (dt, property_id, posid, bill_no, tbl, stw, pax, sub_total, disc, tax1, tax2, tax3, tax4, roundoff, total,
+      sts, uid, time, remark, auid, dv_time, sno)
+    SELECT b.dt, b.property_id, b.posid, b.bill_no, b.tbl, b.stw, b.pax, b.sub_total, b.disc, b.tax1, b.tax2, b.tax3, b.tax4, b.roundoff, b.total,
+      b.sts, b.uid, b.time, b.remark, auid, to_char(localtime, 'HH24:MI:SS'), n
+    FROM pos_bill_trn b WHERE b.posid = pos AND b.dt = dt AND b.bill_no = billno;
+  INSERT INTO pos_order_trn_mod (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, remark, guest, comp_guest, bill_no, sts, ipadd, sno)
+    SELECT a.dt, a.property_id, a.posid, a.order_no, a.tbl, a.stw, a.pax, a.uid, a.time, a.remark, a.guest, a.comp_guest, a.bill_no, a.sts, a.ipadd, n
+    FROM pos_order_trn a WHERE a.posid = pos AND a.dt = dt AND a.bill_no = billno;
+  INSERT INTO pos_item_trn_mod (dt, property_id, posid, order_no, s_no, main_item, itemid, item_code, item_desc, grpid, item_qty, item_rate,
+      order_rate, item_disc, taxid, item_tax1, item_tax2, item_tax3, item_tax4, item_remark, item_typ, bill_no, sn)
+    SELECT i.dt, i.property_id, i.posid, i.order_no, i.s_no, i.main_item, i.itemid, i.item_code, i.item_desc, i.grpid, i.item_qty, i.item_rate,
+      i.order_rate, i.item_disc, i.taxid, i.item_tax1, i.item_tax2, i.item_tax3, i.item_tax4, i.item_remark, i.item_typ, billno, n
+    FROM pos_item_trn i JOIN pos_order_trn a ON a.posid = i.posid AND a.dt = i.dt AND a.order_no = i.order_no
+    WHERE a.posid = pos AND a.dt = dt AND a.bill_no = billno;
+
+  DELETE FROM pos_variant_trn v USING pos_order_trn a
+    WHERE a.posid = pos AND a.dt = dt AND a.bill_no = billno AND v.posid = a.posid AND v.dt = a.dt AND v.order_no = a.order_no;
+  DELETE FROM pos_item_trn i USING pos_order_trn a
+    WHERE a.posid = pos AND a.dt = dt AND a.bill_no = billno AND i.posid = a.posid AND i.dt = a.dt AND i.order_no = a.order_no
+      AND NOT EXISTS (SELECT 1 FROM json_to_recordset(tmpitem) AS t(ord_no text, sn int) WHERE t.ord_no = i.order_no AND t.sn = i.s_no);
+  UPDATE pos_item_trn i SET item_qty = t.item_qty, item_rate = t.item_rate, item_disc = coalesce(t.disc, 0), item_remark = t.remark
+    FROM json_to_recordset(tmpitem) AS t(item_qty numeric, item_rate numeric, disc numeric, remark text, ord_no text, sn int)
+    WHERE i.posid = pos AND i.dt = dt AND i.order_no = t.ord_no AND i.s_no = t.sn;
+  PERFORM pos_write_items(propertyid, pos, dt, '', tmpitem, tmpvariant);
+  UPDATE pos_order_trn a SET stw = coalesce(nullif(stw, ''), a.stw) WHERE a.posid = pos AND a.dt = dt AND a.bill_no = billno;
+  UPDATE pos_bill_trn b SET sub_total = sub_total, disc = disc, roundoff = roundoff, total = total, stw = coalesce(nullif(stw, ''), b.stw)
+    WHERE b.posid = pos AND b.dt = dt AND b.bill_no = billno;
+  PERFORM pos_bill_taxes(propertyid, pos, dt, billno, tmpitem, tmptax);
+END $$ LANGUAGE plpgsql;
 
 -- ===== Day end and reports (issue 7) =====
 

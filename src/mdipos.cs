@@ -21,6 +21,12 @@ namespace Restaurant
 
         private void mnuBilling_Click(object sender, EventArgs e)
         {
+            // global.posBiling is built at start-up; once closed it is disposed and built anew.
+            if (global.posBiling.IsDisposed)
+                global.posBiling = new frmposBilling();
+            global.posBiling.MdiParent = this;
+            global.posBiling.Show();
+            global.posBiling.Activate();
         }
 
         private void mnuManager_Click(object sender, EventArgs e)
