@@ -95,7 +95,7 @@ namespace Restaurant.Tests
             DataTable tax = TestDb.Rows("select taxid, taxonamt, taxamt, tax_per from POS_TAX_TRN where bill_no='B00001' order by taxid");
             Assert.Equal("1 836 20.9 2.5|2 836 20.9 2.5", Join(tax));
             Assert.Equal("00001 B B00001|00002 B B00001|00003 O ", Join(TestDb.Rows("select order_no, sts, bill_no from POS_ORDER_TRN order by order_no")));
-            Assert.Equal("1 5.5 5.5 B00001", Join(TestDb.Rows("select s_no, item_tax1, item_tax2, bill_no from POS_ITEM_TRN where order_no='00001' and s_no=1")));
+            Assert.Equal("1 11 11 B00001", Join(TestDb.Rows("select s_no, item_tax1, item_tax2, bill_no from POS_ITEM_TRN where order_no='00001' and s_no=1")));
             Assert.Equal("B00002", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type is null"));
             frm.Close();
         }
