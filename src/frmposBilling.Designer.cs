@@ -212,6 +212,7 @@ namespace Restaurant
             this.txtQty.Location = new System.Drawing.Point(530, 82);
             this.txtQty.Size = new System.Drawing.Size(50, 23);
             this.txtQty.Name = "txtQty";
+            this.txtQty.Text = "1";
             // 
             // lblRate
             // 

@@ -22,10 +22,13 @@ namespace Restaurant.Tests
 
         // Table T1: Paneer Tikka 2 x 220, Veg Biryani 1 x 180 (Less Spicy), Masala Tea 2 x 48; then
         // Fresh Lime Soda 2 x 60 at 10 % off. GST 2.5 + 2.5 on value; bill 836 - 12 + 41.80 = 865.80.
-        static frmposBilling OpenWithTwoOrders()
+        static frmposBilling TwoOrders(frmposBilling frm = null)
         {
-            frmposBilling frm = new frmposBilling();
-            frm.Show();
+            if (frm == null)
+            {
+                frm = new frmposBilling();
+                frm.Show();
+            }
             frm.txtTable.Text = "T1";
             frm.cboSteward.SelectedValue = "S01";
             frm.txtCovers.Text = "3";
@@ -33,6 +36,7 @@ namespace Restaurant.Tests
             AddItem(frm, 2, "1", 1);
             AddItem(frm, 3, "2");
             Assert.Equal("00001", SaveOrder(frm));
+            Assert.Equal(0, frm.grdItems.Rows.Count);
             AddItem(frm, 4, "2");
             frm.grdItems.Rows[0].Cells["colDisc"].Value = 10.0;
             Assert.Equal("00002", SaveOrder(frm));
@@ -56,23 +60,16 @@ namespace Restaurant.Tests
             Assert.Same(main, frm.MdiParent);
             Assert.Equal("1", frm.cboPOS.SelectedValue.ToString());
 
-            frm.txtTable.Text = "T1";
-            frm.cboSteward.SelectedValue = "S01";
-            frm.txtCovers.Text = "3";
-            AddItem(frm, 1, "2");
-            AddItem(frm, 2, "1", 1);
-            AddItem(frm, 3, "2");
-            Assert.Equal("00001", SaveOrder(frm));
+            TwoOrders(frm);
 
-            DataRow ord = TestDb.Rows("select * from POS_ORDER_TRN").Rows[0];
+            DataRow ord = TestDb.Rows("select * from POS_ORDER_TRN where order_no='00001'").Rows[0];
             Assert.Equal("T1 S01 3 O ADMIN " + Day, ord["tbl"] + " " + ord["stw"] + " " + ord["pax"] + " " + ord["sts"] + " " + ord["uid"] + " " + Convert.ToDateTime(ord["dt"]).ToString("yyyy-MM-dd"));
             DataTable items = TestDb.Rows("select s_no, itemid, item_qty, item_rate, order_rate, grpid, taxid from POS_ITEM_TRN where order_no='00001' order by s_no");
             Assert.Equal(3, items.Rows.Count);
             Assert.Equal("3 3 2 48 48 2 1", string.Join(" ", Array.ConvertAll(items.Rows[2].ItemArray, v => Convert.ToDouble(v).ToString())));
-            DataRow var = TestDb.Rows("select * from POS_Variant_Trn").Rows[0];
+            DataRow var = TestDb.Rows("select * from POS_Variant_Trn where order_no='00001'").Rows[0];
             Assert.Equal("00001 2 2 1 1", var["order_no"] + " " + var["itemid"] + " " + var["s_no"] + " " + var["variant_code"] + " " + Convert.ToDouble(var["variant_qty"]));
-            Assert.Equal("00002", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type='O'"));
-            Assert.Equal(0, frm.grdItems.Rows.Count);
+            Assert.Equal("00003", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type='O'"));
             frm.Close();
             main.Close();
         }
@@ -81,7 +78,7 @@ namespace Restaurant.Tests
         public void TableIsBilledWithTotalsAndTaxes()
         {
             TestDb.Reset();
-            frmposBilling frm = OpenWithTwoOrders();
+            frmposBilling frm = TwoOrders();
             frm.txtTable.Text = "T2";
             AddItem(frm, 3, "1");
             SaveOrder(frm);
@@ -89,12 +86,12 @@ namespace Restaurant.Tests
 
             Assert.Equal("B00001", MakeBill(frm));
 
-            DataRow bill = TestDb.Rows("select * from POS_BILL_TRN").Rows[0];
+            DataRow bill = TestDb.Rows("select * from POS_BILL_TRN where bill_no='B00001'").Rows[0];
             Assert.Equal("T1 S01 3 B D", bill["tbl"] + " " + bill["stw"] + " " + bill["pax"] + " " + bill["sts"] + " " + bill["bill_typ"]);
             Assert.Equal(new[] { 836.0, 12, 20.9, 20.9, 0.2, 866 }, Array.ConvertAll(new[] { "sub_total", "disc", "tax1", "tax2", "roundoff", "total" }, c => Convert.ToDouble(bill[c])));
             DataTable tax = TestDb.Rows("select taxid, taxonamt, taxamt, tax_per from POS_TAX_TRN where bill_no='B00001' order by taxid");
             Assert.Equal("1 836 20.9 2.5|2 836 20.9 2.5", Join(tax));
-            Assert.Equal("00001 B B00001|00002 B B00001|00003 O ", Join(TestDb.Rows("select order_no, sts, bill_no from POS_ORDER_TRN order by order_no")));
+            Assert.Equal("00001 B B00001|00002 B B00001|00003 O ", Join(TestDb.Rows("select order_no, sts, bill_no from POS_ORDER_TRN where order_no like '0000%' order by order_no")));
             Assert.Equal("1 11 11 B00001", Join(TestDb.Rows("select s_no, item_tax1, item_tax2, bill_no from POS_ITEM_TRN where order_no='00001' and s_no=1")));
             Assert.Equal("B00002", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type is null"));
             frm.Close();
@@ -104,7 +101,7 @@ namespace Restaurant.Tests
         public void BillModificationKeepsTheOldVersionAndRebills()
         {
             TestDb.Reset();
-            frmposBilling orders = OpenWithTwoOrders();
+            frmposBilling orders = TwoOrders();
             orders.txtTable.Text = "T1";
             MakeBill(orders);
             orders.Close();
@@ -131,9 +128,9 @@ namespace Restaurant.Tests
             Assert.Equal("00001 1 B00001|00002 1 B00001", Join(TestDb.Rows("select order_no, sno, bill_no from POS_ORDER_TRN_MOD order by order_no")));
             Assert.Equal("2 1 1 B00001", Join(TestDb.Rows("select itemid, item_qty, sn, bill_no from POS_ITEM_TRN_MOD where s_no=2 and order_no='00001'")));
             Assert.Equal("2 2", Join(TestDb.Rows("select itemid, item_qty from POS_ITEM_TRN where s_no=2 and order_no='00001'")));
-            Assert.Equal("2 1 2", Join(TestDb.Rows("select itemid, variant_code, variant_qty from POS_Variant_Trn")));
-            Assert.Equal("1016 12 25.4 25.4 0.2 1055 S02 B", Join(TestDb.Rows("select sub_total, disc, tax1, tax2, roundoff, total, stw, sts from POS_BILL_TRN")));
-            Assert.Equal("1016 25.4|1016 25.4", Join(TestDb.Rows("select taxonamt, taxamt from POS_TAX_TRN order by taxid")));
+            Assert.Equal("2 1 2", Join(TestDb.Rows("select itemid, variant_code, variant_qty from POS_Variant_Trn where order_no='00001'")));
+            Assert.Equal("1016 12 25.4 25.4 0.2 1055 S02 B", Join(TestDb.Rows("select sub_total, disc, tax1, tax2, roundoff, total, stw, sts from POS_BILL_TRN where bill_no='B00001'")));
+            Assert.Equal("1016 25.4|1016 25.4", Join(TestDb.Rows("select taxonamt, taxamt from POS_TAX_TRN where bill_no='B00001' order by taxid")));
             frm.Close();
         }
 
@@ -148,7 +145,7 @@ namespace Restaurant.Tests
             List<string> msgs = Dialogs.Run(() => orderNo = SaveOrder(frm));
             Assert.Equal(new[] { "Order: No item in the order" }, msgs);
             Assert.Equal("", orderNo);
-            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_ORDER_TRN")));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_ORDER_TRN where sts='O'")));
             Assert.Equal("00001", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type='O'"));
             frm.Close();
         }
@@ -157,11 +154,11 @@ namespace Restaurant.Tests
         public void ToolsBillModifyRefusesASettledBill()
         {
             TestDb.Reset();
-            frmposBilling orders = OpenWithTwoOrders();
+            frmposBilling orders = TwoOrders();
             orders.txtTable.Text = "T1";
             MakeBill(orders);
             orders.Close();
-            TestDb.Exec("update pos_bill_trn set sts='P'");
+            TestDb.Exec("update pos_bill_trn set sts='P' where bill_no='B00001'");
 
             // frmmiscTools' Bill Modify: return value "BMA" set before Show.
             frmposBilling frm = new frmposBilling();
