@@ -184,7 +184,7 @@ CREATE FUNCTION pos_save_bill(propertyid int, pos int, dt date, uid text, ipadd 
 BEGIN
   billno := pos_take_no(pos, 'B');
   INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, stw, pax, sub_total, disc, roundoff, total, sts, bill_typ, uid, time, ipadd)
-    SELECT dt, propertyid, pos, billno, min(a.tbl), min(a.stw), max(a.pax), sub_total, disc, roundoff, total, 'B', 'D', uid,
+    SELECT dt, propertyid, pos, billno, min(a.tbl), coalesce(min(nullif(a.stw, '')), ''), max(a.pax), sub_total, disc, roundoff, total, 'B', 'D', uid,
       to_char(localtime, 'HH24:MI:SS'), ipadd
     FROM pos_order_trn a WHERE a.posid = pos AND a.dt = dt AND a.sts = 'O'
       AND a.order_no IN (SELECT t.ord_no FROM json_to_recordset(tmpitem) AS t(ord_no text))

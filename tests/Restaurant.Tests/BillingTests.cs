@@ -8,6 +8,18 @@ namespace Restaurant.Tests
 {
     public class BillingTests
     {
+        // A main window closed by an earlier test ends the application (Application.Exit): the quit
+        // it posts would end this test's first modal loop (a message box) at once. A dialog that
+        // closes itself takes it first.
+        public BillingTests()
+        {
+            using (Form f = new Form())
+            {
+                f.Shown += (s, e) => f.Close();
+                f.ShowDialog();
+            }
+        }
+
         static string Day { get { return global.objmain.Get_SYSDATE().ToString("yyyy-MM-dd"); } }
 
         static void AddItem(frmposBilling frm, int itemId, string qty, int variant = 0)
