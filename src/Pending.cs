@@ -10,6 +10,7 @@ namespace Restaurant
         public static void Print(string printerName, byte[] document) { throw new NotImplementedException(); }
         public bool PrintStockReceipt(DateTime dt, string trntype, string Vendor, bool ShowFlag) { throw new NotImplementedException(); }
         public bool PrintGuestReceipt(DateTime dt, string recno, bool ShowFlag) { throw new NotImplementedException(); }
+        public bool PrintBill(DateTime dt, string poscode, string BillNo, bool ShowFlag, double totalbillamount) { throw new NotImplementedException(); }
     }
 
     // settlement (issue 3)
