@@ -123,10 +123,10 @@ CREATE TABLE pos_bill_trn_mod (
   roundoff numeric(18,2), total numeric(18,2), sts char(1), uid varchar(20), time varchar(10), remark varchar(200),
   auid varchar(20), dv_time varchar(10), sno int
 );
-CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn);
-ALTER TABLE pos_order_trn_mod ADD COLUMN sno int;
-CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn);
-ALTER TABLE pos_item_trn_mod ADD COLUMN sn int;
+CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
+CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 
 -- Order and bill numbers: the POS_OrderBill row of the outlet with Series_Type 'O' numbers its
 -- orders, the other one its bills. ORD holds the next number; it goes up as GenNextNumber does

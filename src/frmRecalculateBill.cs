@@ -75,11 +75,11 @@ namespace Restaurant
                             if (lines[i] == "") continue;
                             string[] f = lines[i].Split(fs);
                             if (!taxes.ContainsKey(f[0])) taxes[f[0]] = new double[] { 0, 0, Convert.ToDouble(rates[i].Split(fs)[1]) };
-                            taxes[f[0]][0] += Convert.ToDouble(f[1]);
-                            taxes[f[0]][1] += Convert.ToDouble(f[2]);
-                            taxTotal += Convert.ToDouble(f[2]);
+                            taxes[f[0]][0] += Convert.ToDouble(f[2]);
+                            taxes[f[0]][1] += Convert.ToDouble(f[1]);
+                            taxTotal += Convert.ToDouble(f[1]);
                             for (int c = 0; c < 4; c++)
-                                if (cfg[c].ToString() == f[0]) billTax[c] += Convert.ToDouble(f[2]);
+                                if (cfg[c].ToString() == f[0]) billTax[c] += Convert.ToDouble(f[1]);
                         }
                     }
                     cmd.CommandText = "delete from POS_TAX_TRN" + sfx + " where BILL_NO=@bill and POSID=@pos and DT=@dt";

@@ -191,7 +191,7 @@ namespace Restaurant
                 foreach (string rec in tax.Split(Convert.ToChar(2)))
                 {
                     string[] f = rec.Split(Convert.ToChar(1));
-                    double t = Convert.ToDouble(f[2]);
+                    double t = Convert.ToDouble(f[1]);
                     taxTotal += t;
                     for (int k = 1; k <= 4; k++)
                         if (cfg["TAX" + k].ToString() == f[0]) dr["Tax" + k] = (double)dr["Tax" + k] + t;
@@ -204,7 +204,7 @@ namespace Restaurant
                         tr["Tax"] = 0.0;
                         taxes.Rows.Add(tr);
                     }
-                    tr["Taxable"] = (double)tr["Taxable"] + Convert.ToDouble(f[1]);
+                    tr["Taxable"] = (double)tr["Taxable"] + Convert.ToDouble(f[2]);
                     tr["Tax"] = (double)tr["Tax"] + t;
                 }
             }
