@@ -110,6 +110,20 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Manager screens, part 1 (issue 8) =====
 
 -- ===== Manager screens, part 2 (issue 9) =====
+-- Table reservations (frmcreatebooking, frmBookingExplorer, frmEditBooking): Status 'B' booked,
+-- 'C' cancelled.
+CREATE TABLE pos_table_booking (id serial PRIMARY KEY, guest varchar(100), phone varchar(30), dt date, time varchar(10), covers int DEFAULT 0, tbl varchar(20), status char(1) DEFAULT 'B');
+-- Outside (aggregator) orders: FrmQrOrder lists an outlet's; the print code reads SOrder_No and
+-- Flag (Z, S) by bill. IF NOT EXISTS: the printing sections may create it first.
+CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
+ALTER TABLE pos_agg_order ADD COLUMN IF NOT EXISTS posid int;
+-- An order as it stood before a modification (SNO / SN = modification number), which
+-- OrderPrint's "M" ticket compares the order with. IF NOT EXISTS: the billing section may
+-- create them first.
+CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
+CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 
 -- ===== Tools (issue 10) =====
 

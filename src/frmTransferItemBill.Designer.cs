@@ -1,0 +1,129 @@
+namespace Restaurant
+{
+    partial class frmTransferItemBill
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.ComboBox cboPOS;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox cboFromTable;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox txtToTable;
+        private System.Windows.Forms.DataGridView grdItems;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnClose;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.cboPOS = new System.Windows.Forms.ComboBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.cboFromTable = new System.Windows.Forms.ComboBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.txtToTable = new System.Windows.Forms.TextBox();
+            this.grdItems = new System.Windows.Forms.DataGridView();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.grdItems)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // label1
+            // 
+            this.label1.Location = new System.Drawing.Point(12, 15);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(80, 20);
+            this.label1.Text = "Outlet";
+            // 
+            // cboPOS
+            // 
+            this.cboPOS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboPOS.Location = new System.Drawing.Point(95, 12);
+            this.cboPOS.Name = "cboPOS";
+            this.cboPOS.Size = new System.Drawing.Size(160, 21);
+            this.cboPOS.SelectedIndexChanged += new System.EventHandler(this.cboPOS_SelectedIndexChanged);
+            // 
+            // label2
+            // 
+            this.label2.Location = new System.Drawing.Point(12, 45);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(80, 20);
+            this.label2.Text = "From Table";
+            // 
+            // cboFromTable
+            // 
+            this.cboFromTable.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboFromTable.Location = new System.Drawing.Point(95, 42);
+            this.cboFromTable.Name = "cboFromTable";
+            this.cboFromTable.Size = new System.Drawing.Size(160, 21);
+            this.cboFromTable.SelectedIndexChanged += new System.EventHandler(this.cboFromTable_SelectedIndexChanged);
+            // 
+            // label3
+            // 
+            this.label3.Location = new System.Drawing.Point(280, 45);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(80, 20);
+            this.label3.Text = "To Table";
+            // 
+            // txtToTable
+            // 
+            this.txtToTable.Location = new System.Drawing.Point(365, 42);
+            this.txtToTable.Name = "txtToTable";
+            this.txtToTable.Size = new System.Drawing.Size(100, 21);
+            // 
+            // grdItems
+            // 
+            this.grdItems.AllowUserToAddRows = false;
+            this.grdItems.AllowUserToDeleteRows = false;
+            this.grdItems.Location = new System.Drawing.Point(12, 75);
+            this.grdItems.Name = "grdItems";
+            this.grdItems.Size = new System.Drawing.Size(460, 220);
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(262, 305);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(100, 32);
+            this.btnOK.Text = "Transfer";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.Location = new System.Drawing.Point(372, 305);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(100, 32);
+            this.btnClose.Text = "Close";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
+            // frmTransferItemBill
+            // 
+            this.ClientSize = new System.Drawing.Size(484, 349);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cboPOS);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cboFromTable);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtToTable);
+            this.Controls.Add(this.grdItems);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnClose);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.Name = "frmTransferItemBill";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Transfer Item";
+            this.Load += new System.EventHandler(this.frmTransferItemBill_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.grdItems)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
