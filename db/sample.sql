@@ -24,6 +24,9 @@ INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES 
 -- issue 8
 
 -- issue 9
+-- frmManager's NC KOT Modify button checks right OM (NC Bill Modify checks BM, held above).
+INSERT INTO pos_user_rights (uid, right_code, module, flag)
+  SELECT 'ADMIN', 'OM', 'S', 'AD' WHERE NOT EXISTS (SELECT 1 FROM pos_user_rights WHERE uid = 'ADMIN' AND right_code = 'OM');
 -- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
 -- the other blocks. Codes equal ids: an item stores the codes global.cs's lookups return, and
 -- the print code joins them to the masters' IDs.
