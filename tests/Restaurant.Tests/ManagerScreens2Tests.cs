@@ -15,6 +15,14 @@ namespace Restaurant.Tests
     /// </summary>
     public class ManagerScreens2Tests
     {
+        // An earlier test's main window quits the application when it closes (mdipos_FormClosed);
+        // the quit left queued would end this test's first dialog at once.
+        static void Reset()
+        {
+            TestDb.Reset();
+            Application.DoEvents();
+        }
+
         static T Ctl<T>(Form f, string name) { return TestDb.Field<T>(f, name); }
 
         static List<string> Click(Form f, string handler)
@@ -46,7 +54,7 @@ namespace Restaurant.Tests
         [Fact]
         public void ItemMasterAddsAnItemAndChangesAnother()
         {
-            TestDb.Reset();
+            Reset();
             TestDb.Exec("insert into POS_UOM_MST(UOM_DESC,Status) values('KG','A'),('GM','A'),('LTR','A'),('ML','A'),('PCS','A'),('PKT','A')"); // the start's units
             int next = Convert.ToInt32(TestDb.Scalar("select max(ID) from POS_ITEM_MST")) + 1;
             frmItemMasterDetail frm = new frmItemMasterDetail();
@@ -73,7 +81,7 @@ namespace Restaurant.Tests
         [Fact]
         public void ItemMasterRefusesACategoryThatIsNotInTheMaster()
         {
-            TestDb.Reset();
+            Reset();
             TestDb.Exec("insert into POS_UOM_MST(UOM_DESC,Status) values('PCS','A')");
             frmItemMasterDetail frm = new frmItemMasterDetail();
             frm.Show();
@@ -92,7 +100,7 @@ namespace Restaurant.Tests
         [Fact]
         public void TransferMovesTickedItemsToTheOtherTablesOrderAndAWholeOrderToAFreeTable()
         {
-            TestDb.Reset();
+            Reset();
             frmTransferItemBill frm = new frmTransferItemBill();
             frm.Show();
             List<string> messages = new List<string>();
@@ -120,7 +128,7 @@ namespace Restaurant.Tests
         [Fact]
         public void TransferRefusesAMissingTableAndItemsForATableWithNoRunningOrder()
         {
-            TestDb.Reset();
+            Reset();
             frmTransferItemBill frm = new frmTransferItemBill();
             frm.Show();
             List<string> messages = new List<string>();
@@ -138,7 +146,7 @@ namespace Restaurant.Tests
         [Fact]
         public void NCKotModifyKeepsTheOrderAsItStoodAndWritesTheNewQuantities()
         {
-            TestDb.Reset();
+            Reset();
             frmNCKotModify frm = new frmNCKotModify();
             frm.Show();
             List<string> messages = new List<string>();
@@ -165,7 +173,7 @@ namespace Restaurant.Tests
         [Fact]
         public void NCBillModifyChangesTheGuestAndItemsAndWorksTheBillOutAgain()
         {
-            TestDb.Reset();
+            Reset();
             frmNCbillmodification frm = new frmNCbillmodification();
             frm.Show();
             List<string> messages = new List<string>();
@@ -194,7 +202,7 @@ namespace Restaurant.Tests
         [Fact]
         public void CreateBookingSavesTwoReservationsAndRefusesOneWithoutAGuest()
         {
-            TestDb.Reset();
+            Reset();
             frmcreatebooking frm = new frmcreatebooking();
             frm.Show();
             DateTime day = global.objmain.Get_SYSDATE().AddDays(2);
@@ -216,7 +224,7 @@ namespace Restaurant.Tests
         [Fact]
         public void BookingExplorerListsADatesReservationsAndSaysWhenThereAreNone()
         {
-            TestDb.Reset();
+            Reset();
             frmBookingExplorer frm = new frmBookingExplorer();
             frm.Show();
             DataTable dt = (DataTable)Ctl<DataGridView>(frm, "grdBookings").DataSource;
@@ -231,7 +239,7 @@ namespace Restaurant.Tests
         [Fact]
         public void EditBookingChangesOneReservationCancelsAnotherAndRefusesWithoutAChoice()
         {
-            TestDb.Reset();
+            Reset();
             frmEditBooking frm = new frmEditBooking();
             frm.Show();
             ComboBox cbo = Ctl<ComboBox>(frm, "cboBooking");
@@ -254,7 +262,7 @@ namespace Restaurant.Tests
         [Fact]
         public void GuestOrderListsTheOutletsOutsideOrdersOfADate()
         {
-            TestDb.Reset();
+            Reset();
             FrmQrOrder frm = new FrmQrOrder();
             frm.Show();
             DataTable dt = (DataTable)Ctl<DataGridView>(frm, "grdOrders").DataSource;
