@@ -53,6 +53,7 @@ namespace Restaurant
             // grdOrders
             // 
             this.grdOrders.AllowUserToAddRows = false;
+            this.grdOrders.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.grdOrders.AllowUserToDeleteRows = false;
             this.grdOrders.ReadOnly = true;
             this.grdOrders.Location = new System.Drawing.Point(12, 45);

@@ -53,6 +53,7 @@ namespace Restaurant
             // grdBookings
             // 
             this.grdBookings.AllowUserToAddRows = false;
+            this.grdBookings.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.grdBookings.AllowUserToDeleteRows = false;
             this.grdBookings.ReadOnly = true;
             this.grdBookings.Location = new System.Drawing.Point(12, 45);

@@ -61,6 +61,7 @@ namespace Restaurant
             // grdItems
             // 
             this.grdItems.AllowUserToAddRows = false;
+            this.grdItems.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.grdItems.AllowUserToDeleteRows = false;
             this.grdItems.ReadOnly = true;
             this.grdItems.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

@@ -83,6 +83,7 @@ namespace Restaurant
             // grdItems
             // 
             this.grdItems.AllowUserToAddRows = false;
+            this.grdItems.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.grdItems.AllowUserToDeleteRows = false;
             this.grdItems.Location = new System.Drawing.Point(12, 105);
             this.grdItems.Name = "grdItems";

@@ -82,6 +82,7 @@ namespace Restaurant
             // grdItems
             // 
             this.grdItems.AllowUserToAddRows = false;
+            this.grdItems.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.grdItems.AllowUserToDeleteRows = false;
             this.grdItems.Location = new System.Drawing.Point(12, 75);
             this.grdItems.Name = "grdItems";
