@@ -21,8 +21,4 @@ namespace Restaurant
         public DateTimePicker dtpundo;
         public DateTimePicker dtpundosettlement;
     }
-
-    // manager screens, part 2 (issue 9)
-    public partial class frmNCKotModify : Form { }
-    public partial class frmNCbillmodification : Form { }
 }
