@@ -106,6 +106,43 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Billing screen (issue 6) =====
 
 -- ===== Day end and reports (issue 7) =====
+ALTER TABLE pos_config ADD COLUMN IF NOT EXISTS def_store varchar(20);
+ALTER TABLE pos_bill_trn ADD COLUMN IF NOT EXISTS taxable numeric(18,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS nontaxable numeric(18,2) DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(10), ADD COLUMN IF NOT EXISTS shift varchar(20);
+ALTER TABLE pos_rec_trn ADD COLUMN IF NOT EXISTS sett_typ char(1);
+-- The day end's card payout stores the time as yyyy/MM/dd HH:mm.
+ALTER TABLE pos_card_trn ALTER COLUMN time TYPE varchar(20);
+ALTER TABLE pos_online_mst ADD COLUMN IF NOT EXISTS status char(1);
+-- Saved versions of modified bills (read by the day end's bill modification report).
+CREATE TABLE IF NOT EXISTS pos_bill_trn_mod (LIKE pos_bill_trn);
+ALTER TABLE pos_bill_trn_mod ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(10), ADD COLUMN IF NOT EXISTS sno int;
+CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
+CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
+CREATE TABLE IF NOT EXISTS pos_email_report (module varchar(5), field1 boolean, field2 boolean, field3 boolean, field4 boolean,
+  field5 boolean, field6 boolean, field7 boolean, field8 boolean);
+CREATE TABLE IF NOT EXISTS pos_time_slot (s_name varchar(50), from_time varchar(8), to_time varchar(8));
+-- Inventory: stores, items, opening balances, stock documents (bill rows) and their lines.
+CREATE TABLE IF NOT EXISTS pos_store_mst (s_code varchar(20), s_name varchar(100), property_id int);
+CREATE TABLE IF NOT EXISTS pos_vendor_mst (id varchar(20), name varchar(100));
+CREATE TABLE IF NOT EXISTS pos_inv_cat_mst (cat_id varchar(20), cat_desc varchar(100));
+CREATE TABLE IF NOT EXISTS pos_inv_item_mst (id varchar(20), name varchar(100), cat_code varchar(20), main_unit int, cost numeric(18,2));
+CREATE TABLE IF NOT EXISTS pos_inv_item_qoh (id varchar(20), code varchar(20), s_code varchar(20), op_bal numeric(18,3), op_rate numeric(18,2));
+CREATE TABLE IF NOT EXISTS pos_inv_bill_trn (dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
+  vendorid varchar(20), supp_refno varchar(30), time varchar(10));
+CREATE TABLE IF NOT EXISTS pos_inv_item_trn (auto_id serial, dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
+  code varchar(20), qty numeric(18,3), rate numeric(18,2), disc numeric(18,2) DEFAULT 0, uom int, batch_no varchar(20), remark varchar(200));
+
+-- SQLDBBACKUP @ss (the company code): a full backup (pg_dump, custom format) of the database the
+-- program is connected to, written by the server into the ServerPath folder the program names
+-- (App.config ServerPath = /var/tmp/restaurant-server) as Backup/Backup<yyyy-MM-dd>.bak.
+CREATE FUNCTION sqldbbackup(ss text) RETURNS void AS $$
+BEGIN
+  EXECUTE format('COPY (SELECT 1) TO PROGRAM %L', format('PGPASSWORD=pos pg_dump -h 127.0.0.1 -p %s -U pos -Fc -f /var/tmp/restaurant-server/Backup/Backup%s.bak %s',
+    current_setting('port'), to_char(now(), 'YYYY-MM-DD'), current_database()));
+END $$ LANGUAGE plpgsql;
+
 
 -- ===== Manager screens, part 1 (issue 8) =====
 

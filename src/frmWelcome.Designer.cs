@@ -450,8 +450,10 @@ namespace Restaurant
             }
             catch (Exception ex)
             {
+                // As in frmchangedate: before the commit the day end is undone and the failure
+                // passes on, so the date is not moved.
+                if (trans.Connection != null) { trans.Rollback(); throw; }
                 MessageBox.Show(ex.Message.ToString());
-                trans.Rollback();
             }
         }
         private void ResetSeries()
@@ -479,7 +481,7 @@ namespace Restaurant
                             break;
                         }
                     }
-                    if (indx > 1)
+                    if (indx > 0)
                     {
                         ch = ordno.Substring(0, indx);
                     }

@@ -296,10 +296,10 @@ namespace Restaurant
                 }
                 dr.Dispose();
                 cmd1.Dispose();
-                // A run date on or after the system date closes the day. An earlier date rolls
-                // back. Equal dates also take this branch, so saving without pressing Next Day
-                // still archives and empties the live tables.
-                if (dtpRundate.Value >= global.objmain.Get_SYSDATE())
+                // A run date after the system date closes the day. An earlier date rolls back.
+                // Saving with the date unchanged does nothing, so a day is never closed twice.
+                if (dtpRundate.Value == global.objmain.Get_SYSDATE()) return;
+                if (dtpRundate.Value > global.objmain.Get_SYSDATE())
                 {
                     // The future check uses the wall clock plus 4 hours. At 21:00, tomorrow
                     // already counts as today, so a run date of tomorrow is accepted. At 19:00 the
@@ -1697,8 +1697,11 @@ namespace Restaurant
             }
             catch (Exception ex)
             {
+                // A failure before the commit undoes the day end and reaches cmdsave_Click, which
+                // then leaves SYS_DATE as it was. After the commit the day is closed: only the
+                // message is shown.
+                if (htrn.Connection != null) { htrn.Rollback(); throw; }
                 MessageBox.Show(ex.Message.ToString());
-                htrn.Rollback();
             }
         }
         private void PrintReport(string strstring)
@@ -1814,9 +1817,9 @@ namespace Restaurant
                             break;
                         }
                     }
-                    // A prefix is kept only when the first digit is at index 2 or later. With loc
-                    // 0 or 1 the result holds digits only.
-                    if (loc > 1)
+                    // The text before the first digit is kept as the prefix. With loc 0 the result
+                    // holds digits only.
+                    if (loc > 0)
                     {
                         str = str1.Substring(0, loc);
                     }
@@ -1894,10 +1897,11 @@ namespace Restaurant
                 cmd.ExecuteNonQuery();
                 htrn.Commit();
             }
-            catch (Exception ex)
+            catch
             {
-                MessageBox.Show(ex.Message.ToString());
+                // The restore is undone and the failure reaches cmdsave_Click, so SYS_DATE stays.
                 htrn.Rollback();
+                throw;
             }
         }
 

@@ -2724,7 +2724,8 @@ namespace Restaurant {
                 SC.UseDefaultCredentials = false;
                 SC.Credentials = new NetworkCredential(in1, password); //in1-from mail pwd-password
 
-                MailMessage MM = new MailMessage(new MailAddress(in1), new MailAddress(tomail));
+                // tomail may list several addresses separated by commas (the day end's recipients).
+                MailMessage MM = new MailMessage(in1, tomail);
 
 
                 // Only one CC address is taken. "" means none, and so does the attachment path.
@@ -2732,8 +2733,9 @@ namespace Restaurant {
                     MM.CC.Add(new MailAddress(ccmail));
                 if (attpath != "")
                 {
-                    System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(attpath); //Attachment For Mail
-                    MM.Attachments.Add(attachment);
+                    // Several files are joined with '#' (the day end's reports).
+                    foreach (string file in attpath.Split('#'))
+                        MM.Attachments.Add(new System.Net.Mail.Attachment(file)); //Attachment For Mail
                 }
 
                 MM.BodyEncoding = System.Text.Encoding.UTF8;

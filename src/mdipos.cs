@@ -33,10 +33,16 @@ namespace Restaurant
 
         private void mnuInventoryLedger_Click(object sender, EventArgs e)
         {
+            Reports.frmInventoryLedger frm = new Reports.frmInventoryLedger();
+            frm.MdiParent = this;
+            frm.Show();
         }
 
         private void mnuHourlySale_Click(object sender, EventArgs e)
         {
+            Reports.frmhorlysalereport frm = new Reports.frmhorlysalereport();
+            frm.MdiParent = this;
+            frm.Show();
         }
 
         private void mnuExit_Click(object sender, EventArgs e)

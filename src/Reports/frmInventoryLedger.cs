@@ -370,7 +370,7 @@ namespace Restaurant.Reports
                     + " where a.Property_ID=b.Property_ID and a.dt=b.dt and a.S_CODE=b.S_CODE and a.REF_NO=b.REF_NO and "
                     + " a.dt>=@FromDate and a.dt<=@ToDate and"
                     + " a.S_CODE=@Store and a.Property_ID=@PropertyId"
-                    + " order by a.DT,a.TRN_TYPE,a.Auto_ID,code,b.dt,b.time", global.conn);
+                    + " order by code,a.DT,a.TRN_TYPE,a.Auto_ID,b.dt,b.time", global.conn);
                 }
                 else
                 {
@@ -381,13 +381,13 @@ namespace Restaurant.Reports
                  + " where a.Property_ID=b.Property_ID and a.dt=b.dt and a.code=@ItemCode and a.S_CODE=b.S_CODE and a.REF_NO=b.REF_NO and "
                  + " a.dt>=@FromDate and a.dt<=@ToDate and"
                  + " a.S_CODE=@Store and a.Property_ID=@PropertyId"
-                 + " order by a.DT,a.TRN_TYPE,a.Auto_ID,code,b.dt,b.time", global.conn);
+                 + " order by code,a.DT,a.TRN_TYPE,a.Auto_ID,b.dt,b.time", global.conn);
                     else
                         da = new SqlDataAdapter("select a.dt,a.Ref_no,a.Code,a.Trn_Type,a.Remark,a.Qty,a.Rate,a.UOM,a.Batch_No,b.VendorID,b.Supp_RefNo,a.Remark as ItemRemark from POS_INV_ITEM_TRN a, POS_INV_BILL_TRN b,POS_INV_ITEM_MST c "
                    + " where a.Code=c.ID and a.Property_ID=b.Property_ID and a.dt=b.dt and c.CAT_CODE=@ItemCode and a.S_CODE=b.S_CODE and a.REF_NO=b.REF_NO and "
                    + " a.dt>=@FromDate and a.dt<=@ToDate and"
                    + " a.S_CODE=@Store and a.Property_ID=@PropertyId"
-                   + " order by a.DT,a.TRN_TYPE,a.Auto_ID,code,b.dt,b.time", global.conn);
+                   + " order by code,a.DT,a.TRN_TYPE,a.Auto_ID,b.dt,b.time", global.conn);
                 }
                 // @ItemCode is added for all three queries; the unfiltered one does not refer to
                 // it.
@@ -403,18 +403,17 @@ namespace Restaurant.Reports
                 da.Fill(ds);
                 bool blnFlag = false;
                 // Blocks follow consecutive rows, and a new block starts whenever the code differs
-                // from the row before. The query sorts by date before code, so with several items
-                // a code can come back and open another block with its own opening.
+                // from the row before. The query sorts by code first, so each item has one block.
                 foreach (System.Data.DataRow dr in ds.Tables[0].Rows)
                 {
                     blnFlag = true;
                     if (strItemCode == "")
                     {
                         strItemCode = dr["Code"].ToString();
-                        // Cloning Rows[0] gives a new row with all 17 cells. Rows[0] exists even
-                        // right after Clear, because the grid keeps its new-row placeholder while
-                        // AllowUserToAddRows stays at its default.
-                        DataGridViewRow row15 = (DataGridViewRow)grd.Rows[0].Clone();
+                        // Cloning the new-row placeholder gives a blank row with all 17 cells. It
+                        // exists even right after Clear, while AllowUserToAddRows stays at its
+                        // default. (A clone of a filled row keeps its values under Mono.)
+                        DataGridViewRow row15 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                         row15.Cells[2].Value = strItemCode;
                         row15.Cells[3].Value = findiTemName(strItemCode, "");
                         // btnPrint_Click finds the opening row by this exact text in cell 4, so
@@ -435,7 +434,7 @@ namespace Restaurant.Reports
                     }
                     else if (strItemCode != dr["code"].ToString())
                     {
-                        DataGridViewRow row25 = (DataGridViewRow)grd.Rows[0].Clone();
+                        DataGridViewRow row25 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                         row25.Cells[6].Value = "Total:";
                         row25.Cells[7].Value = (intQty + dblClosingQty).ToString("0.000");
                         row25.Cells[9].Value = (intValue + dblOpenValue).ToString("0.00");
@@ -443,7 +442,7 @@ namespace Restaurant.Reports
                         row25.Cells[12].Value = intOutValue;
                         row25.DefaultCellStyle.Font = new Font("Arial", 8, FontStyle.Bold);
                         grd.Rows.Add(row25);
-                        DataGridViewRow row35 = (DataGridViewRow)grd.Rows[0].Clone();
+                        DataGridViewRow row35 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                         row35.Cells[3].Value = "Balance Qty :  " + (dblClosingQty + intQty - intOutQty).ToString("0.000");
                         row35.Cells[4].Value = "Value : ";
                         row35.Cells[6].Value = (dblOpenValue + intValue - intOutValue);
@@ -460,11 +459,12 @@ namespace Restaurant.Reports
                         dblClosingQty = 0;
                         dblOpenValue = 0;
                         strItemCode = dr["Code"].ToString();
-                        DataGridViewRow row115 = (DataGridViewRow)grd.Rows[0].Clone();
+                        DataGridViewRow row115 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                         row115.Cells[2].Value = strItemCode;
-                        // This opening row carries its label in cell 3 and leaves cell 4 empty, so
-                        // btnPrint_Click does not print it.
-                        row115.Cells[3].Value = "Opening Balance : ";
+                        // Like the first opening row: name in cell 3 and the label btnPrint_Click
+                        // looks for in cell 4.
+                        row115.Cells[3].Value = findiTemName(strItemCode, "");
+                        row115.Cells[4].Value = "Op. Bal. : ";
                         dblClosingQty = findopeningBal(strItemCode, cbostore.SelectedValue.ToString(), out dblOpenValue);
                         dblopeningQty = dblClosingQty;
                         dblopeningValue = dblOpenValue;
@@ -475,7 +475,7 @@ namespace Restaurant.Reports
                         row115.DefaultCellStyle.Font = new Font("Arial", 8, FontStyle.Bold);
                         grd.Rows.Add(row115);
                     }
-                    DataGridViewRow row = (DataGridViewRow)grd.Rows[0].Clone();
+                    DataGridViewRow row = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                     row.Cells[0].Value = Convert.ToDateTime(dr["dt"]).ToString("dd/MM/yyyy");
                     row.Cells[1].Value = dr["Ref_no"].ToString();
                     row.Cells[2].Value = dr["code"].ToString();
@@ -523,7 +523,7 @@ namespace Restaurant.Reports
                 // and the totals below are built from it alone.
                 if (blnFlag == false)
                 {
-                    DataGridViewRow row15 = (DataGridViewRow)grd.Rows[0].Clone();
+                    DataGridViewRow row15 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                     row15.Cells[2].Value = strItemCode;
                     row15.Cells[3].Value = "Opening Balance : ";
                     dblClosingQty = findopeningBal(txtItemCode.Text, cbostore.SelectedValue.ToString(), out dblOpenValue);
@@ -535,7 +535,7 @@ namespace Restaurant.Reports
                     grd.Rows.Add(row15);
                 }
                 // Closes the last block; this also runs when the loop added nothing.
-                DataGridViewRow row2 = (DataGridViewRow)grd.Rows[0].Clone();
+                DataGridViewRow row2 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                 row2.Cells[6].Value = "Total:";
                 row2.Cells[7].Value = (intQty + dblClosingQty).ToString("0.000");
                 row2.Cells[9].Value = (intValue + dblOpenValue).ToString("0.00");
@@ -543,7 +543,7 @@ namespace Restaurant.Reports
                 row2.Cells[12].Value = intOutValue.ToString("0.00");
                 row2.DefaultCellStyle.Font = new Font("Arial", 8, FontStyle.Bold);
                 grd.Rows.Add(row2);
-                DataGridViewRow row3 = (DataGridViewRow)grd.Rows[0].Clone();
+                DataGridViewRow row3 = (DataGridViewRow)grd.Rows[grd.NewRowIndex].Clone();
                 row3.Cells[3].Value = "Balance Qty :  " + (dblClosingQty + intQty - intOutQty).ToString("0.000");
                 row3.Cells[4].Value = "Value : ";
                 row3.Cells[6].Value = (dblOpenValue + intValue - intOutValue).ToString("0.00");
@@ -589,9 +589,8 @@ namespace Restaurant.Reports
                     if (grd.Rows[i].Cells[0].FormattedValue.ToString() != "")
                     {
                         row = dt.NewRow();
-                        // Convert.ToDateTime parses the dd/MM/yyyy grid text with the current
-                        // culture, so the two must agree for the row to convert.
-                        row["dt"] = Convert.ToDateTime(grd.Rows[i].Cells[0].FormattedValue.ToString()).ToString("yyyy/MM/dd");
+                        // The grid text is dd/MM/yyyy whatever the current culture.
+                        row["dt"] = DateTime.ParseExact(grd.Rows[i].Cells[0].FormattedValue.ToString(), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture).ToString("yyyy/MM/dd");
                         row["RefNo"] = grd.Rows[i].Cells[1].FormattedValue.ToString();
                         row["Code"] = grd.Rows[i].Cells[2].FormattedValue.ToString() + " " + grd.Rows[i].Cells[3].FormattedValue.ToString();
                         row["Name"] = grd.Rows[i].Cells[4].FormattedValue.ToString();

@@ -91,9 +91,8 @@ namespace Restaurant.Reports
             #endregion
 
             #region Date
-            // Builds "01/M/yyyy" from the system date and parses it with the current culture. It
-            // reads as the first of the month only where the culture puts the day first.
-            dateTimePicker1.Value = Convert.ToDateTime("01/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Month.ToString() + "/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Year.ToString());
+            // The first of the system date's month.
+            dateTimePicker1.Value = new DateTime(global.objmain.Get_SYSDATE().Year, global.objmain.Get_SYSDATE().Month, 1);
             dateTimePicker2.Value = global.objmain.Get_SYSDATE();
             #endregion
 
@@ -176,127 +175,127 @@ namespace Restaurant.Reports
                         {
                             // Each time is cut to hour and minute before comparing, which drops
                             // seconds and sets the date to today, so only the clock reading
-                            // counts. The first slot includes both 00:00 and 01:00. Every later
-                            // slot excludes its start and includes its end, so a bill at exactly
-                            // 02:00 lands in "01:00 - 02:00" and one at 02:01 in "02:00 - 03:00".
+                            // counts. Every slot includes its start and excludes its end, so a
+                            // bill at exactly 02:00 lands in "02:00 - 03:00" and one at 01:59 in
+                            // "01:00 - 02:00".
                             // dr["Time"] must be a datetime or text Convert.ToDateTime can read,
                             // or the whole report stops in the catch below.
-                            if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("00:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("01:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("00:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("01:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 0;
                                 str = "00:00 - 01:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("01:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("02:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("01:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("02:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 1;
                                 str = "01:00 - 02:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("02:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("03:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("02:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("03:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 2;
                                 str = "02:00 - 03:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("03:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("04:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("03:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("04:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 3;
                                 str = "03:00 - 04:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("04:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("05:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("04:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("05:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 4;
                                 str = "04:00 - 05:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("05:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("06:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("05:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("06:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 5;
                                 str = "05:00 - 06:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("06:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("07:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("06:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("07:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 6;
                                 str = "06:00 - 07:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("07:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("08:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("07:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("08:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 7;
                                 str = "07:00 - 08:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("08:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("09:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("08:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("09:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 8;
                                 str = "08:00 - 09:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("09:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("10:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("09:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("10:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 9;
                                 str = "09:00 - 10:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("10:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("11:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("10:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("11:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 10;
                                 str = "10:00 - 11:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("11:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("12:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("11:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("12:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 11;
                                 str = "11:00 - 12:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("12:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("13:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("12:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("13:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 12;
                                 str = "12:00 - 13:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("13:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("14:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("13:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("14:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 13;
                                 str = "13:00 - 14:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("14:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("15:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("14:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("15:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 14;
                                 str = "14:00 - 15:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("15:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("16:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("15:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("16:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 15;
                                 str = "15:00 - 16:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("16:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("17:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("16:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("17:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 16;
                                 str = "16:00 - 17:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("17:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("18:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("17:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("18:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 17;
                                 str = "17:00 - 18:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("18:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("19:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("18:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("19:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 18;
                                 str = "18:00 - 19:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("19:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("20:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("19:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("20:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 19;
                                 str = "19:00 - 20:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("20:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("21:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("20:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("21:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 20;
                                 str = "20:00 - 21:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("21:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("22:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("21:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("22:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 21;
                                 str = "21:00 - 22:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("22:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("23:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("22:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) < DateTime.ParseExact(Convert.ToDateTime("23:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 Time_Slot = 22;
                                 str = "22:00 - 23:00";
                             }
-                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) > DateTime.ParseExact(Convert.ToDateTime("23:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("23:59").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
+                            else if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime("23:00").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime("23:59").ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                             {
                                 // The last slot ends at 23:59, which after the minute cut is the
                                 // latest possible time. Every bill therefore matches some branch,
@@ -363,7 +362,7 @@ namespace Restaurant.Reports
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
                             // This uses the same minute cut as the item chain. Seconds are
-                            // dropped, so 13:00:45 counts as 13:00 and falls in slot 12.
+                            // dropped, so 13:00:45 counts as 13:00 and falls in slot 13.
                             TimeSpan billTime = DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture).TimeOfDay;
                             for (int h = 0; h < 24; h++)
                             {
@@ -371,10 +370,10 @@ namespace Restaurant.Reports
                                 // Capping the last slot at 23:59 rather than 24:00 keeps it within
                                 // a time of day. With the minute cut, no bill time lies past it.
                                 TimeSpan slotTo = h == 23 ? new TimeSpan(23, 59, 0) : TimeSpan.FromHours(h + 1);
-                                // These are the same boundaries as the item-wise chain: only hour
-                                // 0 takes its start inclusive, and every slot takes its end
-                                // inclusive. For example, 01:00 gives h = 0 and 01:01 gives h = 1.
-                                if ((h == 0 ? billTime >= slotFrom : billTime > slotFrom) && billTime <= slotTo)
+                                // These are the same boundaries as the item-wise chain: every slot
+                                // takes its start and not its end, the last one up to 23:59. For
+                                // example, 00:59 gives h = 0 and 01:00 gives h = 1.
+                                if (billTime >= slotFrom && (billTime < slotTo || h == 23))
                                 {
                                     Time_Slot = h;
                                     // The label uses h + 1, so the last slot reads "23:00 - 24:00"
