@@ -30,8 +30,8 @@ INSERT INTO pos_card_master (card_no, type, balance, guest, session, last_use, d
 INSERT INTO pos_time_slot VALUES ('Morning', '06:00', '11:59'), ('Afternoon', '12:00', '17:59'), ('Evening', '18:00', '23:59');
 INSERT INTO pos_group_mst VALUES (71, 'FD', 'Food'), (72, 'BV', 'Beverage');
 INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 71), (72, 'MC', 'Main Course', 71), (73, 'DR', 'Drinks', 72);
-INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, item_rate) VALUES
-  (701, 'PT', 'Paneer Tikka', 71, 71, 250), (702, 'VB', 'Veg Biryani', 72, 71, 300), (703, 'LS', 'Lime Soda', 73, 72, 90);
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid) VALUES
+  (701, 'PT', 'Paneer Tikka', 71, 71), (702, 'VB', 'Veg Biryani', 72, 71), (703, 'LS', 'Lime Soda', 73, 72);
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype) VALUES (71, 'CG', 'CGST', '0'), (72, 'SG', 'SGST', '1');
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (71, 'Cash', 'C'), (72, 'Card', 'R');
 -- Bills on the Bar (POS 2): today's in the live tables, the three days before in _HIS. One line per

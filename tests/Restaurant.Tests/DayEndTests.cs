@@ -20,11 +20,19 @@ namespace Restaurant.Tests
         static readonly string[] Reports = { "SALE_REPORT", "COLLECTION_REPORT", "TAX_COLLECTION_REPORT", "ITEM_SALE_REPORT",
             "SALE_SUMMARY", "DISCOUNTED_BILL", "MODIFIED_BILL", "BILL_CANCELLATION_REPORT" };
 
+        // A quit message left by an earlier test's Application.Exit (closing the main window, a
+        // day end) would close this test's first dialog at once: it is let pass first.
+        static void Reset()
+        {
+            TestDb.Reset();
+            Application.DoEvents();
+        }
+
         // The day end refuses a run date past today (clock + 4 h): the sample's day (today) is
         // moved ten days back, with its bills, so that the next day is always allowed.
         static DateTime ResetToPastDay()
         {
-            TestDb.Reset();
+            Reset();
             string sql = "update pos_config set sys_date=sys_date-10;";
             foreach (string t in new[] { "bill", "order", "item", "tax", "rec" })
                 sql += "update pos_" + t + "_trn set dt=dt-10;";
@@ -179,7 +187,7 @@ namespace Restaurant.Tests
         [Fact]
         public void LastDayRestoresThatDayFromHistory()
         {
-            TestDb.Reset();
+            Reset();
             foreach (string t in new[] { "bill", "order", "item", "tax", "rec" })
                 TestDb.Exec("delete from pos_" + t + "_trn");
             DateTime yesterday = DateTime.Today.AddDays(-1);
@@ -222,7 +230,7 @@ namespace Restaurant.Tests
         [Fact]
         public void LedgerShowsOpeningsMovementsAndBalancesAndPrintsThem()
         {
-            TestDb.Reset();
+            Reset();
             frmInventoryLedger frm = ShowLedger("");
             List<string> rows = TestDb.Field<DataGridView>(frm, "grd").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(Row).ToList();
             // one block per item, each opening read once: I02's opening holds the purchase before the range
@@ -244,7 +252,7 @@ namespace Restaurant.Tests
         [Fact]
         public void LedgerRowOpensItsStockDocument()
         {
-            TestDb.Reset();
+            Reset();
             frmInventoryLedger frm = ShowLedger("");
             DataGridView grd = TestDb.Field<DataGridView>(frm, "grd");
             var expected = new Dictionary<string, Type> { { "Stock Purchase", typeof(frmStockPurchase) }, { "Stock Transfer", typeof(frmStockTransfer) }, { "Stock Wastage", typeof(frmStockWastage) } };
@@ -265,7 +273,7 @@ namespace Restaurant.Tests
         [Fact]
         public void StockDocumentRefusesAnUnknownRefNo()
         {
-            TestDb.Reset();
+            Reset();
             frmStockWastage frm = new frmStockWastage();
             frm.Show();
             frm.cboStore.Text = "Main Store";
@@ -289,7 +297,7 @@ namespace Restaurant.Tests
         [Fact]
         public void HourlyBillsFallInTheHourTheyStart()
         {
-            TestDb.Reset();
+            Reset();
             string text = HourlyReport(false, "optdetail");
             Assert.Contains("Report: POS_Hourly_Sale_Bill_Old", text);
             string[] lines = text.Split('\n');
@@ -306,7 +314,7 @@ namespace Restaurant.Tests
         [Fact]
         public void HourlyReportInEachModeAndOption()
         {
-            TestDb.Reset();
+            Reset();
             Assert.Contains("POS_Hourly_Sale_Consol_old", HourlyReport(false, "optsummary"));
             string slots = HourlyReport(true, "optdetail");
             Assert.Contains("Report: POS_Hourly_Sale_Bill", slots);
