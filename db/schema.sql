@@ -108,25 +108,12 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
 CREATE TABLE IF NOT EXISTS pos_item_deviation (dt date, posid int, order_no varchar(20), itemid int, s_no int, item_desc varchar(100));
 CREATE TABLE IF NOT EXISTS pos_table_mst (table_no varchar(20), posid int, table_group int);
-CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
-ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
-CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
-ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 
 -- ===== Billing screen (issue 6) =====
 -- Bill modification keeps each replaced version of a bill, its orders and its items here, as
 -- version SNO (SN on the items): OrderPrint's "M" tickets and the day end's modified-bill report
 -- read them. They are not day-end tables: they stay for the report of any date.
-CREATE TABLE pos_bill_trn_mod (
-  dt date, property_id int, posid int, bill_no varchar(20), tbl varchar(20), stw varchar(20), pax int,
-  sub_total numeric(18,2), disc numeric(18,2), tax1 numeric(18,2), tax2 numeric(18,2), tax3 numeric(18,2), tax4 numeric(18,2),
-  roundoff numeric(18,2), total numeric(18,2), sts char(1), uid varchar(20), time varchar(10), remark varchar(200),
-  auid varchar(20), dv_time varchar(10), sno int
-);
-CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
-ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
-CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
-ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
+-- (The _MOD tables are made at the end of this file, like the _HIS tables.)
 
 -- Order and bill numbers: the POS_OrderBill row of the outlet with Series_Type 'O' numbers its
 -- orders, the other one its bills. ORD holds the next number; it goes up as GenNextNumber does
@@ -258,13 +245,6 @@ ALTER TABLE pos_rec_trn ADD COLUMN IF NOT EXISTS sett_typ char(1);
 -- The day end's card payout stores the time as yyyy/MM/dd HH:mm.
 ALTER TABLE pos_card_trn ALTER COLUMN time TYPE varchar(20);
 ALTER TABLE pos_online_mst ADD COLUMN IF NOT EXISTS status char(1);
--- Saved versions of modified bills (read by the day end's bill modification report).
-CREATE TABLE IF NOT EXISTS pos_bill_trn_mod (LIKE pos_bill_trn);
-ALTER TABLE pos_bill_trn_mod ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(10), ADD COLUMN IF NOT EXISTS sno int;
-CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
-ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
-CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
-ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 CREATE TABLE IF NOT EXISTS pos_email_report (module varchar(5), field1 boolean, field2 boolean, field3 boolean, field4 boolean,
   field5 boolean, field6 boolean, field7 boolean, field8 boolean);
 CREATE TABLE IF NOT EXISTS pos_time_slot (s_name varchar(50), from_time varchar(8), to_time varchar(8));
@@ -307,13 +287,6 @@ CREATE TABLE pos_table_booking (id serial PRIMARY KEY, guest varchar(100), phone
 -- Flag (Z, S) by bill. IF NOT EXISTS: the printing sections may create it first.
 CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
 ALTER TABLE pos_agg_order ADD COLUMN IF NOT EXISTS posid int;
--- An order as it stood before a modification (SNO / SN = modification number), which
--- OrderPrint's "M" ticket compares the order with. IF NOT EXISTS: the billing section may
--- create them first.
-CREATE TABLE IF NOT EXISTS pos_order_trn_mod (LIKE pos_order_trn);
-ALTER TABLE pos_order_trn_mod ADD COLUMN IF NOT EXISTS sno int;
-CREATE TABLE IF NOT EXISTS pos_item_trn_mod (LIKE pos_item_trn);
-ALTER TABLE pos_item_trn_mod ADD COLUMN IF NOT EXISTS sn int;
 
 -- ===== Tools (issue 10) =====
 -- Item rates by outlet (frmitemRatePos, frmCopyRatetoAnotherPOS).
@@ -330,6 +303,13 @@ CREATE TABLE pos_rec_trn_his (LIKE pos_rec_trn);
 CREATE TABLE pos_kds_order_his (LIKE pos_kds_order);
 CREATE TABLE pos_card_master_his (LIKE pos_card_master);
 CREATE TABLE pos_card_trn_his (LIKE pos_card_trn);
+-- Saved versions of modified bills, orders and items (SNO, SN on items, numbers the version).
+CREATE TABLE pos_bill_trn_mod (LIKE pos_bill_trn);
+ALTER TABLE pos_bill_trn_mod ADD COLUMN sno int;
+CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn);
+ALTER TABLE pos_order_trn_mod ADD COLUMN sno int;
+CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn);
+ALTER TABLE pos_item_trn_mod ADD COLUMN sn int;
 CREATE VIEW pos_order_trn_data AS SELECT * FROM pos_order_trn UNION ALL SELECT * FROM pos_order_trn_his;
 CREATE VIEW pos_item_trn_data AS SELECT * FROM pos_item_trn UNION ALL SELECT * FROM pos_item_trn_his;
 CREATE VIEW pos_bill_trn_data AS SELECT * FROM pos_bill_trn UNION ALL SELECT * FROM pos_bill_trn_his;

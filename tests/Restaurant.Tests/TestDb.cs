@@ -20,6 +20,7 @@ namespace Restaurant.Tests
 
         public static void Reset()
         {
+            Application.DoEvents(); // a quit left by a test that ended the application would close the next dialog
             global.ConnectionClose();
             Main.globalclass.conn.Close();
             Npgsql.NpgsqlConnection.ClearAllPools();
