@@ -98,6 +98,95 @@ CREATE TABLE pos_card_trn (
 CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::timestamp $$ LANGUAGE sql;
 
 -- ===== Bill settlement, cancellation (issue 3) =====
+-- Receipts: the receipt's kind (B bill, T tip) and when it was settled.
+ALTER TABLE pos_rec_trn ADD COLUMN IF NOT EXISTS sett_typ char(1), ADD COLUMN IF NOT EXISTS sett_date timestamp;
+-- Bills: the complimentary (NC) type, and who voided the bill and when.
+ALTER TABLE pos_bill_trn ADD COLUMN IF NOT EXISTS comp_guest varchar(50), ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(20);
+CREATE TABLE pos_pos_config (posid int);
+CREATE TABLE pos_card_block (card_no varchar(30));
+CREATE TABLE fo_checkin_detail (room_no varchar(20), guestid int, status char(1));
+-- Simple stock: receipts (R), issues (I), wastage (W); a bill's consumption is posted as
+-- trn_type 'S' with ref_no = the bill number, and its cancellation as 'SC' rows putting it back.
+CREATE TABLE pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0,
+  vendor varchar(20), trn_type varchar(2), ref_no varchar(20), uid varchar(20));
+
+-- The live tables hold the business day (POS_Config.SYS_DATE); an earlier date is in the _HIS ones.
+CREATE FUNCTION pos_trn_table(name text, dt date) RETURNS text AS $$
+  SELECT name || CASE WHEN dt < (SELECT sys_date FROM pos_config LIMIT 1) THEN '_his' ELSE '' END
+$$ LANGUAGE sql;
+
+-- Settles a bill with the rows of @tmpsett (global.Settlement()): a receipt per row (TYPE B bill,
+-- T tip); a prepaid card (mode P) is debited and the payment logged in POS_CARD_TRN; the bill is
+-- paid ('P') once its bill receipts reach its total.
+CREATE FUNCTION ossettn(uid text, gflag text, room text, propertyid int, pos int, dt date, ipadd text, tmpsett json) RETURNS void AS $$
+#variable_conflict use_column
+DECLARE
+  s record; v_session int; v_guest text; v_ref text;
+  t_rec text := pos_trn_table('pos_rec_trn', ossettn.dt); t_bill text := pos_trn_table('pos_bill_trn', ossettn.dt);
+BEGIN
+  FOR s IN SELECT * FROM json_to_recordset(ossettn.tmpsett) AS t(bill_no text, tender numeric, sett_code int, card_no text, remark text, type text, guestid text) LOOP
+    EXECUTE format('INSERT INTO %I (dt, property_id, posid, bill_no, settid, amount, cc_no, room, guest, remark, uid, time, ipadd, sett_typ, sett_date)
+      VALUES ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, to_char(localtimestamp, ''HH24:MI:SS''), $12, $13, localtimestamp)', t_rec)
+      USING ossettn.dt, ossettn.propertyid, ossettn.pos, s.bill_no, s.sett_code, s.tender, s.card_no, ossettn.room, s.guestid, s.remark, ossettn.uid, ossettn.ipadd, s.type;
+    IF (SELECT sett_typ FROM pos_settlement_mst WHERE id = s.sett_code) = 'P' THEN
+      SELECT session, guest INTO v_session, v_guest FROM pos_card_master WHERE card_no = s.card_no ORDER BY session DESC LIMIT 1;
+      IF NOT FOUND THEN RAISE EXCEPTION 'Card Not Found'; END IF;
+      UPDATE pos_card_master SET balance = balance - s.tender, last_use = ossettn.dt WHERE card_no = s.card_no AND session = v_session;
+      v_ref := coalesce((SELECT card_pay_refno FROM pos_config LIMIT 1), 'P00001');
+      INSERT INTO pos_card_trn (propertyid, ref_no, dt, head, rec, pay, flag, guest, c_no, session, settid, remark, ipadd, trn_refno, time, uid)
+        VALUES (ossettn.propertyid, v_ref, ossettn.dt, 'BILL', 0, s.tender, 'P', v_guest, s.card_no, v_session, s.sett_code, s.remark, ossettn.ipadd, s.bill_no, to_char(localtimestamp, 'YYYY/MM/DD HH24:MI'), ossettn.uid);
+      UPDATE pos_config SET card_pay_refno = substring(v_ref from '^\D*') || lpad((substring(v_ref from '\d+$')::int + 1)::text, length(substring(v_ref from '\d+$')), '0');
+    END IF;
+    EXECUTE format('UPDATE %I SET sts = ''P'' WHERE posid = $1 AND bill_no = $2 AND dt = $3
+      AND total <= (SELECT coalesce(sum(amount), 0) FROM %I WHERE posid = $1 AND bill_no = $2 AND dt = $3 AND sett_typ = ''B'')', t_bill, t_rec)
+      USING ossettn.pos, s.bill_no, ossettn.dt;
+  END LOOP;
+END $$ LANGUAGE plpgsql;
+
+-- Voids a bill and its orders ('C'), keeping the reason, who voided it and when.
+CREATE FUNCTION billcancellation(uid text, billno text, propertyid int, pos int, remark text, dt date) RETURNS void AS $$
+BEGIN
+  EXECUTE format('UPDATE %I SET sts = ''C'', reason = $4, auid = $5, dv_time = to_char(localtimestamp, ''HH24:MI:SS'') WHERE posid = $1 AND bill_no = $2 AND dt = $3',
+    pos_trn_table('pos_bill_trn', billcancellation.dt)) USING billcancellation.pos, billno, billcancellation.dt, remark, billcancellation.uid;
+  EXECUTE format('UPDATE %I SET sts = ''C'' WHERE posid = $1 AND bill_no = $2 AND dt = $3', pos_trn_table('pos_order_trn', billcancellation.dt))
+    USING billcancellation.pos, billno, billcancellation.dt;
+END $$ LANGUAGE plpgsql;
+
+-- Makes a bill and its orders complimentary ('Q') under the NC type in compguest.
+CREATE FUNCTION billcomplimentary(ipadd text, uid text, billno text, propertyid int, pos int, remark text, dt date, compguest text) RETURNS void AS $$
+BEGIN
+  EXECUTE format('UPDATE %I SET sts = ''Q'', comp_guest = $4, reason = $5, auid = $6, dv_time = to_char(localtimestamp, ''HH24:MI:SS'') WHERE posid = $1 AND bill_no = $2 AND dt = $3',
+    pos_trn_table('pos_bill_trn', billcomplimentary.dt)) USING billcomplimentary.pos, billno, billcomplimentary.dt, compguest, remark, billcomplimentary.uid;
+  EXECUTE format('UPDATE %I SET sts = ''Q'' WHERE posid = $1 AND bill_no = $2 AND dt = $3', pos_trn_table('pos_order_trn', billcomplimentary.dt))
+    USING billcomplimentary.pos, billno, billcomplimentary.dt;
+END $$ LANGUAGE plpgsql;
+
+-- Puts back the stock a voided bill consumed (its 'S' rows) as 'SC' rows.
+CREATE FUNCTION stockoperationcancel(propertyid int, dt date, billno text, uid text) RETURNS void AS $$
+  INSERT INTO pos_stock_operation (dt, itemid, rec, iss, rate, vendor, trn_type, ref_no, uid)
+  SELECT s.dt, s.itemid, s.iss, 0, s.rate, s.vendor, 'SC', s.ref_no, stockoperationcancel.uid FROM pos_stock_operation s
+  WHERE s.trn_type = 'S' AND s.ref_no = stockoperationcancel.billno AND s.dt = stockoperationcancel.dt
+$$ LANGUAGE sql;
+
+-- Undoes a void: the bill is open again ('B') and the stock its void put back is consumed again.
+CREATE FUNCTION undocancellation(uid text, billno text, propertyid int, pos int, remark text DEFAULT '', dt date DEFAULT NULL) RETURNS void AS $$
+BEGIN
+  EXECUTE format('UPDATE %I SET sts = ''B'' WHERE posid = $1 AND bill_no = $2 AND dt = $3 AND sts = ''C''', pos_trn_table('pos_bill_trn', undocancellation.dt))
+    USING undocancellation.pos, billno, undocancellation.dt;
+  EXECUTE format('UPDATE %I SET sts = ''B'' WHERE posid = $1 AND bill_no = $2 AND dt = $3 AND sts = ''C''', pos_trn_table('pos_order_trn', undocancellation.dt))
+    USING undocancellation.pos, billno, undocancellation.dt;
+  DELETE FROM pos_stock_operation s WHERE s.trn_type = 'SC' AND s.ref_no = billno AND s.dt = undocancellation.dt;
+END $$ LANGUAGE plpgsql;
+
+-- Undoes a settlement: the bill's receipts go and the bill is open again ('B'). The caller has
+-- refunded any prepaid card already.
+CREATE FUNCTION undosett(uid text, billno text, propertyid int, pos int, dt date) RETURNS void AS $$
+BEGIN
+  EXECUTE format('DELETE FROM %I WHERE posid = $1 AND bill_no = $2 AND dt = $3', pos_trn_table('pos_rec_trn', undosett.dt))
+    USING undosett.pos, billno, undosett.dt;
+  EXECUTE format('UPDATE %I SET sts = ''B'' WHERE posid = $1 AND bill_no = $2 AND dt = $3 AND sts = ''P''', pos_trn_table('pos_bill_trn', undosett.dt))
+    USING undosett.pos, billno, undosett.dt;
+END $$ LANGUAGE plpgsql;
 
 -- ===== Bill printing (issue 4) =====
 

@@ -154,7 +154,7 @@ namespace Restaurant
             if (dr.Read())
             {
                 txtBillAmountCancel.Text = (Convert.ToDouble(dr["Total"])).ToString("0.00");
-                txtTimeCancel.Text = (Convert.ToDateTime(dr["Time"].ToString()).ToString("hh:mm:ss"));
+                txtTimeCancel.Text = (Convert.ToDateTime(dr["Time"].ToString()).ToString("HH:mm:ss"));
                 txtUidcancel.Text = dr["UID"].ToString();
                 dr.Dispose();
                 cmd.Dispose();
@@ -446,18 +446,17 @@ namespace Restaurant
                         rec["GuestID"] = txtcode.Text;
                     tmpsett.Rows.Add(rec);
                 }
-                // The tip row reuses the bill row's card number and remark and carries no GuestID.
-                // BillAmt is the settlement amount, not the tip. For example, amount 450 and tip
-                // 50 give a B row with Tender 450 and a T row with Tender 50, both with BillAmt
-                // 450.
+                // The tip row carries its own card number and remark, and no GuestID. BillAmt is
+                // the settlement amount, not the tip. For example, amount 450 and tip 50 give a B
+                // row with Tender 450 and a T row with Tender 50, both with BillAmt 450.
                 if (Convert.ToDouble(txtTipAmt.Text) != 0)
                 {
                     DataRow rec1 = tmpsett.NewRow();
                     rec1["Bill_No"] = cboSettBillNo.Text;
                     rec1["Tender"] = Convert.ToDouble(txtTipAmt.Text);
                     rec1["SETT_Code"] = cboSettModeTip.SelectedValue;
-                    rec1["Card_No"] = txtccNo.Text;
-                    rec1["Remark"] = txtSettRemark.Text;
+                    rec1["Card_No"] = txtCCNoTip.Text;
+                    rec1["Remark"] = txtRemarkTip.Text;
                     rec1["Type"] = "T";
                     rec1["BillAmt"] = Convert.ToDouble(txtSettAmt.Text);
                     tmpsett.Rows.Add(rec1);
@@ -532,7 +531,7 @@ namespace Restaurant
                     else
                         row.Cells[4].Value = "";
                     row.Cells[5].Value = Convert.ToDateTime(dr["SETT_DATE"]).ToString("dd/MM/yyyy");
-                    row.Cells[6].Value = Convert.ToDateTime(dr["SETT_DATE"]).ToString("hh:mm:ss");
+                    row.Cells[6].Value = Convert.ToDateTime(dr["SETT_DATE"]).ToString("HH:mm:ss");
                     row.Cells[7].Value = dr["UID"].ToString();
                     grdsettlement.Rows.Add(row);
                 }

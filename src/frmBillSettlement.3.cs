@@ -139,9 +139,8 @@ namespace Restaurant
                 {
                     // Total is shown to two decimals; for example, 1234.5 becomes "1234.50".
                     txtbillamtundo.Text = System.Convert.ToDouble(r["Total"].ToString()).ToString("0.00");
-                    // "hh" is the 12-hour clock with no AM/PM marker; for example, 14:05:09 shows
-                    // as "02:05:09".
-                    txttimeundo.Text = System.Convert.ToDateTime(r["Time"].ToString()).ToString("hh:mm:ss");
+                    // "HH" is the 24-hour clock; for example, 14:05:09 shows as "14:05:09".
+                    txttimeundo.Text = System.Convert.ToDateTime(r["Time"].ToString()).ToString("HH:mm:ss");
                     txtuidundo.Text = r["UID"].ToString();
                     r.Dispose();
                     cmd.Dispose();
@@ -322,6 +321,8 @@ namespace Restaurant
         private void cboSettMode_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             panel1.Visible = false;
+            panelroom.Visible = false;
+            txtroomNo.Text = "";
             lblBalance.Visible = false;
             label14.Text = "CC/Cheque No";
             lblBal.Visible = false;

@@ -54,8 +54,8 @@ namespace Restaurant
             if (Rs.Read())
             {
                 txtundosettbillamt.Text = Rs["Total"].ToString();
-                // "hh" is the 12-hour clock with no AM/PM marker: 14:05:09 shows as 02:05:09.
-                txtundosetttime.Text = Convert.ToDateTime(Rs["Time"].ToString()).ToString("hh:mm:ss");
+                // "HH" is the 24-hour clock: 14:05:09 shows as 14:05:09.
+                txtundosetttime.Text = Convert.ToDateTime(Rs["Time"].ToString()).ToString("HH:mm:ss");
                 txtundosettuid.Text = Rs["UID"].ToString();
                 // The reader must be closed before the next ExecuteReader on the same connection,
                 // since a connection allows one open reader at a time unless multiple active
@@ -219,10 +219,10 @@ namespace Restaurant
                 cmd11.Parameters.AddWithValue("@posid", Convert.ToString(cboundosettlementpos.SelectedValue));
                 cmd11.Connection = global.conn;
                 SqlDataReader dr11 = cmd11.ExecuteReader();
-                // Only the first settlement row returned is examined. A card settlement ('P') can
-                // be undone only on the current date; for an earlier date the method stops before
+                // Every settlement row of the bill is examined. A card settlement ('P') can be
+                // undone only on the current date; for an earlier date the method stops before
                 // touching any card or bill.
-                if (dr11.Read())
+                while (dr11.Read())
                 {
                     if (dr11["SETT_TYP"].ToString() == "P")
                     {
@@ -488,8 +488,8 @@ namespace Restaurant
             }
             else
             {
-                // Lists status 'C' bills, with the date taken from dtpCancelDate.
-                cbobillnoundo.Text = global.objmain.Help_OneColum("POS_Bill_Trn_DATA", "Bill_No", "Bill Number", "Bill Help", 100, 100, "DT='" + dtpCancelDate.Value.ToString("yyyy/MM/dd") + "' and POSID='" + cboposundo.SelectedValue.ToString() + "' and sts='C'");
+                // Lists status 'C' bills of the undo date.
+                cbobillnoundo.Text = global.objmain.Help_OneColum("POS_Bill_Trn_DATA", "Bill_No", "Bill Number", "Bill Help", 100, 100, "DT='" + dtpundo.Value.ToString("yyyy/MM/dd") + "' and POSID='" + cboposundo.SelectedValue.ToString() + "' and sts='C'");
                 cbobillnoundo_SelectedIndexChanged(this, new EventArgs());
             }
         }
@@ -858,11 +858,10 @@ namespace Restaurant
                             sql.Parameters.AddWithValue("@guestid", txtcode.Text);
                             sql.Connection = global.conn;
                             SqlDataReader check = sql.ExecuteReader();
-                            // The guest row here only decides whether the name is filled. The name
-                            // itself comes from the card master row's GuestName column.
+                            // The card's guest name comes from POS_Guest.
                             if (check.Read())
                             {
-                                txtDescription.Text = dr["GuestName"].ToString();
+                                txtDescription.Text = check["GuestName"].ToString();
                             }
 
                             check.Dispose();

@@ -350,9 +350,9 @@ namespace Restaurant
                 System.Data.SqlClient.SqlDataAdapter Mastartercmd = new System.Data.SqlClient.SqlDataAdapter("select ID,SETT_DESC from POS_SETTLEMENT_MST where status='A'", @global.conn);
                 Mastartercmd.Fill(dasettmode);
                 cboSettMode.DisplayMember = "SETT_DESC"; cboSettMode.ValueMember = "ID"; cboSettMode.DataSource = dasettmode;
-                // Both mode combos are bound to the same DataTable, so on this form they share one
-                // binding position. Moving the selection in one also moves the other.
-                cboSettModeTip.DataSource = dasettmode; cboSettModeTip.DisplayMember = "SETT_DESC";cboSettModeTip.ValueMember = "ID";
+                // The tip combo is bound to a copy of the modes, so each combo keeps its own
+                // selection.
+                cboSettModeTip.DataSource = dasettmode.Copy(); cboSettModeTip.DisplayMember = "SETT_DESC";cboSettModeTip.ValueMember = "ID";
                 // Binding selects the first row; clearing Text leaves both combos showing no mode
                 // until the user picks one.
                 cboSettMode.Text = "";cboSettModeTip.Text = "";
@@ -443,9 +443,9 @@ namespace Restaurant
             else
             {
                 if (billupdate == true)
-                    Mastartercmd = new System.Data.SqlClient.SqlDataAdapter("Select ID,POS_DESC from POS_POS_MST where ID in (Select ID from POS_BILL_TRN_HIS where STS in('B','P') and dt=@dt)", @global.conn);
+                    Mastartercmd = new System.Data.SqlClient.SqlDataAdapter("Select ID,POS_DESC from POS_POS_MST where ID in (Select POSID from POS_BILL_TRN_HIS where STS in('B','P') and dt=@dt)", @global.conn);
                 else
-                    Mastartercmd = new System.Data.SqlClient.SqlDataAdapter("Select ID,POS_DESC from POS_POS_MST where ID in (Select ID from POS_BILL_TRN_HIS where STS='B' and dt=@dt)", @global.conn);
+                    Mastartercmd = new System.Data.SqlClient.SqlDataAdapter("Select ID,POS_DESC from POS_POS_MST where ID in (Select POSID from POS_BILL_TRN_HIS where STS='B' and dt=@dt)", @global.conn);
                 Mastartercmd.SelectCommand.Parameters.AddWithValue("@dt", dtpCancelDate.Value.ToString("yyyy/MM/dd"));
                 Mastartercmd.Fill(daCancelPOS);
                 cboCancelPos.DataSource = daCancelPOS;
@@ -563,7 +563,7 @@ namespace Restaurant
                 if (dr.Read())
                 {
                     txtSettBillAmount.Text = Convert.ToDouble(dr["Total"].ToString()).ToString("0.00");
-                    txtSettTime.Text = Convert.ToDateTime(dr["Time"].ToString()).ToString("hh:mm:ss");
+                    txtSettTime.Text = Convert.ToDateTime(dr["Time"].ToString()).ToString("HH:mm:ss");
                     txtSettUid.Text = dr["UID"].ToString();
                     // The reader is closed before the command runs again, because SqlClient allows
                     // only one open reader per command and connection. The parameters added above

@@ -251,7 +251,9 @@ namespace Restaurant
 				}
 
 			}
-			frmCancelSettlement frm = new frmCancelSettlement();
+			// Undo settlement is the settlement screen's last tab.
+			frmBillSettlement frm = new frmBillSettlement();
+			frm.tabControl1.SelectedIndex = 3;
 			frm.ShowDialog();
 		}
 
@@ -274,7 +276,9 @@ namespace Restaurant
 				}
 
 			}
-			frmBillSettlementTouch frmbill = new frmBillSettlementTouch();
+			// Settling a bill is the settlement screen's first tab.
+			frmBillSettlement frmbill = new frmBillSettlement();
+			frmbill.tabControl1.SelectedIndex = 0;
 			frmbill.ShowDialog();
 
 		}
@@ -319,7 +323,9 @@ namespace Restaurant
 			// earlier task is gone by then.
 			global.objmain.Set_ReturnValue("");
 
-			frmBillVoidW frmbill = new frmBillVoidW();
+			// Voiding a bill is the settlement screen's cancel tab.
+			frmBillSettlement frmbill = new frmBillSettlement();
+			frmbill.tabControl1.SelectedIndex = 1;
 			frmbill.ShowDialog();
 		}
 

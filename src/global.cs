@@ -1245,6 +1245,7 @@ namespace Restaurant {
             {             
                 g_strstwmandatory = Convert.ToBoolean(dr["stw_man"]);
                 g_strcovermandatory = Convert.ToBoolean(dr["cvr_man"]);
+                StockOnline = dr["Stock_Online"].ToString() != "" && Convert.ToBoolean(dr["Stock_Online"]);
             }
             dr.Dispose();
             cmd.Dispose();

@@ -25,6 +25,8 @@ namespace Restaurant
 
         private void mnuManager_Click(object sender, EventArgs e)
         {
+            frmManager frm = new frmManager();
+            frm.ShowDialog();
         }
 
         private void mnuTools_Click(object sender, EventArgs e)

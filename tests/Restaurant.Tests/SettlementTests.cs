@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Restaurant.Tests
+{
+    /// <summary>
+    /// Manager → Sett./Cancel: settle, void, complimentary, undo cancellation, undo settlement,
+    /// on the sample bills of issue 3 (B301-B304 today, B306 yesterday in the archive).
+    /// </summary>
+    public class SettlementTests
+    {
+        frmBillSettlement f;
+
+        /// <summary>The program's start (signed in, main window), then the settlement screen.</summary>
+        static void Start()
+        {
+            TestDb.Reset();
+            frmWelcome w = new frmWelcome();
+            TestDb.Call(w, "frmWelcome_Load", w, EventArgs.Empty);
+        }
+
+        void Open()
+        {
+            Start();
+            f = new frmBillSettlement();
+            Dialogs.Run(() => f.Show());
+        }
+
+        void Close()
+        {
+            Dialogs.Run(() => { f.Close(); global.MDIPOS.Close(); });
+        }
+
+        T C<T>(string name) { return TestDb.Field<T>(f, name); }
+
+        List<string> Call(string handler)
+        {
+            return Dialogs.Run(() => TestDb.Call(f, handler, f, EventArgs.Empty));
+        }
+
+        static string Sql(string sql) { return Convert.ToString(TestDb.Scalar(sql)); }
+
+        void PickSettBill(string bill)
+        {
+            f.cboSettPOS.SelectedValue = 1;
+            Call("cboSettBillNo_Enter");
+            f.cboSettBillNo.SelectedValue = bill;
+        }
+
+        [Fact]
+        public void SettlesTodaysBillInCashAndByCardAndItIsPaid()
+        {
+            Open();
+            PickSettBill("B301");
+            Assert.Equal("300.00", C<TextBox>("txtSettBalAmt").Text);
+            Assert.Equal("14:05:09", C<TextBox>("txtSettTime").Text);
+            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            C<TextBox>("txtSettAmt").Text = "100";
+            Assert.Empty(Call("btnOK_Click"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B301'"));
+
+            PickSettBill("B301");
+            Assert.Equal("200.00", C<TextBox>("txtSettBalAmt").Text);
+            C<ComboBox>("cboSettMode").SelectedValue = 3;
+            C<TextBox>("txtccNo").Text = "C301";
+            Assert.Empty(Call("txtccNo_Leave"));
+            Assert.Equal("1000.00", C<Label>("lblBalance").Text);
+            Assert.Equal("Card Guest", C<Label>("txtDescription").Text);
+            C<TextBox>("txtSettAmt").Text = "200";
+            Assert.Empty(Call("btnOK_Click"));
+
+            Assert.Equal("P", Sql("select sts from pos_bill_trn where bill_no='B301'"));
+            Assert.Equal("1:100.00:B|3:200.00:B", Sql("select string_agg(settid || ':' || amount || ':' || sett_typ, '|' order by settid) from pos_rec_trn where bill_no='B301'"));
+            Assert.Equal("800.00", Sql("select balance from pos_card_master where card_no='C301'"));
+            Assert.Equal("200.00", Sql("select pay from pos_card_trn where trn_refno='B301' and c_no='C301'"));
+            Close();
+        }
+
+        [Fact]
+        public void TipIsSavedInItsOwnModeWithItsOwnCardNumberAndRemark()
+        {
+            Open();
+            PickSettBill("B301");
+            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            C<TextBox>("txtSettAmt").Text = "300";
+            C<TextBox>("txtSettRemark").Text = "paid";
+            C<TextBox>("txtTipAmt").Text = "20";
+            C<ComboBox>("cboSettModeTip").SelectedValue = 2;
+            C<TextBox>("txtCCNoTip").Text = "4111";
+            C<TextBox>("txtRemarkTip").Text = "tip";
+            Assert.Empty(Call("btnOK_Click"));
+            Assert.Equal("B:1:300.00::paid|T:2:20.00:4111:tip", Sql("select string_agg(sett_typ || ':' || settid || ':' || amount || ':' || cc_no || ':' || remark, '|' order by sett_typ) from pos_rec_trn where bill_no='B301'"));
+            Assert.Equal("P", Sql("select sts from pos_bill_trn where bill_no='B301'"));
+            Close();
+        }
+
+        [Fact]
+        public void SettlesAnEarlierDatesBillFromTheArchive()
+        {
+            Open();
+            f.dtpSettDate.Value = global.objmain.Get_SYSDATE().AddDays(-1);
+            PickSettBill("B306");
+            Assert.Equal("380.00", C<TextBox>("txtSettBalAmt").Text);
+            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            Assert.Empty(Call("btnOK_Click"));
+            Assert.Equal("P", Sql("select sts from pos_bill_trn_his where bill_no='B306'"));
+            Assert.Equal("380.00", Sql("select amount from pos_rec_trn_his where bill_no='B306' and sett_typ='B'"));
+            Assert.Equal("0", Sql("select count(*) from pos_rec_trn where bill_no='B306'"));
+            Close();
+        }
+
+        [Fact]
+        public void VoidsABillWithAReasonAndUndoesTheVoid()
+        {
+            Open();
+            f.tabControl1.SelectedIndex = 1;
+            Call("tabPage3_Enter");
+            C<ComboBox>("cboCancelPos").SelectedValue = 1;
+            Call("cboCancelBillNo_Enter");
+            C<ComboBox>("cboCancelBillNo").SelectedValue = "B302";
+            DataGridViewRow line = C<DataGridView>("grdcancel").Rows[0];
+            Assert.Equal("Veg Soup 2 160.00 less salt", line.Cells[2].Value + " " + Convert.ToDouble(line.Cells[4].Value) + " " + line.Cells[6].Value + " " + line.Cells[7].Value);
+            C<TextBox>("txtReason").Text = "wrong table";
+            Assert.Empty(Call("btnokCancel_Click"));
+            Assert.Equal("C wrong table ADMIN", Sql("select sts || ' ' || reason || ' ' || auid from pos_bill_trn where bill_no='B302'"));
+            Assert.Equal("C", Sql("select sts from pos_order_trn where bill_no='B302'"));
+            Assert.Equal("2.000", Sql("select rec from pos_stock_operation where ref_no='B302' and trn_type='SC'"));
+
+            f.tabControl1.SelectedIndex = 2;
+            Call("tabPage4_Enter");
+            C<ComboBox>("cboposundo").SelectedValue = 1;
+            Call("cbobillnoundo_Enter");
+            C<ComboBox>("cbobillnoundo").SelectedValue = "B302";
+            Assert.Empty(Call("btnokundocancel_Click"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B302'"));
+            Assert.Equal("B", Sql("select sts from pos_order_trn where bill_no='B302'"));
+            Assert.Equal("0", Sql("select count(*) from pos_stock_operation where ref_no='B302' and trn_type='SC'"));
+            Close();
+        }
+
+        [Fact]
+        public void MakesABillComplimentaryUnderTheChosenNCType()
+        {
+            Open();
+            f.tabControl1.SelectedIndex = 1;
+            Call("tabPage3_Enter");
+            C<ComboBox>("cboCancelPos").SelectedValue = 1;
+            Call("cboCancelBillNo_Enter");
+            C<ComboBox>("cboCancelBillNo").SelectedValue = "B303";
+            C<TextBox>("txtReason").Text = "staff lunch";
+            C<CheckBox>("chkChangeBilltoComplimentary").Checked = true;
+            global.objmain.Set_ReturnValue("stale");
+            List<string> msgs = Dialogs.Run(() => TestDb.Call(f, "btnokCancel_Click", f, EventArgs.Empty), form =>
+            {
+                frmselectNCType nc = (frmselectNCType)form;
+                nc.lstNCType.SelectedItem = "Staff Meal";
+                TestDb.Call(nc, "btnOK_Click", nc, EventArgs.Empty);
+                return true;
+            });
+            Assert.Empty(msgs);
+            Assert.Equal("Q Staff Meal staff lunch", Sql("select sts || ' ' || comp_guest || ' ' || reason from pos_bill_trn where bill_no='B303'"));
+            Assert.Equal("Q", Sql("select sts from pos_order_trn where bill_no='B303'"));
+            Close();
+        }
+
+        [Fact]
+        public void UndoesASettlementPaidInCashAndByCardAndRefundsTheCard()
+        {
+            Open();
+            f.tabControl1.SelectedIndex = 3;
+            Call("tabPage5_Enter");
+            C<ComboBox>("cboundosettlementpos").SelectedValue = 1;
+            Call("cboundosettleBill_Enter");
+            C<ComboBox>("cboundosettleBill").SelectedValue = "B304";
+            Assert.Equal(2, C<DataGridView>("grdsettdetail").Rows.Count - 1);
+            Assert.Empty(Call("btnokundosettlement_Click"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B304'"));
+            Assert.Equal("0", Sql("select count(*) from pos_rec_trn where bill_no='B304'"));
+            Assert.Equal("1200.00", Sql("select balance from pos_card_master where card_no='C301'"));
+            Assert.Equal("0", Sql("select count(*) from pos_card_trn where trn_refno='B304'"));
+            Close();
+        }
+
+        [Fact]
+        public void VoidAndUndoOnAnEarlierDateListTheArchivedOutletAndBill()
+        {
+            Open();
+            DateTime yesterday = global.objmain.Get_SYSDATE().AddDays(-1);
+            f.dtpCancelDate.Value = yesterday;
+            Assert.Equal(1, ((DataTable)C<ComboBox>("cboCancelPos").DataSource).Rows.Count);
+            C<ComboBox>("cboCancelPos").SelectedValue = 1;
+            Call("cboCancelBillNo_Enter");
+            C<ComboBox>("cboCancelBillNo").SelectedValue = "B306";
+            C<TextBox>("txtReason").Text = "duplicate";
+            Assert.Empty(Call("btnokCancel_Click"));
+            Assert.Equal("C", Sql("select sts from pos_bill_trn_his where bill_no='B306'"));
+
+            f.dtpCancelDate.Value = global.objmain.Get_SYSDATE();
+            f.dtpundo.Value = yesterday;
+            C<ComboBox>("cboposundo").SelectedValue = 1;
+            List<string> offered = new List<string>();
+            Dialogs.Run(() => TestDb.Call(f, "btnundobillhelp_Click", f, EventArgs.Empty), form =>
+            {
+                Main.frmHelp help = (Main.frmHelp)form;
+                foreach (DataGridViewRow r in help.grdHelp.Rows) offered.Add(Convert.ToString(r.Cells[0].Value));
+                help.grdHelp.CurrentCell = help.grdHelp.Rows[0].Cells[0];
+                TestDb.Call(help, "btnOK_Click", help, EventArgs.Empty);
+                return true;
+            });
+            Assert.Contains("B306", offered);
+            Assert.Equal("B306", C<ComboBox>("cbobillnoundo").Text);
+            Assert.Empty(Call("btnokundocancel_Click"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn_his where bill_no='B306'"));
+            Close();
+        }
+
+        [Fact]
+        public void VoidWithNoOutletIsRefused()
+        {
+            Open();
+            f.tabControl1.SelectedIndex = 1;
+            C<ComboBox>("cboCancelBillNo").Text = "B302";
+            C<TextBox>("txtReason").Text = "wrong table";
+            Assert.Equal(new[] { "POS: POS Can't be Blank" }, Call("btnokCancel_Click"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B302'"));
+            Close();
+        }
+
+        [Fact]
+        public void ManagerOpensSettlementAndItsThreeButtonsOpenTheirTabs()
+        {
+            Start();
+            Dialogs.Run(() => TestDb.Call(global.MDIPOS, "mnuManager_Click", null, EventArgs.Empty), form =>
+            {
+                TestDb.Call(form, "btnSettCancel_Click", null, EventArgs.Empty);
+                return false;
+            });
+            f = null;
+            foreach (Form open in Application.OpenForms) if (open is frmBillSettlement) f = (frmBillSettlement)open;
+            Assert.NotNull(f);
+            Assert.True(f.dtpSettDate.Enabled);
+
+            frmManager m = new frmManager();
+            m.Show();
+            List<string> tabs = new List<string>();
+            foreach (string button in new[] { "cmdCashDrawerRes_Click", "cmdBillCancellationRes_Click", "cmdBillSettlementUpdateRes_Click" })
+                Dialogs.Run(() => TestDb.Call(m, button, null, EventArgs.Empty), form =>
+                {
+                    tabs.Add(((frmBillSettlement)form).tabControl1.SelectedTab.Name);
+                    return false;
+                });
+            Assert.Equal(new[] { "tabPage1", "tabPage3", "tabPage5" }, tabs);
+            m.Close();
+            Close();
+        }
+    }
+}
