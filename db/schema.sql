@@ -134,7 +134,7 @@ BEGIN
       UPDATE pos_card_master SET balance = balance - s.tender, last_use = ossettn.dt WHERE card_no = s.card_no AND session = v_session;
       v_ref := coalesce((SELECT card_pay_refno FROM pos_config LIMIT 1), 'P00001');
       INSERT INTO pos_card_trn (propertyid, ref_no, dt, head, rec, pay, flag, guest, c_no, session, settid, remark, ipadd, trn_refno, time, uid)
-        VALUES (ossettn.propertyid, v_ref, ossettn.dt, 'BILL', 0, s.tender, 'P', v_guest, s.card_no, v_session, s.sett_code, s.remark, ossettn.ipadd, s.bill_no, to_char(localtimestamp, 'YYYY/MM/DD HH24:MI'), ossettn.uid);
+        VALUES (ossettn.propertyid, v_ref, ossettn.dt, 'BILL', 0, s.tender, 'P', v_guest, s.card_no, v_session, s.sett_code, s.remark, ossettn.ipadd, s.bill_no, to_char(localtimestamp, 'HH24:MI:SS'), ossettn.uid);
       UPDATE pos_config SET card_pay_refno = substring(v_ref from '^\D*') || lpad((substring(v_ref from '\d+$')::int + 1)::text, length(substring(v_ref from '\d+$')), '0');
     END IF;
     EXECUTE format('UPDATE %I SET sts = ''P'' WHERE posid = $1 AND bill_no = $2 AND dt = $3

@@ -35,6 +35,15 @@ make_db() {
     -f "$ROOT/stubs/SqlClient/compat.sql" -f "$ROOT/db/schema.sql" -f "$ROOT/db/sample.sql" >/dev/null
 }
 
+# Printers for PrintDocument: CUPS, with a cups-pdf queue (PDF in ~/PDF) for each printer name
+# of POS_Printer in database $1.
+pgrep -x cupsd >/dev/null || /usr/sbin/cupsd
+make_queues() {
+  for q in $(psql -h 127.0.0.1 -p $PGPORT -U pos -d "$1" -Atc "select distinct printer from pos_printer"); do
+    lpstat -p "$q" >/dev/null 2>&1 || lpadmin -p "$q" -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd 2>/dev/null
+  done
+}
+
 if [ -z "$DISPLAY" ]; then
   export DISPLAY=:99
   pgrep -f "Xvfb :99" >/dev/null || (Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &)

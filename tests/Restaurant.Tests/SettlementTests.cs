@@ -29,9 +29,10 @@ namespace Restaurant.Tests
             Dialogs.Run(() => f.Show());
         }
 
+        // The main window is only hidden: closing it ends the application (Application.Exit).
         void Close()
         {
-            Dialogs.Run(() => { f.Close(); global.MDIPOS.Close(); });
+            Dialogs.Run(() => { f.Close(); global.MDIPOS.Hide(); });
         }
 
         T C<T>(string name) { return TestDb.Field<T>(f, name); }
@@ -43,11 +44,23 @@ namespace Restaurant.Tests
 
         static string Sql(string sql) { return Convert.ToString(TestDb.Scalar(sql)); }
 
+        /// <summary>Picks a row in the Help dialog (F1) the handler opens.</summary>
+        List<string> Help(string handler, string value)
+        {
+            return Dialogs.Run(() => TestDb.Call(f, handler, f, EventArgs.Empty), form =>
+            {
+                Main.frmHelp help = (Main.frmHelp)form;
+                foreach (DataGridViewRow r in help.grdHelp.Rows)
+                    if (Convert.ToString(r.Cells[0].Value) == value) help.grdHelp.CurrentCell = r.Cells[0];
+                TestDb.Call(help, "btnOK_Click", help, EventArgs.Empty);
+                return true;
+            });
+        }
+
         void PickSettBill(string bill)
         {
             f.cboSettPOS.SelectedValue = 1;
-            Call("cboSettBillNo_Enter");
-            f.cboSettBillNo.SelectedValue = bill;
+            Assert.Empty(Help("btnbillhepsett_Click", bill));
         }
 
         [Fact]
@@ -57,7 +70,7 @@ namespace Restaurant.Tests
             PickSettBill("B301");
             Assert.Equal("300.00", C<TextBox>("txtSettBalAmt").Text);
             Assert.Equal("14:05:09", C<TextBox>("txtSettTime").Text);
-            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            C<ComboBox>("cboSettMode").Text = "Cash";
             C<TextBox>("txtSettAmt").Text = "100";
             Assert.Empty(Call("btnOK_Click"));
             Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B301'"));
@@ -84,7 +97,7 @@ namespace Restaurant.Tests
         {
             Open();
             PickSettBill("B301");
-            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            C<ComboBox>("cboSettMode").Text = "Cash";
             C<TextBox>("txtSettAmt").Text = "300";
             C<TextBox>("txtSettRemark").Text = "paid";
             C<TextBox>("txtTipAmt").Text = "20";
@@ -104,7 +117,7 @@ namespace Restaurant.Tests
             f.dtpSettDate.Value = global.objmain.Get_SYSDATE().AddDays(-1);
             PickSettBill("B306");
             Assert.Equal("380.00", C<TextBox>("txtSettBalAmt").Text);
-            C<ComboBox>("cboSettMode").SelectedValue = 1;
+            C<ComboBox>("cboSettMode").Text = "Cash";
             Assert.Empty(Call("btnOK_Click"));
             Assert.Equal("P", Sql("select sts from pos_bill_trn_his where bill_no='B306'"));
             Assert.Equal("380.00", Sql("select amount from pos_rec_trn_his where bill_no='B306' and sett_typ='B'"));
@@ -173,8 +186,7 @@ namespace Restaurant.Tests
             f.tabControl1.SelectedIndex = 3;
             Call("tabPage5_Enter");
             C<ComboBox>("cboundosettlementpos").SelectedValue = 1;
-            Call("cboundosettleBill_Enter");
-            C<ComboBox>("cboundosettleBill").SelectedValue = "B304";
+            Assert.Empty(Help("btnbillhelpundosettlement_Click", "B304"));
             Assert.Equal(2, C<DataGridView>("grdsettdetail").Rows.Count - 1);
             Assert.Empty(Call("btnokundosettlement_Click"));
             Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B304'"));
@@ -201,17 +213,9 @@ namespace Restaurant.Tests
             f.dtpCancelDate.Value = global.objmain.Get_SYSDATE();
             f.dtpundo.Value = yesterday;
             C<ComboBox>("cboposundo").SelectedValue = 1;
-            List<string> offered = new List<string>();
-            Dialogs.Run(() => TestDb.Call(f, "btnundobillhelp_Click", f, EventArgs.Empty), form =>
-            {
-                Main.frmHelp help = (Main.frmHelp)form;
-                foreach (DataGridViewRow r in help.grdHelp.Rows) offered.Add(Convert.ToString(r.Cells[0].Value));
-                help.grdHelp.CurrentCell = help.grdHelp.Rows[0].Cells[0];
-                TestDb.Call(help, "btnOK_Click", help, EventArgs.Empty);
-                return true;
-            });
-            Assert.Contains("B306", offered);
+            Assert.Empty(Help("btnundobillhelp_Click", "B306"));
             Assert.Equal("B306", C<ComboBox>("cbobillnoundo").Text);
+            Assert.Equal("380.00", C<TextBox>("txtbillamtundo").Text);
             Assert.Empty(Call("btnokundocancel_Click"));
             Assert.Equal("B", Sql("select sts from pos_bill_trn_his where bill_no='B306'"));
             Close();
