@@ -20,6 +20,9 @@ namespace Restaurant.Tests
             TestDb.Reset();
             frmWelcome w = new frmWelcome();
             TestDb.Call(w, "frmWelcome_Load", w, EventArgs.Empty);
+            // Takes up the quit an earlier test's Application.Exit left, which would end the
+            // next modal dialog at once.
+            Application.DoEvents();
         }
 
         void Open()
