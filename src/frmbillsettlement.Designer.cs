@@ -685,7 +685,6 @@ namespace Restaurant
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(90, 20);
             this.label1.Text = "Date";
-            this.label1.ForeColor = System.Drawing.Color.Brown;
             this.dtpSettDate.Location = new System.Drawing.Point(110, 12);
             this.dtpSettDate.Name = "dtpSettDate";
             this.dtpSettDate.Size = new System.Drawing.Size(130, 23);
@@ -698,7 +697,6 @@ namespace Restaurant
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(90, 20);
             this.label2.Text = "Outlet";
-            this.label2.ForeColor = System.Drawing.Color.Brown;
             this.cboSettPOS.Location = new System.Drawing.Point(110, 42);
             this.cboSettPOS.Name = "cboSettPOS";
             this.cboSettPOS.Size = new System.Drawing.Size(200, 23);
@@ -710,7 +708,6 @@ namespace Restaurant
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(90, 20);
             this.label3.Text = "Bill No";
-            this.label3.ForeColor = System.Drawing.Color.Brown;
             this.cboSettBillNo.Location = new System.Drawing.Point(110, 72);
             this.cboSettBillNo.Name = "cboSettBillNo";
             this.cboSettBillNo.Size = new System.Drawing.Size(160, 23);
@@ -1018,7 +1015,6 @@ namespace Restaurant
             this.label28.Name = "label28";
             this.label28.Size = new System.Drawing.Size(90, 20);
             this.label28.Text = "Date";
-            this.label28.ForeColor = System.Drawing.Color.Brown;
             this.dtpCancelDate.Location = new System.Drawing.Point(110, 12);
             this.dtpCancelDate.Name = "dtpCancelDate";
             this.dtpCancelDate.Size = new System.Drawing.Size(130, 23);
@@ -1030,7 +1026,6 @@ namespace Restaurant
             this.label27.Name = "label27";
             this.label27.Size = new System.Drawing.Size(90, 20);
             this.label27.Text = "Outlet";
-            this.label27.ForeColor = System.Drawing.Color.Brown;
             this.cboCancelPos.Location = new System.Drawing.Point(110, 42);
             this.cboCancelPos.Name = "cboCancelPos";
             this.cboCancelPos.Size = new System.Drawing.Size(200, 23);
@@ -1042,7 +1037,6 @@ namespace Restaurant
             this.label26.Name = "label26";
             this.label26.Size = new System.Drawing.Size(90, 20);
             this.label26.Text = "Bill No";
-            this.label26.ForeColor = System.Drawing.Color.Brown;
             this.cboCancelBillNo.Location = new System.Drawing.Point(110, 72);
             this.cboCancelBillNo.Name = "cboCancelBillNo";
             this.cboCancelBillNo.Size = new System.Drawing.Size(160, 23);
@@ -1099,7 +1093,6 @@ namespace Restaurant
             this.label25.Name = "label25";
             this.label25.Size = new System.Drawing.Size(90, 20);
             this.label25.Text = "Reason";
-            this.label25.ForeColor = System.Drawing.Color.Brown;
             this.txtReason.Location = new System.Drawing.Point(110, 107);
             this.txtReason.Name = "txtReason";
             this.txtReason.Size = new System.Drawing.Size(500, 23);
@@ -1188,7 +1181,6 @@ namespace Restaurant
             this.label38.Name = "label38";
             this.label38.Size = new System.Drawing.Size(90, 20);
             this.label38.Text = "Date";
-            this.label38.ForeColor = System.Drawing.Color.Brown;
             this.dtpundo.Location = new System.Drawing.Point(110, 12);
             this.dtpundo.Name = "dtpundo";
             this.dtpundo.Size = new System.Drawing.Size(130, 23);
@@ -1200,7 +1192,6 @@ namespace Restaurant
             this.label37.Name = "label37";
             this.label37.Size = new System.Drawing.Size(90, 20);
             this.label37.Text = "Outlet";
-            this.label37.ForeColor = System.Drawing.Color.Brown;
             this.cboposundo.Location = new System.Drawing.Point(110, 42);
             this.cboposundo.Name = "cboposundo";
             this.cboposundo.Size = new System.Drawing.Size(200, 23);
@@ -1211,7 +1202,6 @@ namespace Restaurant
             this.label36.Name = "label36";
             this.label36.Size = new System.Drawing.Size(90, 20);
             this.label36.Text = "Bill No";
-            this.label36.ForeColor = System.Drawing.Color.Brown;
             this.cbobillnoundo.Location = new System.Drawing.Point(110, 72);
             this.cbobillnoundo.Name = "cbobillnoundo";
             this.cbobillnoundo.Size = new System.Drawing.Size(160, 23);
@@ -1343,7 +1333,6 @@ namespace Restaurant
             this.label67.Name = "label67";
             this.label67.Size = new System.Drawing.Size(90, 20);
             this.label67.Text = "Date";
-            this.label67.ForeColor = System.Drawing.Color.Brown;
             this.dtpundosettlement.Location = new System.Drawing.Point(110, 12);
             this.dtpundosettlement.Name = "dtpundosettlement";
             this.dtpundosettlement.Size = new System.Drawing.Size(130, 23);
@@ -1355,7 +1344,6 @@ namespace Restaurant
             this.label66.Name = "label66";
             this.label66.Size = new System.Drawing.Size(90, 20);
             this.label66.Text = "Outlet";
-            this.label66.ForeColor = System.Drawing.Color.Brown;
             this.cboundosettlementpos.Location = new System.Drawing.Point(110, 42);
             this.cboundosettlementpos.Name = "cboundosettlementpos";
             this.cboundosettlementpos.Size = new System.Drawing.Size(200, 23);
@@ -1366,7 +1354,6 @@ namespace Restaurant
             this.label65.Name = "label65";
             this.label65.Size = new System.Drawing.Size(90, 20);
             this.label65.Text = "Bill No";
-            this.label65.ForeColor = System.Drawing.Color.Brown;
             this.cboundosettleBill.Location = new System.Drawing.Point(110, 72);
             this.cboundosettleBill.Name = "cboundosettleBill";
             this.cboundosettleBill.Size = new System.Drawing.Size(160, 23);
