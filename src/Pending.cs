@@ -13,12 +13,5 @@ namespace Restaurant
         public bool PrintBill(DateTime dt, string poscode, string BillNo, bool ShowFlag, double totalbillamount) { throw new NotImplementedException(); }
     }
 
-    // settlement (issue 3)
-    public partial class frmBillSettlement : Form
-    {
-        public DateTimePicker dtpSettDate;
-        public DateTimePicker dtpCancelDate;
-        public DateTimePicker dtpundo;
-        public DateTimePicker dtpundosettlement;
-    }
+    public partial class frmBillReprintW : Form { public string PrintFlag; }
 }
