@@ -56,10 +56,14 @@ namespace Restaurant.Tests
             frmReceiptPrinterReport frm = new frmReceiptPrinterReport();
             frm.Show();
             Assert.Equal(DateTime.Today, frm.dtpDate.Value.Date);
+            // Other areas sell in the Bar today too: the sample's own sale (8001-8004) moves to a day of its own.
+            TestDb.Exec("update pos_bill_trn set dt='2000/01/08' where bill_no like '800_'; update pos_rec_trn set dt='2000/01/08' where bill_no like '800_'; "
+                + "update pos_order_trn set dt='2000/01/08' where order_no like '800_'; update pos_item_trn set dt='2000/01/08' where order_no like '800_'");
+            frm.dtpDate.Value = new DateTime(2000, 1, 8);
             frm.cboPOS.SelectedValue = 2;
 
             string sett = View(frm, "Settlement");
-            Assert.StartsWith("Sample Restaurant\nBar\nSettlement Report : " + DateTime.Today.ToString("dd/MM/yyyy") + "\n", sett);
+            Assert.StartsWith("Sample Restaurant\nBar\nSettlement Report : 08/01/2000\n", sett);
             Assert.Contains("\nCash                         1    105.00\n", sett);
             Assert.Contains("\nTotal                             105.00\n", sett);
             string bills = View(frm, "Bills");
@@ -166,7 +170,7 @@ namespace Restaurant.Tests
 
             string farms = TestDb.Scalar("select ID from POS_Online_Mst where Description='Fresh Farms'").ToString();
             Assert.Equal(new[] { "81 10 0 15 " + farms + " R", "82 4 0 60 " + farms + " R", "82 0 1 60  W" },
-                TestDb.Rows("select * from POS_Stock_Operation where DT='" + Today + "' order by Trn_Type,ItemID").Rows.Cast<DataRow>()
+                TestDb.Rows("select * from POS_Stock_Operation where DT='" + Today + "' and Trn_Type in('R','W') order by Trn_Type,ItemID").Rows.Cast<DataRow>()
                     .Select(r => string.Join(" ", r["ItemID"], Convert.ToDouble(r["Rec"]), Convert.ToDouble(r["Iss"]), Convert.ToDouble(r["Rate"]), r["Vendor"], r["Trn_Type"])));
             frm.Close();
         }
