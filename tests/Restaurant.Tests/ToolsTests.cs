@@ -23,7 +23,7 @@ namespace Restaurant.Tests
             "insert into pos_taxcode(id,taxcode,taxname) values(901,'CG','CGST'),(902,'SG','SGST');" +
             "insert into pos_taxstru(id,taxstruname,modules) values(901,'GST 5','R'),(902,'GST 0','R');" +
             "insert into pos_taxstrutrn(taxstruid,taxsrno,taxcode,calctype,factor,taxon) values(901,1,901,'E',2.5,'Val'),(901,2,902,'E',2.5,'Val');" +
-            "insert into pos_item_mst(id,item_code,item_desc,item_rate,taxid) values(901,'T','Tea',50,901),(902,'C','Coffee',100,901);" +
+            "insert into pos_item_mst(id,item_code,item_desc,item_rate,taxid) values(951,'T','Tea',50,901),(952,'C','Coffee',100,901);" +
             "insert into pos_settlement_mst(id,sett_desc,sett_typ) values(901,'Cash','C');" +
             "update pos_config set tax1='CGST',tax2='SGST';";
 
@@ -35,7 +35,7 @@ namespace Restaurant.Tests
         {
             return string.Format(
                 "insert into pos_order_trn{0}(dt,property_id,posid,order_no,tbl,bill_no,sts) values('{1}',1,{2},'K{3}','T1','{3}','B');" +
-                "insert into pos_item_trn{0}(dt,property_id,posid,order_no,s_no,itemid,item_qty,item_rate,item_disc,taxid) values('{1}',1,{2},'K{3}',1,901,2,50,0,901),('{1}',1,{2},'K{3}',2,902,1,100,0,901);" +
+                "insert into pos_item_trn{0}(dt,property_id,posid,order_no,s_no,itemid,item_qty,item_rate,item_disc,taxid) values('{1}',1,{2},'K{3}',1,951,2,50,0,901),('{1}',1,{2},'K{3}',2,952,1,100,0,901);" +
                 "insert into pos_bill_trn{0}(dt,property_id,posid,bill_no,sub_total,disc,tax1,tax2,tax3,tax4,roundoff,total,sts) values('{1}',1,{2},'{3}',200,0,5,5,0,0,0,210,'P');" +
                 "insert into pos_tax_trn{0}(dt,property_id,posid,bill_no,taxid,taxonamt,taxamt,tax_per) values('{1}',1,{2},'{3}',901,200,5,2.5),('{1}',1,{2},'{3}',902,200,5,2.5);" +
                 "insert into pos_rec_trn{0}(dt,property_id,posid,bill_no,settid,amount) values('{1}',1,{2},'{3}',901,210);",
@@ -192,7 +192,7 @@ namespace Restaurant.Tests
             using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=" + local + ";Username=pos;Password=pos;Pooling=false"))
             {
                 c.Open();
-                new Npgsql.NpgsqlCommand(Bill("_his", day, 1, "B00001") + Bill("_his", day.AddDays(-1), 1, "B00002"), c).ExecuteNonQuery();
+                new Npgsql.NpgsqlCommand(NoTrn + Bill("_his", day, 1, "B00001") + Bill("_his", day.AddDays(-1), 1, "B00002"), c).ExecuteNonQuery();
             }
             // Here: an older B00001 of that day (replaced) and another outlet's bill (kept).
             TestDb.Exec(NoTrn + Bill("_his", day, 1, "B00001") + "update pos_bill_trn_his set total=99;" + Bill("_his", day, 2, "B00005"));
@@ -247,13 +247,13 @@ namespace Restaurant.Tests
             {
                 frmitemRatePos r = (frmitemRatePos)f;
                 r.cboPOS.SelectedValue = 2;
-                ((DataTable)r.grdItems.DataSource).Select("ID=901")[0]["Rate"] = 45m;
+                ((DataTable)r.grdItems.DataSource).Select("ID=951")[0]["Rate"] = 45m;
                 Click(f);
             });
 
             Assert.Equal(new[] { "Item Rate POS: Rates Saved" }, msgs);
-            DataTable rates = TestDb.Rows("select ITEMID,ITEM_RATE from POS_ITEM_RATE where POSID=2 and ITEMID>900 order by ITEMID");
-            Assert.Equal(new[] { "901 45.00", "902 100.00" }, rates.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
+            DataTable rates = TestDb.Rows("select ITEMID,ITEM_RATE from POS_ITEM_RATE where POSID=2 and ITEMID>950 order by ITEMID");
+            Assert.Equal(new[] { "951 45.00", "952 100.00" }, rates.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
         }
 
         [Fact]
@@ -279,6 +279,7 @@ namespace Restaurant.Tests
             TestDb.Exec(Masters);
             List<string> msgs = Tool("btnChangeTaxStructure_Click", f =>
             {
+                ((frmChangeTaxStructure)f).cboFromTax.SelectedValue = 901;
                 ((frmChangeTaxStructure)f).cboToTax.SelectedValue = 902;
                 Click(f);
             });
