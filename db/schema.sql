@@ -247,13 +247,15 @@ CREATE FUNCTION pos_write_items(p_property int, p_pos int, p_dt date, p_order te
     FROM json_to_recordset(p_variants) AS v(variantid int, itemid int, sn int, order_no text, qty numeric);
 $$ LANGUAGE sql;
 
--- A bill's tax rows from @tmptax (global.TaxTrn(), one row per tax name) and its items' taxes
+-- A bill's tax rows from @tmptax (global.TaxTrn(), one row per tax name; its code is the one of that
+-- name in the items' tax structures) and its items' taxes
 -- from @tmpitem's Tax1..Tax4 (the taxes named in POS_Config's TAX1..TAX4), summed on the bill.
 CREATE FUNCTION pos_bill_taxes(p_property int, p_pos int, p_dt date, p_bill text, p_items json, p_taxes json) RETURNS void AS $$
   DELETE FROM pos_tax_trn x WHERE x.posid = p_pos AND x.dt = p_dt AND x.bill_no = p_bill;
   INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
     SELECT p_dt, p_property, p_pos, p_bill, c.id, t.taxable, t.tax, t.tax_per
-    FROM json_to_recordset(p_taxes) AS t(taxname text, taxable numeric, tax numeric, tax_per numeric) JOIN pos_taxcode c ON c.taxname = t.taxname;
+    FROM json_to_recordset(p_taxes) AS t(taxname text, taxable numeric, tax numeric, tax_per numeric) JOIN pos_taxcode c ON c.taxname = t.taxname
+    WHERE c.id IN (SELECT s.taxcode FROM pos_taxstrutrn s JOIN json_to_recordset(p_items) AS j(taxid int) ON s.taxstruid = j.taxid);
   UPDATE pos_item_trn i SET item_tax1 = t.tax1, item_tax2 = t.tax2, item_tax3 = t.tax3, item_tax4 = t.tax4, bill_no = p_bill
     FROM json_to_recordset(p_items) AS t(ord_no text, sn int, tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric)
     WHERE i.posid = p_pos AND i.dt = p_dt AND i.order_no = t.ord_no AND i.s_no = t.sn;

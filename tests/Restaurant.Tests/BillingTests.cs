@@ -98,10 +98,10 @@ namespace Restaurant.Tests
 
             Assert.Equal("B00001", MakeBill(frm));
 
-            DataRow bill = TestDb.Rows("select * from POS_BILL_TRN where bill_no='B00001'").Rows[0];
+            DataRow bill = TestDb.Rows("select * from POS_BILL_TRN where posid=1 and bill_no='B00001'").Rows[0];
             Assert.Equal("T1 S01 3 B D", bill["tbl"] + " " + bill["stw"] + " " + bill["pax"] + " " + bill["sts"] + " " + bill["bill_typ"]);
             Assert.Equal(new[] { 836.0, 12, 20.9, 20.9, 0.2, 866 }, Array.ConvertAll(new[] { "sub_total", "disc", "tax1", "tax2", "roundoff", "total" }, c => Convert.ToDouble(bill[c])));
-            DataTable tax = TestDb.Rows("select taxid, taxonamt, taxamt, tax_per from POS_TAX_TRN where bill_no='B00001' order by taxid");
+            DataTable tax = TestDb.Rows("select taxid, taxonamt, taxamt, tax_per from POS_TAX_TRN where posid=1 and bill_no='B00001' order by taxid");
             Assert.Equal("1 836 20.9 2.5|2 836 20.9 2.5", Join(tax));
             Assert.Equal("00001 B B00001|00002 B B00001|00003 O ", Join(TestDb.Rows("select order_no, sts, bill_no from POS_ORDER_TRN where order_no like '0000%' order by order_no")));
             Assert.Equal("1 11 11 B00001", Join(TestDb.Rows("select s_no, item_tax1, item_tax2, bill_no from POS_ITEM_TRN where order_no='00001' and s_no=1")));
@@ -136,13 +136,13 @@ namespace Restaurant.Tests
             frm.grdItems.Rows[1].Cells["colQty"].Value = "2";
             Assert.True((bool)TestDb.Call(frm, "ModifyBill", 0.0));
 
-            Assert.Equal("B00001 866 1 ADMIN", Join(TestDb.Rows("select bill_no, total, sno, auid from POS_BILL_TRN_MOD")));
-            Assert.Equal("00001 1 B00001|00002 1 B00001", Join(TestDb.Rows("select order_no, sno, bill_no from POS_ORDER_TRN_MOD order by order_no")));
-            Assert.Equal("2 1 1 B00001", Join(TestDb.Rows("select itemid, item_qty, sn, bill_no from POS_ITEM_TRN_MOD where s_no=2 and order_no='00001'")));
+            Assert.Equal("B00001 866 1 ADMIN", Join(TestDb.Rows("select bill_no, total, sno, auid from POS_BILL_TRN_MOD where posid=1")));
+            Assert.Equal("00001 1 B00001|00002 1 B00001", Join(TestDb.Rows("select order_no, sno, bill_no from POS_ORDER_TRN_MOD where posid=1 order by order_no")));
+            Assert.Equal("2 1 1 B00001", Join(TestDb.Rows("select itemid, item_qty, sn, bill_no from POS_ITEM_TRN_MOD where posid=1 and s_no=2 and order_no='00001'")));
             Assert.Equal("2 2", Join(TestDb.Rows("select itemid, item_qty from POS_ITEM_TRN where s_no=2 and order_no='00001'")));
             Assert.Equal("2 1 2", Join(TestDb.Rows("select itemid, variant_code, variant_qty from POS_Variant_Trn where order_no='00001'")));
-            Assert.Equal("1016 12 25.4 25.4 0.2 1055 S02 B", Join(TestDb.Rows("select sub_total, disc, tax1, tax2, roundoff, total, stw, sts from POS_BILL_TRN where bill_no='B00001'")));
-            Assert.Equal("1016 25.4|1016 25.4", Join(TestDb.Rows("select taxonamt, taxamt from POS_TAX_TRN where bill_no='B00001' order by taxid")));
+            Assert.Equal("1016 12 25.4 25.4 0.2 1055 S02 B", Join(TestDb.Rows("select sub_total, disc, tax1, tax2, roundoff, total, stw, sts from POS_BILL_TRN where posid=1 and bill_no='B00001'")));
+            Assert.Equal("1016 25.4|1016 25.4", Join(TestDb.Rows("select taxonamt, taxamt from POS_TAX_TRN where posid=1 and bill_no='B00001' order by taxid")));
             frm.Close();
         }
 
@@ -154,10 +154,11 @@ namespace Restaurant.Tests
             frm.Show();
             frm.txtTable.Text = "T1";
             string orderNo = null;
+            object open = TestDb.Scalar("select count(*) from POS_ORDER_TRN where sts='O'");
             List<string> msgs = Dialogs.Run(() => orderNo = SaveOrder(frm));
             Assert.Equal(new[] { "Order: No item in the order" }, msgs);
             Assert.Equal("", orderNo);
-            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_ORDER_TRN where sts='O'")));
+            Assert.Equal(Convert.ToInt64(open), Convert.ToInt64(TestDb.Scalar("select count(*) from POS_ORDER_TRN where sts='O'")));
             Assert.Equal("00001", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type='O'"));
             frm.Close();
         }
@@ -183,7 +184,7 @@ namespace Restaurant.Tests
             Assert.Equal(0, frm.grdItems.Rows.Count);
             msgs = Dialogs.Run(() => TestDb.Call(frm, "btnSave_Click", frm, EventArgs.Empty));
             Assert.Equal(new[] { "Bill No: Bill No Can't be Blank" }, msgs);
-            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_BILL_TRN_MOD")));
+            Assert.Equal(0L, Convert.ToInt64(TestDb.Scalar("select count(*) from POS_BILL_TRN_MOD where posid=1")));
             frm.Close();
         }
 
