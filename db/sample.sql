@@ -212,10 +212,10 @@ INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, t
 INSERT INTO pos_user_rights (uid, right_code, module, flag)
   SELECT 'ADMIN', 'OM', 'S', 'AD' WHERE NOT EXISTS (SELECT 1 FROM pos_user_rights WHERE uid = 'ADMIN' AND right_code = 'OM');
 -- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
--- the other blocks. Codes equal ids: an item stores the codes global.cs's lookups return, and
--- the print code joins them to the masters' IDs.
-INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (91, '91', 'Food'), (92, '92', 'Beverages');
-INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (91, '91', 'Starters', 91), (92, '92', 'Soft Drinks', 92);
+-- the other blocks. An item stores the masters' IDs (the print code joins them there); kitchen
+-- codes equal ids as the printers' kit_code holds them.
+INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (91, 'G91', 'Food'), (92, 'G92', 'Beverages');
+INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (91, 'C91', 'Starters', 91), (92, 'C92', 'Soft Drinks', 92);
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (91, '91', 'Hot Kitchen'), (92, '92', 'Cold Kitchen');
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('HOTKITCHEN', 'K', 91, 'POS1', 1), ('COLDKITCHEN', 'K', 92, 'POS1', 1);
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord)

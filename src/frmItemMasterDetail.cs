@@ -7,8 +7,8 @@ namespace Restaurant
 {
     /// <summary>
     /// Item Master: lists the sale items of POS_ITEM_MST and adds or changes one. Category,
-    /// group, kitchen, unit and tax structure are picked by description and stored by code
-    /// through global.cs's lookups (and shown back through their reverses).
+    /// group, kitchen, unit and tax structure are picked by description; global.cs's lookups give
+    /// the master's code, and the item stores that master's ID (shown back through the reverses).
     /// </summary>
     public partial class frmItemMasterDetail : Form
     {
@@ -54,9 +54,9 @@ namespace Restaurant
                 itemID = dr["ID"].ToString();
                 txtItemCode.Text = dr["Item_Code"].ToString();
                 txtItemDesc.Text = dr["Item_Desc"].ToString();
-                cboCategory.Text = global.GetCatDesc(dr["CatID"].ToString());
-                cboGroup.Text = global.GetGroupdesc(dr["GrpID"].ToString());
-                cboKitchen.Text = global.GetKitchenDescription(dr["KitID"].ToString());
+                cboCategory.Text = global.GetCatDesc(Lookup("select Cat_Code from POS_CAT_MST where ID=@V", dr["CatID"].ToString()));
+                cboGroup.Text = global.GetGroupdesc(Lookup("select Grp_Code from POS_GROUP_MST where ID=@V", dr["GrpID"].ToString()));
+                cboKitchen.Text = global.GetKitchenDescription(Lookup("select Kit_Code from POS_KIT_MST where ID=@V", dr["KitID"].ToString()));
                 cboUOM.Text = global.GetUOMDesc(dr["Item_UOM"].ToString());
                 txtRate.Text = dr["Item_Rate"].ToString();
                 cboTaxStru.Text = global.getTaxStruDesc(dr["TaxID"].ToString());
@@ -65,9 +65,9 @@ namespace Restaurant
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            string cat = global.GetCatCode(cboCategory.Text);
-            string grp = global.GetGroupCode(cboGroup.Text);
-            string kit = global.GetKitchenCode(cboKitchen.Text);
+            string cat = Lookup("select ID from POS_CAT_MST where Cat_Code=@V", global.GetCatCode(cboCategory.Text));
+            string grp = Lookup("select ID from POS_GROUP_MST where Grp_Code=@V", global.GetGroupCode(cboGroup.Text));
+            string kit = Lookup("select ID from POS_KIT_MST where Kit_Code=@V", global.GetKitchenCode(cboKitchen.Text));
             string uom = global.GetUOMCode(cboUOM.Text);
             int tax = global.getTaxStruCode(cboTaxStru.Text);
             double rate;
@@ -103,6 +103,15 @@ namespace Restaurant
             cmd.Dispose();
             btnNew_Click(sender, e);
             FillItems();
+        }
+
+        private string Lookup(string sql, string value)
+        {
+            SqlCommand cmd = new SqlCommand(sql, global.conn);
+            cmd.Parameters.AddWithValue("@V", value);
+            object o = cmd.ExecuteScalar();
+            cmd.Dispose();
+            return o == null || o == DBNull.Value ? "" : o.ToString();
         }
 
         private void btnNew_Click(object sender, EventArgs e)

@@ -44,7 +44,7 @@ namespace Restaurant.Tests
             Ctl<TextBox>(frm, "txtItemCode").Text = "SR1";
             Ctl<TextBox>(frm, "txtItemDesc").Text = desc;
             Ctl<ComboBox>(frm, "cboCategory").Text = category;
-            Ctl<ComboBox>(frm, "cboGroup").Text = "Food";
+            Ctl<ComboBox>(frm, "cboGroup").Text = "Beverages";
             Ctl<ComboBox>(frm, "cboKitchen").Text = "Hot Kitchen";
             Ctl<ComboBox>(frm, "cboUOM").Text = "PCS";
             Ctl<TextBox>(frm, "txtRate").Text = "150";
@@ -59,10 +59,11 @@ namespace Restaurant.Tests
             int next = Convert.ToInt32(TestDb.Scalar("select max(ID) from POS_ITEM_MST")) + 1;
             frmItemMasterDetail frm = new frmItemMasterDetail();
             frm.Show();
-            FillItem(frm, "Veg Spring Roll", "Starters");
+            FillItem(frm, "Masala Soda", "Soft Drinks"); // descriptions no other block's master repeats
             Assert.Empty(Click(frm, "btnSave_Click"));
-            DataRow r = TestDb.Rows("select * from POS_ITEM_MST where Item_Desc='Veg Spring Roll'").Rows[0];
-            Assert.Equal(new object[] { next, "SR1", 91, 91, 91, 150m, 91 }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["item_rate"], r["taxid"] });
+            DataRow r = TestDb.Rows("select * from POS_ITEM_MST where Item_Desc='Masala Soda'").Rows[0];
+            Assert.Equal(new object[] { next, "SR1", 92, 92, 91, 150m }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["item_rate"] });
+            Assert.Equal("GST 5%", TestDb.Scalar("select TaxStruName from POS_Taxstru where ID=" + r["taxid"])); // other blocks repeat the name
             Assert.Equal(TestDb.Scalar("select ID from POS_UOM_MST where UOM_DESC='PCS'"), r["item_uom"]);
 
             DataGridView grd = Ctl<DataGridView>(frm, "grdItems");
