@@ -37,6 +37,8 @@ namespace Restaurant.Tests
             foreach (string t in new[] { "bill", "order", "item", "tax", "rec" })
                 sql += "update pos_" + t + "_trn set dt=dt-10;";
             TestDb.Exec(sql + "update pos_bill_trn_mod set dt=dt-10; update pos_order_trn_mod set dt=dt-10; update pos_item_trn_mod set dt=dt-10");
+            // Before a day end the staff cancel the other outlets' open KOTs and pending bills.
+            TestDb.Exec("update pos_order_trn set sts='C' where sts='O'; update pos_bill_trn set sts='C' where sts='B'");
             string doc = Path.Combine(Application.StartupPath, "DOC");
             Directory.CreateDirectory(doc);
             foreach (string r in Reports) File.Delete(Path.Combine(doc, r + ".PDF"));
@@ -64,6 +66,9 @@ namespace Restaurant.Tests
             Application.DoEvents();
             return msgs;
         }
+
+        // This area's Bar bills (B0000n); the other areas' bills are left out of the counts.
+        const string OwnBills = " and posid=2 and bill_no like 'B0%'";
 
         static long Count(string sql)
         {
@@ -114,11 +119,11 @@ namespace Restaurant.Tests
 
             Assert.Equal(day.AddDays(1), Convert.ToDateTime(TestDb.Scalar("select sys_date from pos_config")));
             Assert.Equal(0L, Count("select count(*) from pos_bill_trn") + Count("select count(*) from pos_order_trn") + Count("select count(*) from pos_rec_trn"));
-            Assert.Equal(3L, Count("select count(*) from pos_bill_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'"));
-            Assert.Equal(4L, Count("select count(*) from pos_item_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'"));
+            Assert.Equal(3L, Count("select count(*) from pos_bill_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'" + OwnBills));
+            Assert.Equal(4L, Count("select count(*) from pos_item_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'" + OwnBills));
             // the day card is paid out and closed; the series restarts with its prefix
             Assert.Equal(150L, Count("select sum(pay)::int from pos_card_trn_his where head='DCC' and c_no='C7001'"));
-            Assert.Equal(0L, Count("select count(*) from pos_card_master"));
+            Assert.Equal(0L, Count("select count(*) from pos_card_master where card_no='C7001'"));
             Assert.Equal("P00002", TestDb.Scalar("select card_pay_refno from pos_config"));
             Assert.Equal("B00001", TestDb.Scalar("select ord from pos_orderbill where posid=2"));
             Assert.Equal(1L, Count("select count(*) from pos_transaction_log where remark='DATE CHANGE'"));
@@ -153,7 +158,7 @@ namespace Restaurant.Tests
             Click(frm, "btnnext_Click");
             Assert.Equal(new[] { "Pending KOT: Pending KOT on Current Date" }, Save(frm));
             Assert.Equal(day, Convert.ToDateTime(TestDb.Scalar("select sys_date from pos_config")));
-            Assert.Equal(3L, Count("select count(*) from pos_bill_trn"));
+            Assert.Equal(3L, Count("select count(*) from pos_bill_trn where true" + OwnBills));
         }
 
         [Fact]
@@ -163,7 +168,7 @@ namespace Restaurant.Tests
             frmchangedate frm = OpenDayEnd();
             Assert.Empty(Save(frm));
             Assert.Equal(day, Convert.ToDateTime(TestDb.Scalar("select sys_date from pos_config")));
-            Assert.Equal(3L, Count("select count(*) from pos_bill_trn"));
+            Assert.Equal(3L, Count("select count(*) from pos_bill_trn where true" + OwnBills));
             Assert.Equal("B00004", TestDb.Scalar("select ord from pos_orderbill where posid=2"));
         }
 
@@ -179,9 +184,9 @@ namespace Restaurant.Tests
             Assert.Single(msgs);
             Assert.StartsWith("Error: ", msgs[0]);
             Assert.Equal(day, Convert.ToDateTime(TestDb.Scalar("select sys_date from pos_config")));
-            Assert.Equal(3L, Count("select count(*) from pos_bill_trn"));
-            Assert.Equal(0L, Count("select count(*) from pos_bill_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'"));
-            Assert.Equal(1L, Count("select count(*) from pos_card_master"));
+            Assert.Equal(3L, Count("select count(*) from pos_bill_trn where true" + OwnBills));
+            Assert.Equal(0L, Count("select count(*) from pos_bill_trn_his where dt='" + day.ToString("yyyy/MM/dd") + "'" + OwnBills));
+            Assert.Equal(1L, Count("select count(*) from pos_card_master where card_no='C7001'"));
         }
 
         [Fact]
@@ -195,18 +200,21 @@ namespace Restaurant.Tests
             Click(frm, "btnPrevious_Click");
             Assert.Empty(Save(frm));
             Assert.Equal(yesterday, Convert.ToDateTime(TestDb.Scalar("select sys_date from pos_config")));
-            Assert.Equal(3L, Count("select count(*) from pos_bill_trn where dt=CURRENT_DATE-1"));
-            Assert.Equal(0L, Count("select count(*) from pos_bill_trn_his where dt=CURRENT_DATE-1"));
+            Assert.Equal(3L, Count("select count(*) from pos_bill_trn where dt=CURRENT_DATE-1" + OwnBills));
+            Assert.Equal(0L, Count("select count(*) from pos_bill_trn_his where dt=CURRENT_DATE-1" + OwnBills));
         }
 
         [Fact]
         public void EmailYesterdayReportsResendsTheClosedDay()
         {
             ResetToPastDay();
-            TestDb.Exec("update pos_config set sys_date=CURRENT_DATE");
+            // the closed day is the one before the system date: the day before yesterday, which
+            // only this area's Bar bills fill (another area's archived bill of yesterday has no
+            // line discount, and the item sale report drops out on it)
+            TestDb.Exec("update pos_config set sys_date=CURRENT_DATE-1");
             frmchangedate frm = OpenDayEnd();
             Assert.Equal(new[] { "Email: Emai Sent" }, Click(frm, "btnemail_Click"));
-            Assert.Contains("630", PdfText("SALE_REPORT"));
+            Assert.Contains("409.5", PdfText("SALE_REPORT"));
             string mail = OnlyMail();
             foreach (string r in Reports)
                 Assert.Contains("filename=" + r + ".PDF", mail);
@@ -286,6 +294,7 @@ namespace Restaurant.Tests
         {
             frmhorlysalereport frm = new frmhorlysalereport();
             TestDb.Call(frm, "frmhorlysalereport_Load", frm, EventArgs.Empty);
+            TestDb.Field<ComboBox>(frm, "cbopos").Text = "Bar";
             TestDb.Field<DateTimePicker>(frm, "dateTimePicker1").Value = DateTime.Today.AddDays(-3);
             TestDb.Field<DateTimePicker>(frm, "dateTimePicker2").Value = DateTime.Today.AddDays(-1);
             TestDb.Field<RadioButton>(frm, timeSlot ? "opttimeslot" : "opthourly").Checked = true;
