@@ -386,20 +386,20 @@ CREATE TABLE pos_item_rate (posid int, itemid int, item_rate numeric(18,2));
 -- ===== global.cs helpers (issue 11) =====
 
 -- ===== History tables and views (keep last) =====
-CREATE TABLE pos_order_trn_his (LIKE pos_order_trn);
-CREATE TABLE pos_item_trn_his (LIKE pos_item_trn);
-CREATE TABLE pos_bill_trn_his (LIKE pos_bill_trn);
-CREATE TABLE pos_tax_trn_his (LIKE pos_tax_trn);
-CREATE TABLE pos_rec_trn_his (LIKE pos_rec_trn);
-CREATE TABLE pos_kds_order_his (LIKE pos_kds_order);
-CREATE TABLE pos_card_master_his (LIKE pos_card_master);
-CREATE TABLE pos_card_trn_his (LIKE pos_card_trn);
+CREATE TABLE pos_order_trn_his (LIKE pos_order_trn INCLUDING DEFAULTS);
+CREATE TABLE pos_item_trn_his (LIKE pos_item_trn INCLUDING DEFAULTS);
+CREATE TABLE pos_bill_trn_his (LIKE pos_bill_trn INCLUDING DEFAULTS);
+CREATE TABLE pos_tax_trn_his (LIKE pos_tax_trn INCLUDING DEFAULTS);
+CREATE TABLE pos_rec_trn_his (LIKE pos_rec_trn INCLUDING DEFAULTS);
+CREATE TABLE pos_kds_order_his (LIKE pos_kds_order INCLUDING DEFAULTS);
+CREATE TABLE pos_card_master_his (LIKE pos_card_master INCLUDING DEFAULTS);
+CREATE TABLE pos_card_trn_his (LIKE pos_card_trn INCLUDING DEFAULTS);
 -- Saved versions of modified bills, orders and items (SNO, SN on items, numbers the version).
-CREATE TABLE pos_bill_trn_mod (LIKE pos_bill_trn);
+CREATE TABLE pos_bill_trn_mod (LIKE pos_bill_trn INCLUDING DEFAULTS);
 ALTER TABLE pos_bill_trn_mod ADD COLUMN sno int;
-CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn);
+CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn INCLUDING DEFAULTS);
 ALTER TABLE pos_order_trn_mod ADD COLUMN sno int;
-CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn);
+CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn INCLUDING DEFAULTS);
 ALTER TABLE pos_item_trn_mod ADD COLUMN sn int;
 CREATE VIEW pos_order_trn_data AS SELECT * FROM pos_order_trn UNION ALL SELECT * FROM pos_order_trn_his;
 CREATE VIEW pos_item_trn_data AS SELECT * FROM pos_item_trn UNION ALL SELECT * FROM pos_item_trn_his;
