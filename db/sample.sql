@@ -18,7 +18,7 @@ INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ, status) VALUES
   (1, 'Cash', 'C', 'A'), (2, 'Credit Card', 'R', 'A'), (3, 'Prepaid Card', 'P', 'A'), (4, 'Room', 'S', 'A'), (5, 'Company', 'B', 'A'), (6, 'Guest Credit', 'A', 'A')
   ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_online_mst (description, flag) VALUES ('Staff Meal', 'NC'), ('Owner', 'NC'), ('Guest Complaint', 'NC');
-INSERT INTO pos_item_mst (id, item_code, item_desc, item_rate, item_open, status) VALUES (301, '301', 'Veg Soup', 80, false, 'A'), (302, '302', 'Paneer Tikka', 220, false, 'A')
+INSERT INTO pos_item_mst (id, item_code, item_desc, rate, item_open, status) VALUES (301, '301', 'Veg Soup', 80, false, 'A'), (302, '302', 'Paneer Tikka', 220, false, 'A')
   ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_guest (id, guestname, phone, flag) VALUES (301, 'Card Guest', '9000000301', 'D');
 INSERT INTO pos_card_master (card_no, type, balance, guest, session, dt) VALUES ('C301', 0, 1000, '301', 1, CURRENT_DATE);
@@ -61,7 +61,7 @@ INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (51, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno) VALUES
   (51, 1, 'CG51', 51, 'P', 2.5, 'Disc', ''), (51, 2, 'SG51', 52, 'P', 2.5, 'Disc', '');
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (51, 'K51', 'MAIN KITCHEN'), (52, 'K52', 'TANDOOR');
-INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, item_rate, taxid) VALUES
+INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, rate, taxid) VALUES
   (501, 'I501', 'Paneer Butter Masala', 51, 220, 51), (502, 'I502', 'Dal Makhani', 51, 180, 51),
   (503, 'I503', 'Butter Naan', 52, 40, 51), (504, 'I504', 'Tandoori Roti', 52, 25, 51);
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (51, 'Extra Cheese', 30, 501), (52, 'Less Spicy', 0, 501);
@@ -106,7 +106,7 @@ INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (1, 'CGST
 INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (1, 'GST 5%', 'S') ON CONFLICT DO NOTHING;
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon)
   VALUES (1, 1, 'CGST', 1, 'E', 2.5, 'Val'), (1, 2, 'SGST', 2, 'E', 2.5, 'Val');
-INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_rate, taxid, hsn_code) VALUES
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, rate, taxid, hsn_code) VALUES
   (1, '101', 'Paneer Tikka', 1, 1, 1, 220, 1, '996331'), (2, '102', 'Veg Biryani', 1, 1, 1, 180, 1, '996331'),
   (3, '201', 'Masala Tea', 2, 2, 2, 48, 1, '996331'), (4, '202', 'Fresh Lime Soda', 2, 2, 2, 60, 1, '996331') ON CONFLICT DO NOTHING;
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (1, 'Less Spicy', 0, 2), (2, 'Extra Spicy', 0, 2), (3, 'Sweet', 0, 4), (4, 'Salted', 0, 4);
@@ -141,7 +141,7 @@ INSERT INTO s7 VALUES
 INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts)
   SELECT DISTINCT CURRENT_DATE + d, 1, 2, ord, 'T1', pax, 'ADMIN', tm, bill, CASE sts WHEN 'P' THEN 'B' ELSE sts END FROM s7;
 INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, item_disc, bill_no)
-  SELECT CURRENT_DATE + d, 1, 2, ord, row_number() OVER (PARTITION BY d, ord ORDER BY item), item, i.item_code, i.grpid, qty, rate, dp, bill
+  SELECT CURRENT_DATE + d, 1, 2, ord, row_number() OVER (PARTITION BY d, ord ORDER BY item), item, i.item_code, i.grpid, qty, s7.rate, dp, bill
   FROM s7 JOIN pos_item_mst i ON i.id = s7.item;
 INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, disc, taxable, tax1, tax2, total, tender, sts, uid, time, reason, auid, dv_time)
   SELECT CURRENT_DATE + d, 1, 2, bill, 'T1', pax, sum(qty * rate), sum(qty * rate * dp / 100), sum(qty * rate * (1 - dp / 100)),
@@ -188,7 +188,7 @@ INSERT INTO pos_inv_item_trn (dt, property_id, s_code, ref_no, trn_type, code, q
 -- Manager screens: two items, two vendors, a guest and a company with a due, the receipt series,
 -- and the business date's sale in the Bar: bill 8001 settled, 8002 unsettled, 8003 cancelled, order 8004 open.
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (1, 'Cash', 'C'), (2, 'Card', 'R') ON CONFLICT (id) DO NOTHING;
-INSERT INTO pos_item_mst (id, item_code, item_desc, item_rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_online_mst (description, flag) VALUES ('Fresh Farms', 'VR'), ('City Dairy', 'VR');
 INSERT INTO pos_guest (guestname, phone, flag) VALUES ('Ravi Kumar', '9000000001', 'D'), ('Acme Travels', '9000000002', 'C');
 INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, payamount, uid, payment_remark)
@@ -224,7 +224,7 @@ INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (91, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno)
   SELECT 91, n, t, (SELECT min(id) FROM pos_taxcode WHERE taxname = t), 'P', 2.5, 'Val', '0' FROM (VALUES (1, 'CGST'), (2, 'SGST')) v(n, t);
 UPDATE pos_config SET tax1 = 'CGST', tax2 = 'SGST', tax3 = 'VAT', tax4 = 'SC' WHERE tax1 IS NULL;
-INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, item_rate, taxid) VALUES
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
   (901, '901', 'Paneer Tikka', 91, 91, 91, 5, 180, 91),
   (902, '902', 'Tomato Soup', 91, 91, 91, 5, 120, 91),
   (903, '903', 'Lime Soda', 92, 92, 92, 5, 60, 91);

@@ -55,7 +55,7 @@ CREATE TABLE pos_taxstru (id int PRIMARY KEY, taxstruname varchar(50), modules v
 CREATE TABLE pos_taxstrutrn (taxstruid int, taxsrno int, taxstrucode varchar(20), taxcode int, calctype char(1), factor numeric(18,4), taxon varchar(10), taxno varchar(10));
 CREATE TABLE pos_item_mst (
   id int PRIMARY KEY, item_code varchar(20), item_desc varchar(100), catid int, grpid int, kitid int, item_uom int,
-  item_rate numeric(18,2), taxid int, hsn_code varchar(20), mrp numeric(18,2), item_open boolean DEFAULT false, status char(1) DEFAULT 'A'
+  rate numeric(18,2), taxid int, hsn_code varchar(20), mrp numeric(18,2), item_open boolean DEFAULT false, status char(1) DEFAULT 'A'
 );
 CREATE TABLE pos_emp_mst (id serial, userid varchar(20), name varchar(100), status char(1) DEFAULT 'A');
 CREATE TABLE pos_settlement_mst (id int PRIMARY KEY, sett_desc varchar(50), sett_typ char(1), status char(1) DEFAULT 'A');

@@ -19,7 +19,7 @@ namespace Restaurant
 
         private void frmBarCodePrint_Load(object sender, EventArgs e)
         {
-            DataTable dt = global.GetDataset("select ID,Item_Code as Code,Item_Desc as Item,Item_Rate as Rate from POS_ITEM_MST where Status='A' order by Item_Desc", "tbl").Tables[0];
+            DataTable dt = global.GetDataset("select ID,Item_Code as Code,Item_Desc as Item,Rate from POS_ITEM_MST where Status='A' order by Item_Desc", "tbl").Tables[0];
             dt.Columns.Add("Qty", typeof(int));
             grdItems.DataSource = dt;
             grdItems.Columns["ID"].Visible = false;

@@ -38,7 +38,7 @@ namespace Restaurant
 
         private void FillItems()
         {
-            grdItems.DataSource = global.GetDataset("select ID,Item_Code,Item_Desc,Item_Rate from POS_ITEM_MST order by ID", "tbl").Tables[0];
+            grdItems.DataSource = global.GetDataset("select ID,Item_Code,Item_Desc,Rate as Item_Rate from POS_ITEM_MST order by ID", "tbl").Tables[0];
         }
 
         private void grdItems_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -58,7 +58,7 @@ namespace Restaurant
                 cboGroup.Text = global.GetGroupdesc(Lookup("select Grp_Code from POS_GROUP_MST where ID=@V", dr["GrpID"].ToString()));
                 cboKitchen.Text = global.GetKitchenDescription(Lookup("select Kit_Code from POS_KIT_MST where ID=@V", dr["KitID"].ToString()));
                 cboUOM.Text = global.GetUOMDesc(dr["Item_UOM"].ToString());
-                txtRate.Text = dr["Item_Rate"].ToString();
+                txtRate.Text = dr["Rate"].ToString();
                 cboTaxStru.Text = global.getTaxStruDesc(dr["TaxID"].ToString());
             }
         }
@@ -87,9 +87,9 @@ namespace Restaurant
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = global.conn;
             if (itemID == "")
-                cmd.CommandText = "insert into POS_ITEM_MST(ID,Item_Code,Item_Desc,CatID,GrpID,KitID,Item_UOM,Item_Rate,TaxID) values((select ISNULL(max(ID),0)+1 from POS_ITEM_MST),@Code,@Desc,@Cat,@Grp,@Kit,@UOM,@Rate,@Tax)";
+                cmd.CommandText = "insert into POS_ITEM_MST(ID,Item_Code,Item_Desc,CatID,GrpID,KitID,Item_UOM,Rate,TaxID) values((select ISNULL(max(ID),0)+1 from POS_ITEM_MST),@Code,@Desc,@Cat,@Grp,@Kit,@UOM,@Rate,@Tax)";
             else
-                cmd.CommandText = "update POS_ITEM_MST set Item_Code=@Code,Item_Desc=@Desc,CatID=@Cat,GrpID=@Grp,KitID=@Kit,Item_UOM=@UOM,Item_Rate=@Rate,TaxID=@Tax where ID=@ID";
+                cmd.CommandText = "update POS_ITEM_MST set Item_Code=@Code,Item_Desc=@Desc,CatID=@Cat,GrpID=@Grp,KitID=@Kit,Item_UOM=@UOM,Rate=@Rate,TaxID=@Tax where ID=@ID";
             cmd.Parameters.AddWithValue("@Code", txtItemCode.Text.Trim());
             cmd.Parameters.AddWithValue("@Desc", txtItemDesc.Text.Trim());
             cmd.Parameters.AddWithValue("@Cat", cat);

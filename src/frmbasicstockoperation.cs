@@ -24,7 +24,7 @@ namespace Restaurant
             cboVendor.DisplayMember = "Description";
             cboVendor.ValueMember = "ID";
             cboVendor.SelectedIndex = -1;
-            DataTable dt = global.GetDataset("select ID,Item_Desc as Item,Item_Rate as Rate from POS_ITEM_MST where Status='A' order by Item_Desc", "tbl").Tables[0];
+            DataTable dt = global.GetDataset("select ID,Item_Desc as Item,Rate from POS_ITEM_MST where Status='A' order by Item_Desc", "tbl").Tables[0];
             dt.Columns.Add("Qty", typeof(double));
             grdItems.DataSource = dt;
             grdItems.Columns["ID"].Visible = false;

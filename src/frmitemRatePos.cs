@@ -29,7 +29,7 @@ namespace Restaurant
 
         private void cboPOS_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SqlDataAdapter da = new SqlDataAdapter("select a.ID,a.ITEM_DESC as Description,ISNULL(b.ITEM_RATE,a.ITEM_RATE) as Rate from POS_ITEM_MST a left join POS_ITEM_RATE b on b.ITEMID=a.ID and b.POSID=@pos order by a.ID", global.conn);
+            SqlDataAdapter da = new SqlDataAdapter("select a.ID,a.ITEM_DESC as Description,ISNULL(b.ITEM_RATE,a.RATE) as Rate from POS_ITEM_MST a left join POS_ITEM_RATE b on b.ITEMID=a.ID and b.POSID=@pos order by a.ID", global.conn);
             da.SelectCommand.Parameters.AddWithValue("@pos", Convert.ToInt32(cboPOS.SelectedValue));
             items = new DataTable();
             da.Fill(items);

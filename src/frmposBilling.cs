@@ -60,7 +60,7 @@ namespace Restaurant
             cboSteward.ValueMember = "userid";
             if (strSteward != "") cboSteward.SelectedValue = strSteward;
 
-            cboItem.DataSource = Rows("select ID,Item_Desc,Item_Rate,TaxID from POS_ITEM_MST where Status='A' order by Item_Desc");
+            cboItem.DataSource = Rows("select ID,Item_Desc,Rate as Item_Rate,TaxID from POS_ITEM_MST where Status='A' order by Item_Desc");
             cboItem.DisplayMember = "Item_Desc";
             cboItem.ValueMember = "ID";
 

@@ -62,7 +62,7 @@ namespace Restaurant.Tests
             FillItem(frm, "Masala Soda", "Soft Drinks"); // descriptions no other block's master repeats
             Assert.Empty(Click(frm, "btnSave_Click"));
             DataRow r = TestDb.Rows("select * from POS_ITEM_MST where Item_Desc='Masala Soda'").Rows[0];
-            Assert.Equal(new object[] { next, "SR1", 92, 92, 91, 150m }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["item_rate"] });
+            Assert.Equal(new object[] { next, "SR1", 92, 92, 91, 150m }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["rate"] });
             Assert.Equal("GST 5%", TestDb.Scalar("select TaxStruName from POS_Taxstru where ID=" + r["taxid"])); // other blocks repeat the name
             Assert.Equal(TestDb.Scalar("select ID from POS_UOM_MST where UOM_DESC='PCS'"), r["item_uom"]);
 
@@ -75,7 +75,7 @@ namespace Restaurant.Tests
             Ctl<TextBox>(frm, "txtRate").Text = "65";
             Assert.Empty(Click(frm, "btnSave_Click"));
             r = TestDb.Rows("select * from POS_ITEM_MST where ID=903").Rows[0];
-            Assert.Equal(new object[] { "Lime Soda", 92, 91, 65m }, new object[] { r["item_desc"], r["catid"], r["kitid"], r["item_rate"] });
+            Assert.Equal(new object[] { "Lime Soda", 92, 91, 65m }, new object[] { r["item_desc"], r["catid"], r["kitid"], r["rate"] });
             frm.Close();
         }
 

@@ -23,7 +23,7 @@ namespace Restaurant.Tests
             "insert into pos_taxcode(id,taxcode,taxname) values(901,'CG','CGST'),(902,'SG','SGST');" +
             "insert into pos_taxstru(id,taxstruname,modules) values(901,'GST 5','R'),(902,'GST 0','R');" +
             "insert into pos_taxstrutrn(taxstruid,taxsrno,taxcode,calctype,factor,taxon) values(901,1,901,'E',2.5,'Val'),(901,2,902,'E',2.5,'Val');" +
-            "insert into pos_item_mst(id,item_code,item_desc,item_rate,taxid) values(951,'T','Tea',50,901),(952,'C','Coffee',100,901);" +
+            "insert into pos_item_mst(id,item_code,item_desc,rate,taxid) values(951,'T','Tea',50,901),(952,'C','Coffee',100,901);" +
             "insert into pos_settlement_mst(id,sett_desc,sett_typ) values(901,'Cash','C');" +
             "update pos_config set tax1='CGST',tax2='SGST';";
 
