@@ -12,6 +12,42 @@ INSERT INTO pos_orderbill (posid, grpid, ord, reset_daily) VALUES (1, 0, 'B00001
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('BILLPRN', 'B', 0, 'POS1', 1), ('BILLPRN', 'B', 0, 'POS1', 2);
 
 -- issue 3
+-- Settlement modes, NC types, a prepaid card, and bills of today (B301-B304; B304 paid in cash
+-- and by card) and of yesterday in the archive (B306) for the settlement screen.
+INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ, status) VALUES
+  (1, 'Cash', 'C', 'A'), (2, 'Credit Card', 'R', 'A'), (3, 'Prepaid Card', 'P', 'A'), (4, 'Room', 'S', 'A'), (5, 'Company', 'B', 'A'), (6, 'Guest Credit', 'A', 'A')
+  ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_online_mst (description, flag) VALUES ('Staff Meal', 'NC'), ('Owner', 'NC'), ('Guest Complaint', 'NC');
+INSERT INTO pos_item_mst (id, item_code, item_desc, rate, item_open, status) VALUES (301, '301', 'Veg Soup', 80, false, 'A'), (302, '302', 'Paneer Tikka', 220, false, 'A')
+  ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_guest (id, guestname, phone, flag) VALUES (301, 'Card Guest', '9000000301', 'D');
+INSERT INTO pos_card_master (card_no, type, balance, guest, session, dt) VALUES ('C301', 0, 1000, '301', 1, CURRENT_DATE);
+INSERT INTO pos_user_rights (uid, right_code, module, flag) VALUES ('ADMIN', 'SB', 'S', 'AD'), ('ADMIN', 'BU', 'S', 'AD');
+INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, total, sts, uid, time) VALUES
+  (CURRENT_DATE, 1, 1, 'B301', 'T1', 2, 300, 300, 'B', 'ADMIN', '14:05:09'),
+  (CURRENT_DATE, 1, 1, 'B302', 'T2', 2, 160, 160, 'B', 'ADMIN', '12:10:00'),
+  (CURRENT_DATE, 1, 1, 'B303', 'T3', 1, 220, 220, 'B', 'ADMIN', '12:20:00'),
+  (CURRENT_DATE, 1, 1, 'B304', 'T4', 2, 300, 300, 'P', 'ADMIN', '12:30:00');
+INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts) VALUES
+  (CURRENT_DATE, 1, 1, 'O301', 'T1', 2, 'ADMIN', '13:40', 'B301', 'B'), (CURRENT_DATE, 1, 1, 'O302', 'T2', 2, 'ADMIN', '11:50', 'B302', 'B'),
+  (CURRENT_DATE, 1, 1, 'O303', 'T3', 1, 'ADMIN', '12:00', 'B303', 'B'), (CURRENT_DATE, 1, 1, 'O304', 'T4', 2, 'ADMIN', '12:05', 'B304', 'B');
+INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_remark, bill_no) VALUES
+  (CURRENT_DATE, 1, 1, 'O301', 1, 301, '301', 'Veg Soup', 1, 80, '', 'B301'), (CURRENT_DATE, 1, 1, 'O301', 2, 302, '302', 'Paneer Tikka', 1, 220, '', 'B301'),
+  (CURRENT_DATE, 1, 1, 'O302', 1, 301, '301', 'Veg Soup', 2, 80, 'less salt', 'B302'),
+  (CURRENT_DATE, 1, 1, 'O303', 1, 302, '302', 'Paneer Tikka', 1, 220, '', 'B303'),
+  (CURRENT_DATE, 1, 1, 'O304', 1, 301, '301', 'Veg Soup', 1, 80, '', 'B304'), (CURRENT_DATE, 1, 1, 'O304', 2, 302, '302', 'Paneer Tikka', 1, 220, '', 'B304');
+INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, cc_no, uid, time, sett_typ, sett_date) VALUES
+  (CURRENT_DATE, 1, 1, 'B304', 1, 100, '', 'ADMIN', '12:35:00', 'B', CURRENT_DATE + time '12:35'),
+  (CURRENT_DATE, 1, 1, 'B304', 3, 200, 'C301', 'ADMIN', '12:35:00', 'B', CURRENT_DATE + time '12:35');
+INSERT INTO pos_card_trn (propertyid, ref_no, dt, head, rec, pay, flag, guest, c_no, session, settid, trn_refno, uid) VALUES
+  (1, 'P00301', CURRENT_DATE, 'BILL', 0, 200, 'P', '301', 'C301', 1, 3, 'B304', 'ADMIN');
+INSERT INTO pos_stock_operation (dt, itemid, rec, iss, rate, vendor, trn_type, ref_no, uid) VALUES (CURRENT_DATE, 301, 0, 2, 80, '', 'S', 'B302', 'ADMIN');
+INSERT INTO pos_bill_trn_his (dt, property_id, posid, bill_no, tbl, pax, sub_total, total, sts, uid, time) VALUES
+  (CURRENT_DATE - 1, 1, 1, 'B306', 'T6', 3, 380, 380, 'B', 'ADMIN', '20:15:00');
+INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts) VALUES
+  (CURRENT_DATE - 1, 1, 1, 'O306', 'T6', 3, 'ADMIN', '19:30', 'B306', 'B');
+INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_remark, bill_no) VALUES
+  (CURRENT_DATE - 1, 1, 1, 'O306', 1, 301, '301', 'Veg Soup', 2, 80, '', 'B306'), (CURRENT_DATE - 1, 1, 1, 'O306', 2, 302, '302', 'Paneer Tikka', 1, 220, '', 'B306');
 
 -- issue 4
 
@@ -25,7 +61,7 @@ INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (51, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno) VALUES
   (51, 1, 'CG51', 51, 'P', 2.5, 'Disc', ''), (51, 2, 'SG51', 52, 'P', 2.5, 'Disc', '');
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (51, 'K51', 'MAIN KITCHEN'), (52, 'K52', 'TANDOOR');
-INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, item_rate, taxid) VALUES
+INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, rate, taxid) VALUES
   (501, 'I501', 'Paneer Butter Masala', 51, 220, 51), (502, 'I502', 'Dal Makhani', 51, 180, 51),
   (503, 'I503', 'Butter Naan', 52, 40, 51), (504, 'I504', 'Tandoori Roti', 52, 25, 51);
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (51, 'Extra Cheese', 30, 501), (52, 'Less Spicy', 0, 501);
@@ -60,14 +96,99 @@ INSERT INTO pos_variant_trn (dt, property_id, posid, order_no, itemid, s_no, var
   ((date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, 2, 'K50012', 501, 1, 51, 1);
 
 -- issue 6
+-- Billing: two kitchens with a printer each, GST 5% (CGST 2.5 + SGST 2.5 on value), four
+-- items, variants, stewards, and each outlet's order series (its bill series is above).
+UPDATE pos_config SET tax1 = 'CGST', tax2 = 'SGST', tax3 = 'VAT', tax4 = 'SC', round_dbl = true, round_by = 'B';
+INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (1, 'K1', 'KITCHEN'), (2, 'K2', 'BEVERAGE') ON CONFLICT DO NOTHING;
+INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (1, 'FOOD', 'Food'), (2, 'BEV', 'Beverage') ON CONFLICT DO NOTHING;
+INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (1, 'MAIN', 'Main Course', 1), (2, 'DRINK', 'Drinks', 2) ON CONFLICT DO NOTHING;
+INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (1, 'CGST', 'CGST', '0', 1), (2, 'SGST', 'SGST', '1', 2) ON CONFLICT DO NOTHING;
+INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (1, 'GST 5%', 'S') ON CONFLICT DO NOTHING;
+INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon)
+  VALUES (1, 1, 'CGST', 1, 'E', 2.5, 'Val'), (1, 2, 'SGST', 2, 'E', 2.5, 'Val');
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, rate, taxid, hsn_code) VALUES
+  (1, '101', 'Paneer Tikka', 1, 1, 1, 220, 1, '996331'), (2, '102', 'Veg Biryani', 1, 1, 1, 180, 1, '996331'),
+  (3, '201', 'Masala Tea', 2, 2, 2, 48, 1, '996331'), (4, '202', 'Fresh Lime Soda', 2, 2, 2, 60, 1, '996331') ON CONFLICT DO NOTHING;
+INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (1, 'Less Spicy', 0, 2), (2, 'Extra Spicy', 0, 2), (3, 'Sweet', 0, 4), (4, 'Salted', 0, 4);
+INSERT INTO pos_emp_mst (userid, name) VALUES ('S01', 'Ravi'), ('S02', 'Anita');
+INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('KITPRN', 'K', 1, 'POS1', 1), ('BEVPRN', 'K', 2, 'POS1', 1);
+INSERT INTO pos_orderbill (posid, grpid, ord, reset_daily, series_type) VALUES (1, 0, '00001', true, 'O'), (2, 0, '00001', true, 'O');
 
 -- issue 7
+-- Day end: pending checks on, report e-mail on (the SMTP stand-in on this machine), a recipient.
+UPDATE pos_config SET dc_pob = true, de_po = false, fbk = false, act_email = true, act_emaildayend = true, smtp_server = '127.0.0.1',
+  port = '2525', email = 'pos@restaurant.example', password = 'pos', card_pay_refno = 'P00001', def_store = 'S01';
+INSERT INTO pos_email_report VALUES ('S', true, true, true, true, true, true, true, true);
+INSERT INTO pos_online_mst (description, flag, status) VALUES ('manager@restaurant.example', 'Z', 'A');
+INSERT INTO pos_card_type_mst (code, type, type_option, period, description) VALUES (71, 'S', 'D', 0, 'Day card');
+INSERT INTO pos_card_master (card_no, type, balance, guest, session, last_use, dt) VALUES ('C7001', 71, 150, 'Walk-in', 1, CURRENT_DATE, CURRENT_DATE);
+INSERT INTO pos_time_slot VALUES ('Morning', '06:00', '11:59'), ('Afternoon', '12:00', '17:59'), ('Evening', '18:00', '23:59');
+INSERT INTO pos_group_mst VALUES (71, 'FD', 'Food'), (72, 'BV', 'Beverage');
+INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 71), (72, 'MC', 'Main Course', 71), (73, 'DR', 'Drinks', 72);
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid) VALUES
+  (701, 'PT', 'Paneer Tikka', 71, 71), (702, 'VB', 'Veg Biryani', 72, 71), (703, 'LS', 'Lime Soda', 73, 72);
+INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype) VALUES (71, 'CG', 'CGST', '0'), (72, 'SG', 'SGST', '1');
+INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (71, 'Cash', 'C'), (72, 'Card', 'R');
+-- Bills on the Bar (POS 2): today's in the live tables, the three days before in _HIS. One line per
+-- row: day offset, bill, order, time, pax, item, qty, rate, line discount %, status, settlement.
+CREATE TEMP TABLE s7 (d int, bill varchar(20), ord varchar(20), tm varchar(10), pax int, item int, qty numeric, rate numeric, dp numeric, sts char(1), sett int);
+INSERT INTO s7 VALUES
+  (0, 'B00001', 'K00001', '13:05', 2, 701, 2, 250, 0, 'P', 71), (0, 'B00002', 'K00002', '14:00', 3, 702, 1, 300, 10, 'P', 72),
+  (0, 'B00002', 'K00002', '14:00', 3, 703, 2, 90, 10, 'P', 72), (0, 'B00003', 'K00003', '20:30', 1, 703, 1, 90, 0, 'C', 71),
+  (-1, 'B00001', 'K00001', '09:15', 2, 701, 1, 250, 0, 'P', 71), (-1, 'B00002', 'K00002', '13:00', 4, 702, 2, 300, 0, 'P', 71),
+  (-1, 'B00003', 'K00003', '19:45', 2, 703, 3, 90, 0, 'P', 72), (-2, 'B00001', 'K00001', '12:30', 2, 702, 1, 300, 0, 'P', 71),
+  (-2, 'B00001', 'K00001', '12:30', 2, 703, 1, 90, 0, 'P', 71), (-3, 'B00001', 'K00001', '21:10', 3, 701, 3, 250, 0, 'P', 72);
+INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts)
+  SELECT DISTINCT CURRENT_DATE + d, 1, 2, ord, 'T1', pax, 'ADMIN', tm, bill, CASE sts WHEN 'P' THEN 'B' ELSE sts END FROM s7;
+INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, item_disc, bill_no)
+  SELECT CURRENT_DATE + d, 1, 2, ord, row_number() OVER (PARTITION BY d, ord ORDER BY item), item, i.item_code, i.grpid, qty, s7.rate, dp, bill
+  FROM s7 JOIN pos_item_mst i ON i.id = s7.item;
+INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, disc, taxable, tax1, tax2, total, tender, sts, uid, time, reason, auid, dv_time)
+  SELECT CURRENT_DATE + d, 1, 2, bill, 'T1', pax, sum(qty * rate), sum(qty * rate * dp / 100), sum(qty * rate * (1 - dp / 100)),
+    round(sum(qty * rate * (1 - dp / 100)) * 0.025, 2), round(sum(qty * rate * (1 - dp / 100)) * 0.025, 2),
+    sum(qty * rate * (1 - dp / 100)) + 2 * round(sum(qty * rate * (1 - dp / 100)) * 0.025, 2), 0, sts, 'ADMIN', tm,
+    CASE sts WHEN 'C' THEN 'Wrong order' END, CASE sts WHEN 'C' THEN 'ADMIN' END, CASE sts WHEN 'C' THEN '20:40' END
+  FROM s7 GROUP BY d, bill, pax, sts, tm;
+UPDATE pos_bill_trn SET tender = total WHERE property_id = 1 AND posid = 2;
+INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
+  SELECT dt, 1, 2, bill_no, t.id, taxable, tax1, 2.5 FROM pos_bill_trn, pos_taxcode t WHERE posid = 2 AND sts = 'P' AND t.id IN (71, 72);
+INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time, sett_typ)
+  SELECT DISTINCT b.dt, 1, 2, b.bill_no, s7.sett, b.total, 'ADMIN', b.time, 'B' FROM pos_bill_trn b JOIN s7 ON b.dt = CURRENT_DATE + s7.d AND b.bill_no = s7.bill
+  WHERE b.posid = 2 AND b.sts = 'P';
+DO $$ DECLARE t text; BEGIN
+  FOREACH t IN ARRAY ARRAY['pos_order_trn', 'pos_item_trn', 'pos_bill_trn', 'pos_tax_trn', 'pos_rec_trn'] LOOP
+    EXECUTE format('INSERT INTO %I SELECT * FROM %I WHERE posid = 2 AND dt < CURRENT_DATE; DELETE FROM %I WHERE posid = 2 AND dt < CURRENT_DATE', t || '_his', t, t);
+  END LOOP; END $$;
+UPDATE pos_orderbill SET ord = 'B00004' WHERE posid = 2;
+-- Today's B00002 was modified once: its saved first version had one lime soda.
+INSERT INTO pos_bill_trn_mod SELECT * FROM pos_bill_trn WHERE posid = 2 AND bill_no = 'B00002';
+UPDATE pos_bill_trn_mod SET sno = 1, total = 409.50, auid = 'ADMIN', dv_time = '14:20';
+INSERT INTO pos_order_trn_mod SELECT * FROM pos_order_trn WHERE posid = 2 AND bill_no = 'B00002';
+UPDATE pos_order_trn_mod SET sno = 1;
+INSERT INTO pos_item_trn_mod SELECT * FROM pos_item_trn WHERE posid = 2 AND bill_no = 'B00002';
+UPDATE pos_item_trn_mod SET sn = 1, item_qty = 1 WHERE itemid = 703;
+-- Inventory: two stores, a vendor, three items with opening balances, and stock documents.
+INSERT INTO pos_store_mst VALUES ('S01', 'Main Store', 1), ('S02', 'Kitchen', 1);
+INSERT INTO pos_vendor_mst VALUES ('V01', 'Fresh Farms');
+INSERT INTO pos_inv_cat_mst VALUES ('C1', 'Dairy'), ('C2', 'Vegetables');
+INSERT INTO pos_inv_item_mst (id, name, cat_code) VALUES ('I01', 'Paneer', 'C1'), ('I02', 'Milk', 'C1'), ('I03', 'Onion', 'C2');
+INSERT INTO pos_inv_item_qoh (id, code, s_code, op_bal, op_rate) VALUES ('I01', 'I01', 'S01', 10, 200), ('I02', 'I02', 'S01', 20, 50), ('I03', 'I03', 'S01', 50, 30);
+INSERT INTO pos_inv_bill_trn VALUES
+  (CURRENT_DATE - 8, 1, 'S01', 'P0001', 'SP', 'V01', 'FF-101', '10:00'), (CURRENT_DATE - 5, 1, 'S01', 'P0002', 'SP', 'V01', 'FF-117', '10:30'),
+  (CURRENT_DATE - 3, 1, 'S01', 'T0001', 'ST', 'S02', '', '11:00'), (CURRENT_DATE - 3, 1, 'S02', 'T0001', 'TR', 'S01', '', '11:00'),
+  (CURRENT_DATE - 2, 1, 'S01', 'W0001', 'SW', '', '', '18:00'), (CURRENT_DATE - 1, 1, 'S01', 'I0001', 'IE', 'S02', '', '09:00');
+INSERT INTO pos_inv_item_trn (dt, property_id, s_code, ref_no, trn_type, code, qty, rate, remark, uom) VALUES
+  (CURRENT_DATE - 8, 1, 'S01', 'P0001', 'SP', 'I02', 10, 48, '', 3), (CURRENT_DATE - 5, 1, 'S01', 'P0002', 'SP', 'I01', 5, 210, '', 1),
+  (CURRENT_DATE - 5, 1, 'S01', 'P0002', 'SP', 'I03', 20, 32, '', 1), (CURRENT_DATE - 3, 1, 'S01', 'T0001', 'ST', 'I01', 3, 200, 'to kitchen', 1),
+  (CURRENT_DATE - 3, 1, 'S01', 'T0001', 'ST', 'I02', 4, 50, 'to kitchen', 3), (CURRENT_DATE - 3, 1, 'S02', 'T0001', 'TR', 'I01', 3, 200, '', 1),
+  (CURRENT_DATE - 3, 1, 'S02', 'T0001', 'TR', 'I02', 4, 50, '', 3), (CURRENT_DATE - 2, 1, 'S01', 'W0001', 'SW', 'I03', 2, 30, 'spoilt', 1),
+  (CURRENT_DATE - 1, 1, 'S01', 'I0001', 'IE', 'I02', 5, 50, '', 3);
 
 -- issue 8
 -- Manager screens: two items, two vendors, a guest and a company with a due, the receipt series,
 -- and the business date's sale in the Bar: bill 8001 settled, 8002 unsettled, 8003 cancelled, order 8004 open.
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (1, 'Cash', 'C'), (2, 'Card', 'R') ON CONFLICT (id) DO NOTHING;
-INSERT INTO pos_item_mst (id, item_code, item_desc, item_rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_online_mst (description, flag) VALUES ('Fresh Farms', 'VR'), ('City Dairy', 'VR');
 INSERT INTO pos_guest (guestname, phone, flag) VALUES ('Ravi Kumar', '9000000001', 'D'), ('Acme Travels', '9000000002', 'C');
 INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, payamount, uid, payment_remark)
@@ -87,6 +208,54 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, 
 INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45');
 
 -- issue 9
+-- frmManager's NC KOT Modify button checks right OM (NC Bill Modify checks BM, held above).
+INSERT INTO pos_user_rights (uid, right_code, module, flag)
+  SELECT 'ADMIN', 'OM', 'S', 'AD' WHERE NOT EXISTS (SELECT 1 FROM pos_user_rights WHERE uid = 'ADMIN' AND right_code = 'OM');
+-- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
+-- the other blocks. An item stores the masters' IDs (the print code joins them there); kitchen
+-- codes equal ids as the printers' kit_code holds them.
+INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (91, 'G91', 'Food'), (92, 'G92', 'Beverages');
+INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (91, 'C91', 'Starters', 91), (92, 'C92', 'Soft Drinks', 92);
+INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (91, '91', 'Hot Kitchen'), (92, '92', 'Cold Kitchen');
+INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('HOTKITCHEN', 'K', 91, 'POS1', 1), ('COLDKITCHEN', 'K', 92, 'POS1', 1);
+INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord)
+  SELECT 90 + n, t, t, (n - 1)::text, n FROM (VALUES (1, 'CGST'), (2, 'SGST')) v(n, t) WHERE NOT EXISTS (SELECT 1 FROM pos_taxcode WHERE taxname = t);
+INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (91, 'GST 5%', 'P');
+INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno)
+  SELECT 91, n, t, (SELECT min(id) FROM pos_taxcode WHERE taxname = t), 'P', 2.5, 'Val', '0' FROM (VALUES (1, 'CGST'), (2, 'SGST')) v(n, t);
+UPDATE pos_config SET tax1 = 'CGST', tax2 = 'SGST', tax3 = 'VAT', tax4 = 'SC' WHERE tax1 IS NULL;
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
+  (901, '901', 'Paneer Tikka', 91, 91, 91, 5, 180, 91),
+  (902, '902', 'Tomato Soup', 91, 91, 91, 5, 120, 91),
+  (903, '903', 'Lime Soda', 92, 92, 92, 5, 60, 91);
+-- Today, outlet 1: running orders on tables 21 and 22 (item transfer), a complimentary (NC)
+-- running order on table 23 (NC KOT modify), and an NC bill of table 24 (NC bill modify).
+INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, comp_guest, bill_no, sts) VALUES
+  (CURRENT_DATE, 1, 1, '901', '21', '', 2, 'ADMIN', '12:30:00', '', NULL, 'O'),
+  (CURRENT_DATE, 1, 1, '902', '22', '', 2, 'ADMIN', '12:35:00', '', NULL, 'O'),
+  (CURRENT_DATE, 1, 1, '903', '23', '', 1, 'ADMIN', '12:40:00', 'Owner', NULL, 'O'),
+  (CURRENT_DATE, 1, 1, '904', '24', '', 2, 'ADMIN', '12:45:00', 'Owner', 'B00901', 'Q');
+INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, grpid, item_qty, item_rate, order_rate, taxid, item_tax1, item_tax2) VALUES
+  (CURRENT_DATE, 1, 1, '901', 1, 901, 91, 2, 180, 180, 91, 9, 9),
+  (CURRENT_DATE, 1, 1, '901', 2, 902, 91, 1, 120, 120, 91, 3, 3),
+  (CURRENT_DATE, 1, 1, '901', 3, 903, 92, 2, 60, 60, 91, 3, 3),
+  (CURRENT_DATE, 1, 1, '902', 1, 903, 92, 1, 60, 60, 91, 1.5, 1.5),
+  (CURRENT_DATE, 1, 1, '903', 1, 901, 91, 1, 180, 180, 91, 4.5, 4.5),
+  (CURRENT_DATE, 1, 1, '903', 2, 903, 92, 2, 60, 60, 91, 3, 3),
+  (CURRENT_DATE, 1, 1, '904', 1, 901, 91, 2, 180, 180, 91, 9, 9),
+  (CURRENT_DATE, 1, 1, '904', 2, 903, 92, 1, 60, 60, 91, 1.5, 1.5);
+INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, tax1, tax2, total, sts, uid, time, reason) VALUES
+  (CURRENT_DATE, 1, 1, 'B00901', '24', 2, 420, 10.5, 10.5, 441, 'Q', 'ADMIN', '13:00:00', 'Owner');
+INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
+  SELECT CURRENT_DATE, 1, 1, 'B00901', min(id), 420, 10.5, 2.5 FROM pos_taxcode WHERE taxname IN ('CGST', 'SGST') GROUP BY taxname;
+-- Reservations: two today, one tomorrow. Outside orders of outlet 1 today.
+INSERT INTO pos_table_booking (guest, phone, dt, time, covers, tbl) VALUES
+  ('Ravi Kumar', '9800000001', CURRENT_DATE, '19:30', 4, '21'),
+  ('Anita Rao', '9800000002', CURRENT_DATE, '20:00', 2, '22'),
+  ('Meena Iyer', '9800000003', CURRENT_DATE + 1, '13:00', 6, '23');
+INSERT INTO pos_agg_order (dt, posid, bill_no, sorder_no, flag) VALUES
+  (CURRENT_DATE, 1, 'B00905', 'Z1001', 'Z'),
+  (CURRENT_DATE, 1, 'B00906', 'S2002', 'S');
 
 -- issue 10
 

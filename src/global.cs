@@ -1142,8 +1142,8 @@ namespace Restaurant {
             }
         }
         /// <summary>
-        /// Same as ConnectionOpen but for connlocal. It is built from the same Get_ConnectionString
-        /// value.
+        /// Same as ConnectionOpen but for connlocal, the second database: its connection string is
+        /// the settings' "POSLocal".
         /// </summary>
         public static void ConnectionOpenLocal()
         {
@@ -1153,7 +1153,7 @@ namespace Restaurant {
                 {
                     if (connlocal.State == ConnectionState.Closed)
                     {
-                        connlocal.ConnectionString = objmain.Get_ConnectionString();
+                        connlocal.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["POSLocal"].ConnectionString;
                         connlocal.Open();
                     }
                 }
@@ -1244,6 +1244,7 @@ namespace Restaurant {
             {             
                 g_strstwmandatory = Convert.ToBoolean(dr["stw_man"]);
                 g_strcovermandatory = Convert.ToBoolean(dr["cvr_man"]);
+                StockOnline = dr["Stock_Online"].ToString() != "" && Convert.ToBoolean(dr["Stock_Online"]);
             }
             dr.Dispose();
             cmd.Dispose();
@@ -2724,7 +2725,8 @@ namespace Restaurant {
                 SC.UseDefaultCredentials = false;
                 SC.Credentials = new NetworkCredential(in1, password); //in1-from mail pwd-password
 
-                MailMessage MM = new MailMessage(new MailAddress(in1), new MailAddress(tomail));
+                // tomail may list several addresses separated by commas (the day end's recipients).
+                MailMessage MM = new MailMessage(in1, tomail);
 
 
                 // Only one CC address is taken. "" means none, and so does the attachment path.
@@ -2732,8 +2734,9 @@ namespace Restaurant {
                     MM.CC.Add(new MailAddress(ccmail));
                 if (attpath != "")
                 {
-                    System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(attpath); //Attachment For Mail
-                    MM.Attachments.Add(attachment);
+                    // Several files are joined with '#' (the day end's reports).
+                    foreach (string file in attpath.Split('#'))
+                        MM.Attachments.Add(new System.Net.Mail.Attachment(file)); //Attachment For Mail
                 }
 
                 MM.BodyEncoding = System.Text.Encoding.UTF8;

@@ -130,6 +130,15 @@ namespace Restaurant.Tests
             Assert.Equal(new[] { "GET /send?to=9000000011&text=Dear+Ravi%2c+bill+B11+of+Rs+105 HTTP/1.1" }, File.ReadAllLines(Path.Combine(dir, "requests")));
             Assert.Equal(new[] { "S P OK 9000000011 Dear Ravi, bill B11 of Rs 105", "W U  9000000011 Thanks Ravi for Tea", "W U  9000000099 Thanks Ravi for Tea" },
                 Lines("select flag||' '||process||' '||response||' '||num||' '||msg from pos_whatsappsms_log where num in ('9000000011', '9000000099') order by flag, num"));
+
+            // E-mail through the day end's SMTP stand-in, which POS_Config's Smtp_Server and port name.
+            string subject = "Bill B11 " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string pdf = Path.Combine(dir, "Bill11.pdf");
+            File.WriteAllText(pdf, "bill");
+            Assert.True(global.sendEmail(subject, "<b>Thank you</b>", "ravi@guest.example", "", pdf));
+            string mail = Directory.GetFiles("/var/tmp/restaurant-smtp/mail/new").Select(File.ReadAllText).Single(m => m.Contains(subject));
+            Assert.Contains("To: ravi@guest.example", mail);
+            Assert.Contains("filename=Bill11.pdf", mail);
         }
 
         [Fact]
