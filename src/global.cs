@@ -1153,7 +1153,7 @@ namespace Restaurant {
                 {
                     if (connlocal.State == ConnectionState.Closed)
                     {
-                        connlocal.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["POSLocal"].ConnectionString;
+                        connlocal.ConnectionString = objmain.Get_ConnectionStringLocal();
                         connlocal.Open();
                     }
                 }

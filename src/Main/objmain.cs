@@ -31,6 +31,7 @@ namespace Main
         // configuration in place of App.config's for the rest of the run.
         static readonly System.Collections.Specialized.NameValueCollection appSettings = new System.Collections.Specialized.NameValueCollection(ConfigurationManager.AppSettings);
         static readonly ConnectionStringSettings connection = ConfigurationManager.ConnectionStrings["POS"];
+        static readonly ConnectionStringSettings connectionLocal = ConfigurationManager.ConnectionStrings["POSLocal"];
 
         public static string Setting(string key, string defaultValue)
         {
@@ -42,6 +43,14 @@ namespace Main
         {
             ConnectionStringSettings cs = connection;
             return cs == null ? "" : cs.ConnectionString;
+        }
+
+        /// <summary>
+        /// The second database (global.connlocal) that Tools > Import Trn Data reads.
+        /// </summary>
+        public string Get_ConnectionStringLocal()
+        {
+            return connectionLocal == null ? "" : connectionLocal.ConnectionString;
         }
 
         DataTable Query(string sql, params SqlParameter[] prms)
