@@ -180,7 +180,7 @@ namespace Restaurant.Tests
         {
             TestDb.Reset();
             global.connlocal.Close();
-            string local = Regex.Match(ConfigurationManager.ConnectionStrings["POSLocal"].ConnectionString, "Initial Catalog=([^;]+)").Groups[1].Value;
+            string local = Regex.Match(global.objmain.Get_ConnectionStringLocal(), "Initial Catalog=([^;]+)").Groups[1].Value;
             string template = Regex.Match(global.objmain.Get_ConnectionString(), "Initial Catalog=([^;]+)").Groups[1].Value + "_template";
             using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=postgres;Username=pos;Password=pos;Pooling=false"))
             {
