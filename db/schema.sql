@@ -100,6 +100,10 @@ CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::time
 -- ===== Bill settlement, cancellation (issue 3) =====
 
 -- ===== Bill printing (issue 4) =====
+-- Extra details of a bill for format 27; guest receipts; stock slips (also made by other areas).
+CREATE TABLE pos_bill_extra (posid int, dt date, bill_no varchar(20), extra1 varchar(100), extra2 varchar(100), extra3 varchar(100), extra4 varchar(100), extra5 varchar(100));
+CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
+CREATE TABLE IF NOT EXISTS pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0, vendor varchar(20), trn_type char(1));
 
 -- ===== KOT printing (issue 5) =====
 

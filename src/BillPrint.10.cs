@@ -191,7 +191,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         strlines = strlines + Convert.ToChar(27).ToString() + "i";
 
-                    writer.Write(strlines);
+                    writer.Write(strlines.ToCharArray());
                     writer.Flush();
                 }
 
@@ -498,7 +498,7 @@ namespace Restaurant
                     // QR codes or trailing feed lines.
                     strlines = strlines2;
 
-                    writer.Write(strlines2);
+                    writer.Write(strlines2.ToCharArray());
                     string upiID = "";
                     string merchantName = "";
                     if (!ShowFlag)
@@ -546,7 +546,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         strlines2 = strlines2 + Convert.ToChar(27).ToString() + "i";
 
-                    writer.Write(strlines2);
+                    writer.Write(strlines2.ToCharArray());
                     writer.Flush();
                 }
 

@@ -65,7 +65,7 @@ namespace Restaurant
                     prtStr = prtStr + System.Convert.ToChar(27) + System.Convert.ToChar(97) + System.Convert.ToChar(1);
                     // RenderLogo writes to BW directly. prtStr is only written at the first
                     // BW.Write below, so the logo bytes come before all text built so far.
-                    this.RenderLogo(BW);
+                    RenderLogo(BW);
                     if (billstatus == "Q")
                     {
                         prtStr = prtStr + "***** NC Bill *****" + "\n";
@@ -231,7 +231,7 @@ namespace Restaurant
                     // The preview text is taken here, before the QR codes and trailing feed lines
                     // are written. The returned text therefore ends at the footer.
                     strbill = prtStr;
-                    BW.Write(prtStr);
+                    BW.Write(prtStr.ToCharArray());
                     string merchantname = "";
                     string vpa = "";
                     if (!ShowFlag)
@@ -251,7 +251,7 @@ namespace Restaurant
                             // amount to two decimals, in INR.
                             String url = "upi://pay?pa=" + vpa + "&pn=" + merchantname + "&am=" + billAmt + "&cu=INR";
                             printqrpayment(url);
-                            this.RenderQR(BW);
+                            RenderQR(BW);
                         }
                     }
                     //Feedback url
@@ -272,7 +272,7 @@ namespace Restaurant
                             printqrpayment(url);
                             // Each QR is written after the bill text, so on paper the payment QR
                             // and then the feedback QR come below the footer.
-                            this.RenderQR(BW);
+                            RenderQR(BW);
                         }
                     }
                     prtStr = "";
@@ -283,7 +283,7 @@ namespace Restaurant
                         prtStr = prtStr + "\n";
                     }
                     if (!ShowFlag) prtStr = prtStr + System.Convert.ToChar(27) + System.Convert.ToChar(105);
-                    BW.Write(prtStr);
+                    BW.Write(prtStr.ToCharArray());
                     BW.Flush();
                 }
                 if (!ShowFlag)
@@ -302,7 +302,7 @@ namespace Restaurant
                         // BOS is read here, after the using block has disposed the writer and
                         // closed the stream. MemoryStream.ToArray still returns the contents of a
                         // closed stream. Every matching printer receives the same bytes.
-                        this.Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        Print(dr1["Printer"].ToString(), BOS.ToArray());
                     }
                     dr1.Dispose();
                     cmd1.Dispose();
@@ -355,7 +355,7 @@ namespace Restaurant
                         prtStr = prtStr + "\n";
                     }
                     prtStr = prtStr + System.Convert.ToChar(27) + System.Convert.ToChar(97) + System.Convert.ToChar(1);
-                    this.RenderLogo(BW);
+                    RenderLogo(BW);
                     if (billstatus == "Q")
                     {
                         prtStr = prtStr + "***** NC Bill *****" + "\n";
@@ -506,7 +506,7 @@ namespace Restaurant
                     }
                     if (ShowFlag) prtStr = prtStr + Footer + "\n"; else prtStr = prtStr + System.Convert.ToChar(27) + "!" + System.Convert.ToChar(8) + Footer + "\n";
                     strbill = prtStr;
-                    BW.Write(prtStr);
+                    BW.Write(prtStr.ToCharArray());
                     string merchantname = "";
                     string vpa = "";
                     if (!ShowFlag)
@@ -523,7 +523,7 @@ namespace Restaurant
 
                             String url = merchantname;
                             printqrpayment(url);
-                            this.RenderQR(BW);
+                            RenderQR(BW);
                         }                        
                     }
                     
@@ -535,7 +535,7 @@ namespace Restaurant
                     // The final feed runs billAfter + 1 times, then ESC i cuts the paper, only
                     // when printing.
                     if (!ShowFlag) prtStr = prtStr + System.Convert.ToChar(27) + System.Convert.ToChar(105);
-                    BW.Write(prtStr);
+                    BW.Write(prtStr.ToCharArray());
                     BW.Flush();
                 }
                 if (!ShowFlag)
@@ -549,7 +549,7 @@ namespace Restaurant
                     // row, nothing is printed.
                     while (dr1.Read())
                     {
-                        this.Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        Print(dr1["Printer"].ToString(), BOS.ToArray());
                     }
                     dr1.Dispose();
                     cmd1.Dispose();

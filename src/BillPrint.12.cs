@@ -310,7 +310,7 @@ namespace Restaurant
                     // are printer-only.
                     ret = Title;
                     // Nothing built into Title reaches the stream until this write.
-                    bw.Write(Title);
+                    bw.Write(Title.ToCharArray());
 
                     //Print QR
 
@@ -370,7 +370,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         Title = Title + Convert.ToChar(0x1B) + "i";
 
-                    bw.Write(Title);
+                    bw.Write(Title.ToCharArray());
 
                     bw.Flush();
                 }
@@ -619,7 +619,7 @@ namespace Restaurant
                     else
                         Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
                     ret = Title;
-                    bw.Write(Title);
+                    bw.Write(Title.ToCharArray());
 
 
                     //Print QR
@@ -667,7 +667,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         Title = Title + Convert.ToChar(0x1B) + "i";
 
-                    bw.Write(Title);
+                    bw.Write(Title.ToCharArray());
                     bw.Flush();
                 }
 

@@ -236,7 +236,7 @@ namespace Restaurant
                     // The preview text is captured here, so it never holds the QR codes, trailing
                     // feed or cut.
                     test = bill1;
-                    pr.Write(bill1);
+                    pr.Write(bill1.ToCharArray());
                     string merchent = "";
                     string merchentUPI = "";
                     if (ShowFlag == false)
@@ -284,7 +284,7 @@ namespace Restaurant
 
                     if (!ShowFlag)
                         bill1 = bill1 + Convert.ToChar(27).ToString() + "i";
-                    pr.Write(bill1);
+                    pr.Write(bill1.ToCharArray());
                     pr.Flush();
 
                 }
@@ -513,7 +513,7 @@ namespace Restaurant
                         bill1 = bill1 + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
                     // The preview text is captured before any QR codes or the cut are added.
                     test = bill1;
-                    pr.Write(bill1);
+                    pr.Write(bill1.ToCharArray());
 
                     string merchent = "";
                     string merchentUPI = "";
@@ -557,7 +557,7 @@ namespace Restaurant
 
                     if (!ShowFlag)
                         bill1 = bill1 + Convert.ToChar(27).ToString() + "i";
-                    pr.Write(bill1);
+                    pr.Write(bill1.ToCharArray());
                     pr.Flush();
 
                 }

@@ -187,7 +187,7 @@ namespace Restaurant
                     // The preview text is taken here, so it holds neither the QR codes nor the
                     // trailing feed.
                     sPrint = dataBytes;
-                    PrintBill.Write(dataBytes);
+                    PrintBill.Write(dataBytes.ToCharArray());
                     string mname = "";
                     string upiid = "";
                     if (!ShowFlag)
@@ -236,7 +236,7 @@ namespace Restaurant
                         dataBytes = dataBytes + "\n";
                     }
                     if (!ShowFlag) dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x69);
-                    PrintBill.Write(dataBytes);
+                    PrintBill.Write(dataBytes.ToCharArray());
                     PrintBill.Flush();
                 }
                 // The same bytes go to every printer flagged "B" for this machine name. With no
@@ -439,7 +439,7 @@ namespace Restaurant
                     dataBytes = dataBytes + "KOT No:" + KOT + "\n";
                     if (ShowFlag) dataBytes = dataBytes + Footer + "\n"; else dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
                     sPrint = dataBytes;
-                    PrintBill.Write(dataBytes);
+                    PrintBill.Write(dataBytes.ToCharArray());
                     string mname = "";
                     string upiid = "";
                     if (!ShowFlag)
@@ -478,7 +478,7 @@ namespace Restaurant
                         dataBytes = dataBytes + "\n";
                     }
                     if (!ShowFlag) dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x69);
-                    PrintBill.Write(dataBytes);
+                    PrintBill.Write(dataBytes.ToCharArray());
                     PrintBill.Flush();
                 }
                 if (!ShowFlag)

@@ -273,7 +273,7 @@ namespace Restaurant
                     // The preview text is captured here, so it never includes the QR codes or the
                     // trailing feed and cut added below.
                     str1 = ptr;
-                    writer.Write(ptr);
+                    writer.Write(ptr.ToCharArray());
 
                     var x = "";
                     var y = "";
@@ -321,7 +321,7 @@ namespace Restaurant
                     // it is sent only on paper.
                     if (!ShowFlag)
                         ptr = ptr + Convert.ToChar(27) + "i";
-                    writer.Write(ptr);
+                    writer.Write(ptr.ToCharArray());
                     writer.Flush();
                 }
 
@@ -386,6 +386,7 @@ namespace Restaurant
                     }
                     dr1.Dispose();
                     cmdTemp2.Dispose();
+                    UserId = uid; dtBillDate = dt;
                     prnDocument = new PrintDocument();
                     prnDocument.PrintPage += new PrintPageEventHandler(prnDocument_PrintPage);
                     prnDocument.Print();

@@ -44,9 +44,9 @@ namespace Restaurant
                         if (trntype == "R")
                             pho = pho + ESC + "!" + Convert.ToChar(0x20) + "Receipt" +"\n";
                         else if (trntype == "I")
-                            pho = pho + pho + ESC + "!" + Convert.ToChar(0x20) + "Issue" + "\n";
+                            pho = pho + ESC + "!" + Convert.ToChar(0x20) + "Issue" + "\n";
                         else if (trntype == "W")
-                            pho = pho + pho + ESC + "!" + Convert.ToChar(0x20) + "Waste" + "\n";
+                            pho = pho + ESC + "!" + Convert.ToChar(0x20) + "Waste" + "\n";
                     }
                     else
                     {
@@ -165,7 +165,8 @@ namespace Restaurant
                             pho += "\n";
                         }
                         pho = pho + ESC + "i";
-                        writer.Write(pho);
+                        writer.Write(pho.ToCharArray());
+                        writer.Write((byte)27);
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();
@@ -216,7 +217,8 @@ namespace Restaurant
                             pho += "\n";
                         }
                         pho = pho + ESC + "i";
-                        writer.Write(pho);
+                        writer.Write(pho.ToCharArray());
+                        writer.Write((byte)27);
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();

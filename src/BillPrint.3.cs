@@ -487,7 +487,6 @@ namespace Restaurant
                                 // any of the four tax columns throws.
                                 itemdiscount.Add(Convert.ToDouble(drow["Item_Qty"]) * Convert.ToDouble(drow["Item_Rate"]) * Convert.ToDouble(drow["Item_Disc"]) / 100);
                                 itemtaxes.Add(Convert.ToDouble(drow["Item_Tax1"]) + Convert.ToDouble(drow["Item_Tax2"]) + Convert.ToDouble(drow["Item_Tax3"]) + Convert.ToDouble(drow["Item_Tax4"]));
-                                itemRemark.Add(drow["Item_Remark"].ToString());
                                 variants.Add(variant);
                                 itemcombo.Add("");
 
@@ -590,7 +589,7 @@ namespace Restaurant
                 else if (billformat == 5)
                     BillPrintFormat5(billamt, Header, Footer, PosName, BillNo, dt, time, UserID, itemcode, itemname, itemrate, itemqty, UOM, Batch,
                             ShowFlag, strtaxdesc, dbltaxable, dbltax, itemhsn, cusname, guestaddress1, guestaddress2, cusphone, guestgst, cuscountry,
-                           cusstate, strdiscount, dbldiscount, itemRemark, MRP, strRoomNo);
+                           cusstate, strdiscount, dbldiscount, itemRemark, MRP, strRoomNo, tbl);
                 else if (billformat == 6)
                     BillPrintFormat6(billamt, Header, Footer, PosName, BillNo, dt, time, UserID, itemcode, itemname, itemrate, itemqty, UOM, Batch,
                             ShowFlag, strtaxdesc, dbltaxable, dbltax, itemhsn, cusname, guestaddress1, guestaddress2, cusphone, guestgst, cuscountry,

@@ -82,7 +82,7 @@ namespace Restaurant
                 {
                     da = new SqlDataAdapter("select * from POS_BILL_TRN_HIS where dt=@dt and POSID=@pos and BILL_NO=@bill", global.conn);
                 }
-                AddBillParameters(da.SelectCommand, dt, poscode, BillNo);
+                AddBillParametersWA(da.SelectCommand, dt, poscode, BillNo);
                 da.Fill(ds);
                 // Every query inside this loop is keyed on dt, pos and bill rather than on the
                 // row. If more than one header row matched, payments, taxes and items would be
@@ -145,7 +145,7 @@ namespace Restaurant
                     {
                         da10 = new SqlDataAdapter("Select Tender as tenderamt from POS_BILL_TRN_his where dt=@dt and POSID=@pos and BILL_NO=@bill", global.conn);
                     }
-                    AddBillParameters(da10.SelectCommand, dt, poscode, BillNo);
+                    AddBillParametersWA(da10.SelectCommand, dt, poscode, BillNo);
                     DataSet ds5 = new DataSet();
                     da10.Fill(ds5);
                     // The last non-empty Tender wins. An empty one leaves tender at its prior
@@ -163,7 +163,7 @@ namespace Restaurant
                     {
                         da10 = new SqlDataAdapter("Select a.CC_No,b.Sett_Typ,b.SETT_DESC,a.Amount  from POS_REC_TRN_HIS a, POS_SETTLEMENT_MST b  where  a.SETTID=b.ID and dt=@dt and POSID=@pos and BILL_NO=@bill", global.conn);
                     }
-                    AddBillParameters(da10.SelectCommand, dt, poscode, BillNo);
+                    AddBillParametersWA(da10.SelectCommand, dt, poscode, BillNo);
                     DataSet ds8 = new DataSet();
                     da10.Fill(ds8);
                     foreach (DataRow dr5 in ds8.Tables[0].Rows)
@@ -180,7 +180,7 @@ namespace Restaurant
                         {
                             cardno = dr5["CC_No"].ToString();
                             SqlDataAdapter da15 = new SqlDataAdapter("select session from POS_card_trn_DATA where c_no=@cardno and trn_refno=@bill and dt=@dt", global.conn);
-                            AddBillParameters(da15.SelectCommand, dt, poscode, BillNo);
+                            AddBillParametersWA(da15.SelectCommand, dt, poscode, BillNo);
                             da15.SelectCommand.Parameters.AddWithValue("@cardno", dr5["CC_No"].ToString());
                             DataSet ds15 = new DataSet();
                             da15.Fill(ds15);
@@ -230,7 +230,7 @@ namespace Restaurant
                     {
                         da = new SqlDataAdapter("Select sum(taxonamt),sum(taxamt),a.taxID,b.prnord,B.TAXNAME from POS_TAX_TRN_HIS a,POS_taxCode b where a.taxID=b.ID and dt=@dt and POSID=@pos and BILL_No=@bill group by prnord,a.taxID,B.TAXNAME  order by prnord ", global.conn);
                     }
-                    AddBillParameters(da.SelectCommand, dt, poscode, BillNo);
+                    AddBillParametersWA(da.SelectCommand, dt, poscode, BillNo);
                     DataSet ds1 = new DataSet();
                     da.Fill(ds1);
 
@@ -249,7 +249,7 @@ namespace Restaurant
                     {
                         da1 = new SqlDataAdapter("Select * from POS_Order_trn_His where Bill_No=@bill and POSID=@pos  and STS<>'C' and dt=@dt", global.conn);
                     }
-                    AddBillParameters(da1.SelectCommand, dt, poscode, BillNo);
+                    AddBillParametersWA(da1.SelectCommand, dt, poscode, BillNo);
                     DataSet ds2 = new DataSet();
                     da1.Fill(ds2);
                     string variant = "";
@@ -271,7 +271,7 @@ namespace Restaurant
                         {
                             da2 = new SqlDataAdapter("Select * from POS_Item_trn_His where Order_No=@order and POSID=@pos and dt=@dt  order by Main_Item,S_No", global.conn);
                         }
-                        AddBillParameters(da2.SelectCommand, dt, poscode, BillNo);
+                        AddBillParametersWA(da2.SelectCommand, dt, poscode, BillNo);
                         da2.SelectCommand.Parameters.AddWithValue("@order", dr2["Order_No"].ToString());
                         DataSet ds3 = new DataSet();
                         da2.Fill(ds3);
@@ -306,7 +306,7 @@ namespace Restaurant
                             // and an item with none gets "". This text is part of the merge key
                             // below.
                             SqlDataAdapter da7 = new SqlDataAdapter("Select * from POS_Variant_Trn a,POS_Variant b where a.variant_Code=b.Variant_Code   and Property_ID=@prop and POSid=@pos and Order_No=@order and a.ITEMid=@item and S_No=@sno", global.conn);
-                            AddBillParameters(da7.SelectCommand, dt, poscode, BillNo);
+                            AddBillParametersWA(da7.SelectCommand, dt, poscode, BillNo);
                             da7.SelectCommand.Parameters.AddWithValue("@prop", global.objmain.getPropertyID().ToString());
                             da7.SelectCommand.Parameters.AddWithValue("@order", dr2["Order_No"].ToString());
                             da7.SelectCommand.Parameters.AddWithValue("@item", dr3["ITEMid"].ToString());
@@ -398,7 +398,7 @@ namespace Restaurant
                                 if (dr3["Item_typ"].ToString() == "C")
                                 {
                                     SqlDataAdapter da5 = new SqlDataAdapter("select c.Item_desc,a.combo_qty,a.item_code,a.combo_code from POS_combo_Detail a,POS_combo_Item_mst b,POS_item_mst c where a.combo_code=b.ITEM_CODE and a.item_code=b.COMBO_CODE and b.item_Code=c.Item_Code and Order_No=@order and POS_CODE=@pos and dt=@dt and a.item_code=@item and SN=@sno ", global.conn);
-                                    AddBillParameters(da5.SelectCommand, dt, poscode, BillNo);
+                                    AddBillParametersWA(da5.SelectCommand, dt, poscode, BillNo);
                                     da5.SelectCommand.Parameters.AddWithValue("@order", dr2["Order_No"].ToString());
                                     da5.SelectCommand.Parameters.AddWithValue("@item", dr3["item_code"].ToString());
                                     da5.SelectCommand.Parameters.AddWithValue("@sno", dr3["S_No"].ToString());
@@ -454,7 +454,7 @@ namespace Restaurant
         /// The date goes in as "yyyy/MM/dd" text and null codes as empty strings. All three
         /// parameters are added even when a query references only some of them.
         /// </summary>
-        private static void AddBillParameters(SqlCommand command, DateTime dt, string poscode, string BillNo)
+        private static void AddBillParametersWA(SqlCommand command, DateTime dt, string poscode, string BillNo)
         {
             command.Parameters.AddWithValue("@dt", dt.ToString("yyyy/MM/dd"));
             command.Parameters.AddWithValue("@pos", poscode ?? "");
@@ -572,8 +572,9 @@ namespace Restaurant
                 offset += 24;
                 bw.Write('\x0A');
             }
-            // Line spacing stays at 24 dots here; no ESC 2 follows as it does in RenderLogo.
+            // ESC 2 restores the default line spacing after the code, as in RenderLogo.
             bw.Write('\x1B');
+            bw.Write('\x32');
         }
 
         private static void RenderLogo(BinaryWriter bw)
@@ -690,6 +691,7 @@ namespace Restaurant
                 }
 
                 bw.Write('\x1B');
+                bw.Write('\x32');
             }
         }
 
@@ -737,7 +739,8 @@ namespace Restaurant
                     for (int i = 0; i <= billAfter; i++)
                         strfirst = strfirst + "\n";
                     strfirst = strfirst + Convert.ToChar(27).ToString() + 'i';
-                    bw.Write(strfirst);
+                    bw.Write(strfirst.ToCharArray());
+                    bw.Write((byte)27);
                     bw.Write('\x42');
                     bw.Write((byte)3);
                     bw.Flush();

@@ -215,10 +215,10 @@ namespace Restaurant
                     // ESC i follows the trailing feed lines so the cut falls below them.
                     if (!ShowFlag)
                         str += Convert.ToChar(27).ToString() + "i";
-                    // BinaryWriter.Write(string) writes a length prefix and then the UTF-8 text,
-                    // so everything gathered in str goes out in this one call. It lands after any
+                    // Everything gathered in str goes out in this one call. It lands after any
                     // bytes that RenderLogo and RenderLogoFooter already wrote to the stream.
-                    writer.Write(str);
+                    writer.Write(str.ToCharArray());
+                    writer.Write((byte)27);
                     writer.Write((byte)(66));
                     writer.Write((byte)(0x3));
                     writer.Flush();
@@ -292,7 +292,7 @@ namespace Restaurant
                     {
                         bill += "\n";
                     }
-                    bill += Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString(); // center
+                    if (!ShowFlag) bill += Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString(); // center
                     RenderLogo(writer);
 
                     // NC and cancelled bills get a banner; other statuses print none.
@@ -456,7 +456,7 @@ namespace Restaurant
                     // feeds, so the preview text has no trailing blank lines.
                     str = bill;
                     // The bill text is written before the QR codes so they print below it.
-                    writer.Write(bill);
+                    writer.Write(bill.ToCharArray());
 
                     string upiid = "";string merid = "";
                     if (!ShowFlag)
@@ -511,7 +511,7 @@ namespace Restaurant
                     }
                     if (!ShowFlag)
                         bill += Convert.ToChar(27).ToString() + "i";
-                    writer.Write(bill);
+                    writer.Write(bill.ToCharArray());
 
                     writer.Flush();
                 }

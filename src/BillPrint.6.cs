@@ -231,7 +231,7 @@ namespace Restaurant
                     // The preview text is captured here, before the QR codes and end feed, so it
                     // never contains them.
                     StringToPrint = FormFeed;
-                    bw.Write(FormFeed);
+                    bw.Write(FormFeed.ToCharArray());
 
 
                     string mername = "", upiid = "";
@@ -286,7 +286,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         EndFooter = EndFooter + Convert.ToChar(27).ToString() + "i";
 
-                    bw.Write(EndFooter);
+                    bw.Write(EndFooter.ToCharArray());
 
                     bw.Flush();
                 }
@@ -528,7 +528,7 @@ namespace Restaurant
 
 
                     StringToPrint = FormFeed;
-                    bw.Write(FormFeed);
+                    bw.Write(FormFeed.ToCharArray());
 
 
                     string mername = "", upiid = "";
@@ -570,7 +570,7 @@ namespace Restaurant
                     if (!ShowFlag)
                         EndFooter = EndFooter + Convert.ToChar(27).ToString() + "i";
 
-                    bw.Write(EndFooter);
+                    bw.Write(EndFooter.ToCharArray());
 
 
                     bw.Flush();

@@ -219,7 +219,7 @@ namespace Restaurant
                     stringToPrint = prints;
                     // All the text so far is written in one go. Anything written to bw later, such
                     // as the QR codes and the cut, comes after the footer.
-                    bw.Write(prints);
+                    bw.Write(prints.ToCharArray());
 
                     string Cname = "";
                     string UPI_ID = "";
@@ -268,7 +268,7 @@ namespace Restaurant
                     }
                     if (ShowFlag == false)
                         prints += Convert.ToChar(27) + "i";
-                    bw.Write(prints);
+                    bw.Write(prints.ToCharArray());
                     bw.Flush();
 
                 }
@@ -480,7 +480,7 @@ namespace Restaurant
 
                     if (ShowFlag == true) prints = prints + Footer + "\n"; else prints = prints + Convert.ToChar(27) + "!" + Convert.ToChar(8) + Footer + "\n";
                     stringToPrint = prints;
-                    bw.Write(prints);
+                    bw.Write(prints.ToCharArray());
 
                     string Cname = "";
                     string UPI_ID = "";
@@ -524,7 +524,7 @@ namespace Restaurant
                     }
                     if (ShowFlag == false)
                         prints += Convert.ToChar(27) + "i";
-                    bw.Write(prints);
+                    bw.Write(prints.ToCharArray());
                     bw.Flush();
 
                 }

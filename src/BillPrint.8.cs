@@ -257,7 +257,7 @@ namespace Restaurant
                     // The preview text is captured here, before the QR codes, trailing feeds and
                     // cut are added, so the preview never contains them.
                     printstring = st;
-                    writer.Write(st);
+                    writer.Write(st.ToCharArray());
 
                     string merchantname = "";
                     string merchantupi = "";
@@ -307,7 +307,7 @@ namespace Restaurant
                     }
                     if (!ShowFlag)
                         st = st + Convert.ToChar(27).ToString() + "i"; // cutter
-                    writer.Write(st);
+                    writer.Write(st.ToCharArray());
 
                     writer.Flush();
                 }
@@ -537,7 +537,7 @@ namespace Restaurant
                     else
                         st = st + Convert.ToChar(0x1B).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
                     printstring = st;
-                    writer.Write(st);
+                    writer.Write(st.ToCharArray());
 
                     string merchantname="";
                     string merchantupi="";
@@ -580,7 +580,7 @@ namespace Restaurant
                     }
                     if (!ShowFlag)
                         st = st + Convert.ToChar(27).ToString() + "i"; // cutter
-                    writer.Write(st);
+                    writer.Write(st.ToCharArray());
 
                     writer.Flush();
                 }

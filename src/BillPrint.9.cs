@@ -281,7 +281,7 @@ namespace Restaurant
                     receiptToPrintInJson = strPrintnewch;
 
                     //For QR CODE Printing
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
 
                     string MerchantName, UpiId;
                     MerchantName = ""; UpiId = "";
@@ -338,7 +338,7 @@ namespace Restaurant
                     }
                     if (!ShowFlag)
                         strPrintnewch = strPrintnewch + Convert.ToChar(27) + "i";
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
                     br.Flush();
                 }
                 // The same byte buffer goes to every POS_Printer row flagged B for this machine
@@ -597,7 +597,7 @@ namespace Restaurant
                     receiptToPrintInJson = strPrintnewch;
 
                     //For QR CODE Printing
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
 
                     string MerchantName, UpiId;
                     MerchantName = ""; UpiId = "";
@@ -646,7 +646,7 @@ namespace Restaurant
                     // ESC i cuts the paper on the printer only.
                     if (!ShowFlag)
                         strPrintnewch = strPrintnewch + Convert.ToChar(27) + "i";
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
                     br.Flush();
                 }
                 // The buffer goes to each bill printer for this machine. With none configured
@@ -907,7 +907,7 @@ namespace Restaurant
                     receiptToPrintInJson = strPrintnewch;
 
                     //For QR CODE Printing
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
 
                     string MerchantName, UpiId;
                     MerchantName = ""; UpiId = "";
@@ -957,7 +957,7 @@ namespace Restaurant
                     // ESC i cuts the paper on the printer only.
                     if (!ShowFlag)
                         strPrintnewch = strPrintnewch + Convert.ToChar(27) + "i";
-                    br.Write(strPrintnewch);
+                    br.Write(strPrintnewch.ToCharArray());
                     br.Flush();
                 }
                 // The buffer goes to each bill printer for this machine. With none configured

@@ -644,9 +644,9 @@ namespace Restaurant
                         logo +=  "\n";
                     }
                     if (!ShowFlag)   logo += Convert.ToChar(0x1B) + "i";
-                    // BinaryWriter.Write(string) puts a length prefix ahead of the text bytes, so
-                    // the buffer holds that prefix, then the text, then the two bytes below.
-                    txt.Write(logo);
+                    // The buffer holds the text, then the three bytes below.
+                    txt.Write(logo.ToCharArray());
+                    txt.Write((byte)27);
                     txt.Write((byte)(0x42));
                     txt.Write((byte)(0x03));
                     txt.Flush();

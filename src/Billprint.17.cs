@@ -47,7 +47,7 @@ namespace Restaurant
                     // Logo optional
                     if (File.Exists(Application.StartupPath + "/clientlogo.bmp"))
                     {
-                        Image logo = Image.FromFile("clientlogo.bmp");
+                        Image logo = Image.FromFile(Application.StartupPath + "/clientlogo.bmp");
                         if (logo != null)
                         {
                             int LImgWidth = logo.Width;
@@ -280,7 +280,7 @@ namespace Restaurant
 
                         if (File.Exists(Application.StartupPath + "/tmp.bmp"))
                         {
-                            Image QCUPI = Image.FromFile("tmp.bmp");
+                            Image QCUPI = Image.FromFile(Application.StartupPath + "/tmp.bmp");
                             if (QCUPI != null)
                             {
                                 int QImgWidth = 200;
@@ -450,7 +450,7 @@ namespace Restaurant
                     // Logo optional
                     if (File.Exists(Application.StartupPath + "/clientlogo.bmp"))
                     {
-                        Image logo = Image.FromFile("clientlogo.bmp");
+                        Image logo = Image.FromFile(Application.StartupPath + "/clientlogo.bmp");
                         if (logo != null)
                         {
                             int LImgWidth = logo.Width;
@@ -660,7 +660,7 @@ namespace Restaurant
 
                         if (File.Exists(Application.StartupPath + "/tmp.bmp"))
                         {
-                            Image QCUPI = Image.FromFile("tmp.bmp");
+                            Image QCUPI = Image.FromFile(Application.StartupPath + "/tmp.bmp");
                             if (QCUPI != null)
                             {
                                 int QImgWidth = 200;

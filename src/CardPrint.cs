@@ -82,9 +82,7 @@ namespace Restaurant
                 string final = "";
                 double wordlength = 0;
                 System.IO.MemoryStream printed = new MemoryStream();
-                // BinaryWriter.Write(string) writes a 7-bit-encoded length prefix before the UTF-8
-                // bytes. The printer stream therefore starts with that prefix rather than ESC @,
-                // and any non-ASCII character takes more than one byte.
+                // The text goes out as UTF-8, so any non-ASCII character takes more than one byte.
                 using (BinaryWriter bw = new BinaryWriter(printed))
                 {
                     if (ShowFlag == false)
@@ -156,9 +154,10 @@ namespace Restaurant
                     if (ShowFlag == false)
                         final = final + Convert.ToChar(27) + "i";
                     //for cutter
-                    bw.Write(final);
-                    // These two bytes go into the printer stream only. The preview uses final,
+                    bw.Write(final.ToCharArray());
+                    // These bytes go into the printer stream only. The preview uses final,
                     // which never contains them.
+                    bw.Write((byte)27);
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();
@@ -277,7 +276,8 @@ namespace Restaurant
                     if (ShowFlag == false)
                         final = final + Convert.ToChar(27) + "i";
                     //for cutter
-                    bw.Write(final);
+                    bw.Write(final.ToCharArray());
+                    bw.Write((byte)27);
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();
@@ -360,7 +360,8 @@ namespace Restaurant
                     if (ShowFlag == false)
                         final = final + Convert.ToChar(27) + "i";
                     //for cutter
-                    bw.Write(final);
+                    bw.Write(final.ToCharArray());
+                    bw.Write((byte)27);
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();
