@@ -15,6 +15,9 @@ namespace Restaurant.Tests
     /// </summary>
     static class TestDb
     {
+        // scripts/test.sh names the database after the checkout; its template carries "_template".
+        static readonly string Name = System.Text.RegularExpressions.Regex.Match(global.objmain.Get_ConnectionString(), "Initial Catalog=([^;]+)").Groups[1].Value;
+
         public static void Reset()
         {
             global.ConnectionClose();
@@ -23,8 +26,8 @@ namespace Restaurant.Tests
             using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=postgres;Username=pos;Password=pos;Pooling=false"))
             {
                 c.Open();
-                new Npgsql.NpgsqlCommand("drop database if exists restaurant_test with (force)", c).ExecuteNonQuery();
-                new Npgsql.NpgsqlCommand("create database restaurant_test template restaurant_template", c).ExecuteNonQuery();
+                new Npgsql.NpgsqlCommand("drop database if exists " + Name + " with (force)", c).ExecuteNonQuery();
+                new Npgsql.NpgsqlCommand("create database " + Name + " template " + Name + "_template", c).ExecuteNonQuery();
             }
             new MainClass();
             global.ConnectionOpen();
@@ -45,7 +48,7 @@ namespace Restaurant.Tests
 
         public static void Exec(string sql)
         {
-            using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=restaurant_test;Username=pos;Password=pos;Pooling=false"))
+            using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=" + Name + ";Username=pos;Password=pos;Pooling=false"))
             {
                 c.Open();
                 new Npgsql.NpgsqlCommand(sql, c).ExecuteNonQuery();
@@ -91,8 +94,9 @@ namespace Restaurant.Tests
                     }
                     else if (handler != null)
                     {
+                        // Posted, so the timer keeps ticking while the handler's own message boxes are open.
                         seen.Add(f);
-                        if (!handler(f)) f.Close();
+                        f.BeginInvoke(new Action(() => { if (!handler(f)) f.Close(); }));
                     }
                     else
                     {
