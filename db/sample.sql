@@ -56,7 +56,7 @@ INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (41, '41', 'South Indi
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (41, 'CG41', 'CGST 2.5%', '0', 41), (42, 'SG41', 'SGST 2.5%', '1', 42);
 INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (41, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon) VALUES (41, 1, 'CG41', 41, 'P', 2.5, 'Disc'), (41, 2, 'SG41', 42, 'P', 2.5, 'Disc');
-INSERT INTO pos_item_mst (id, item_code, item_desc, grpid, item_rate, taxid, hsn_code) VALUES
+INSERT INTO pos_item_mst (id, item_code, item_desc, grpid, rate, taxid, hsn_code) VALUES
   (401, '401', 'Masala Dosa', 41, 120, 41, '996331'), (402, '402', 'Filter Coffee', 41, 40, 41, '996331'), (403, '403', 'Gulab Jamun', 41, 60, 41, '996331');
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (41, 'Extra Sugar', 0, 402);
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (41, 'Cash', 'C'), (42, 'Card', 'R');

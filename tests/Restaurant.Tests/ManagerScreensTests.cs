@@ -170,7 +170,7 @@ namespace Restaurant.Tests
 
             string farms = TestDb.Scalar("select ID from POS_Online_Mst where Description='Fresh Farms'").ToString();
             Assert.Equal(new[] { "81 10 0 15 " + farms + " R", "82 4 0 60 " + farms + " R", "82 0 1 60  W" },
-                TestDb.Rows("select * from POS_Stock_Operation where DT='" + Today + "' and Trn_Type in('R','W') order by Trn_Type,ItemID").Rows.Cast<DataRow>()
+                TestDb.Rows("select * from POS_Stock_Operation where DT='" + Today + "' and Trn_Type in('R','W') and ItemID in(81,82) order by Trn_Type,ItemID").Rows.Cast<DataRow>()
                     .Select(r => string.Join(" ", r["ItemID"], Convert.ToDouble(r["Rec"]), Convert.ToDouble(r["Iss"]), Convert.ToDouble(r["Rate"]), r["Vendor"], r["Trn_Type"])));
             frm.Close();
         }
@@ -197,7 +197,7 @@ namespace Restaurant.Tests
 
             Assert.Equal("R000003", TestDb.Scalar("select Rec_RefNo from POS_Config"));
             Assert.Equal(new[] { "R000001 Ravi Kumar 300.00 1 ADMIN Part payment", "R000002 Acme Travels 150.00 2 ADMIN " },
-                TestDb.Rows("select a.*,b.GuestName from POS_Buyer_Vendor_Trn a,POS_Guest b where a.GuestID=cast(b.ID as varchar) and a.DT='" + Today + "' order by a.REF_No").Rows.Cast<DataRow>()
+                TestDb.Rows("select a.*,b.GuestName from POS_Buyer_Vendor_Trn a,POS_Guest b where a.GuestID=cast(b.ID as varchar) and a.DT='" + Today + "' and a.REF_No like 'R0%' order by a.REF_No").Rows.Cast<DataRow>()
                     .Select(r => string.Join(" ", r["REF_No"], r["GuestName"], Convert.ToDouble(r["RecAmount"]).ToString("0.00"), r["SETTID"], r["UID"], r["Payment_Remark"])));
             frm.Close();
         }
