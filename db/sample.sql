@@ -15,7 +15,8 @@ INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES 
 
 -- issue 4
 -- GST 5% (CGST + SGST on the amount after discount); bill 'B401' of today (two orders, a
--- variant, a discount, cash and card) and 'B402' of yesterday (_HIS, a guest) in the Restaurant.
+-- variant, a discount, cash and card) and 'B402' of yesterday (_HIS, a guest, 500 tendered) in
+-- the Restaurant.
 INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (41, '41', 'South Indian');
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (41, 'CG41', 'CGST 2.5%', '0', 41), (42, 'SG41', 'SGST 2.5%', '1', 42);
 INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (41, 'GST 5%', 'P');
@@ -43,11 +44,11 @@ INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, t
 INSERT INTO pos_bill_extra (posid, dt, bill_no, extra1, extra3) VALUES (1, CURRENT_DATE, 'B401', 'By Road', 'PO-41');
 INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, bill_no, sts) VALUES
   (CURRENT_DATE - 1, 1, 1, '4003', 'T2', 'S41', 2, 'ADMIN', '20:10:00', 'B402', 'B');
-INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, item_disc, taxid, item_tax1, item_tax2, item_remark, bill_no) VALUES
-  (CURRENT_DATE - 1, 1, 1, '4003', 1, 401, '401', 41, 1, 120, 120, 0, 41, 3, 3, '', 'B402'),
-  (CURRENT_DATE - 1, 1, 1, '4003', 2, 402, '402', 41, 2, 40, 40, 0, 41, 2, 2, '', 'B402');
-INSERT INTO pos_bill_trn_his (dt, property_id, posid, bill_no, tbl, stw, pax, sub_total, tax1, tax2, total, tender, sts, bill_typ, guest, uid, time, remark) VALUES
-  (CURRENT_DATE - 1, 1, 1, 'B402', 'T2', 'S41', 2, 200, 5, 5, 210, 0, 'P', 'D', '401', 'CASHIER', '20:30:00', '');
+INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, main_item, itemid, item_code, grpid, item_qty, item_rate, order_rate, item_disc, taxid, item_tax1, item_tax2, item_tax3, item_tax4, item_remark, bill_no) VALUES
+  (CURRENT_DATE - 1, 1, 1, '4003', 1, 0, 401, '401', 41, 1, 120, 120, 0, 41, 3, 3, 0, 0, '', 'B402'),
+  (CURRENT_DATE - 1, 1, 1, '4003', 2, 0, 402, '402', 41, 2, 40, 40, 0, 41, 2, 2, 0, 0, '', 'B402');
+INSERT INTO pos_bill_trn_his (dt, property_id, posid, bill_no, tbl, stw, pax, sub_total, disc, tax1, tax2, tax3, tax4, roundoff, total, tender, sts, bill_typ, guest, uid, time, remark) VALUES
+  (CURRENT_DATE - 1, 1, 1, 'B402', 'T2', 'S41', 2, 200, 0, 5, 5, 0, 0, 0, 210, 500, 'P', 'D', '401', 'CASHIER', '20:30:00', '');
 INSERT INTO pos_tax_trn_his (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per) VALUES
   (CURRENT_DATE - 1, 1, 1, 'B402', 41, 200, 5, 2.5), (CURRENT_DATE - 1, 1, 1, 'B402', 42, 200, 5, 2.5);
 INSERT INTO pos_rec_trn_his (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE - 1, 1, 1, 'B402', 41, 210, 'CASHIER', '20:35:00');

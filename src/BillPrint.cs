@@ -328,8 +328,6 @@ namespace Restaurant
             SubTitleX = CurrentX + ((InvoiceWidth - StringWidth1) / 2);
             InvSubTitleHeight = (int)InvoiceFont.GetHeight(g);
             g.DrawString(stite, InvoiceFont, BlackBrush, SubTitleX, CurrentY);
-
-            g.Dispose();
         }
 
         // Print the Table Name, Order Number & Date of Order

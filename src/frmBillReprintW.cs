@@ -30,9 +30,9 @@ namespace Restaurant
             da.SelectCommand.Parameters.AddWithValue("@propertyid", global.objmain.getPropertyID().ToString());
             DataTable dt = new DataTable();
             da.Fill(dt);
-            cboPOS.DataSource = dt;
             cboPOS.DisplayMember = "POS_DESC";
             cboPOS.ValueMember = "ID";
+            cboPOS.DataSource = dt;
             cboPOS.SelectedIndex = -1;
         }
 
@@ -53,9 +53,9 @@ namespace Restaurant
             da.SelectCommand.Parameters.AddWithValue("@posid", cboPOS.SelectedValue.ToString());
             DataTable dt = new DataTable();
             da.Fill(dt);
-            cboBillNo.DataSource = dt;
             cboBillNo.DisplayMember = column;
             cboBillNo.ValueMember = column;
+            cboBillNo.DataSource = dt;
             cboBillNo.SelectedIndex = -1;
         }
 

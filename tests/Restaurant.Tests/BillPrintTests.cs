@@ -41,24 +41,38 @@ namespace Restaurant.Tests
             return Encoding.UTF8.GetString(b);
         }
 
-        /// <summary>Runs the print and returns the text of the PDF that cups-pdf writes for it.</summary>
-        static string Pdf(Action print)
+        /// <summary>
+        /// Runs the print and returns the text of the PDF that cups-pdf writes for it: the newest
+        /// one holding the bill number (other checkouts print to the same folder and file name).
+        /// </summary>
+        static string Pdf(string billNo, Action print)
         {
-            Directory.CreateDirectory(PdfDir);
-            DateTime start = DateTime.Now.AddSeconds(-1);
+            DateTime start = DateTime.Now;
+            string copy = Path.GetTempFileName();
             print();
-            FileInfo pdf = null;
-            for (int i = 0; i < 120 && pdf == null; i++)
+            for (int i = 0; i < 600; i++)
             {
-                Thread.Sleep(250);
-                pdf = new DirectoryInfo(PdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start).OrderBy(f => f.LastWriteTime).LastOrDefault();
+                Thread.Sleep(100);
+                if (!Directory.Exists(PdfDir)) continue;
+                foreach (FileInfo f in new DirectoryInfo(PdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime > start))
+                {
+                    File.Copy(f.FullName, copy, true);
+                    Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + copy + "\" -") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
+                    // pdftotext gives the ligatures "ff" and "fi" as one character each.
+                    string text = p.StandardOutput.ReadToEnd().Replace("\uFB00", "ff").Replace("\uFB01", "fi");
+                    p.WaitForExit();
+                    if (text.Contains(billNo)) return text;
+                }
             }
-            Assert.NotNull(pdf);
-            Thread.Sleep(1000);
-            Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + pdf.FullName + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
-            string text = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return text;
+            throw new Exception("no PDF of " + billNo);
+        }
+
+        /// <summary>The line of the report's data row that holds the item, with its wrapped continuation.</summary>
+        static string RowOf(string text, string item)
+        {
+            string[] lines = text.Split('\n');
+            int i = Array.FindIndex(lines, l => l.Contains(item));
+            return lines[i] + lines[i + 1];
         }
 
         static void Format(int n)
@@ -115,11 +129,16 @@ namespace Restaurant.Tests
         public void ReprintPrintDocumentFormatToPdf()
         {
             StartSpool();
-            Format(29);
-            string pdf = Pdf(() => Assert.Empty(Reprint(Today, "B401")));
-            AssertB401(pdf);
-            pdf = Pdf(() => Assert.Empty(Reprint(Today.AddDays(-1), "B402")));
-            foreach (string t in new[] { "B402", "Masala Dosa", "210.00", "Cash", "Asha Rao" })
+            Format(4);
+            string pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401")));
+            foreach (string t in new[] { "Masala Dosa", "Filter Coffee", "Gulab Jamun", "CGST 2.5%", "508.00", "12.70", "533.00" })
+                Assert.Contains(t, pdf);
+            // Cashier and date are set.
+            Assert.Matches(@"Cashier :\s+ADMIN", pdf);
+            Assert.Matches(@"Date :\s+" + Today.ToString("dd/MM/yyyy"), pdf);
+            pdf = Pdf("B402", () => Assert.Empty(Reprint(Today.AddDays(-1), "B402")));
+            Assert.Matches(@"Cashier :\s+CASHIER", pdf);
+            foreach (string t in new[] { "Masala Dosa", "210.00", "CASH", "500.00", "290.00" })
                 Assert.Contains(t, pdf);
         }
 
@@ -128,13 +147,14 @@ namespace Restaurant.Tests
         {
             StartSpool();
             Format(2);
-            string pdf = Pdf(() => Assert.Empty(Reprint(Today, "B401")));
+            string pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401")));
             foreach (string t in new[] { "Masala Dosa", "Filter Coffee", "Gulab Jamun", "CGST 2.5%", "508", "12.7", "billamount = 533.00" })
                 Assert.Contains(t, pdf);
             // One remark per item: each stays on its own item's row.
-            Assert.Matches(@"Masala Dosa\s.*Crisp", pdf);
-            Assert.Matches(@"Gulab Jamun\s.*Warm", pdf);
-            pdf = Pdf(() => Assert.Empty(Reprint(Today.AddDays(-1), "B402")));
+            Assert.Contains("Crisp", RowOf(pdf, "Masala Dosa"));
+            Assert.DoesNotContain("Crisp", RowOf(pdf, "Filter Coffee"));
+            Assert.Contains("Warm", RowOf(pdf, "Gulab Jamun"));
+            pdf = Pdf("B402", () => Assert.Empty(Reprint(Today.AddDays(-1), "B402")));
             Assert.Contains("billamount = 210.00", pdf);
             Assert.Contains("Asha Rao", pdf);
         }
@@ -152,25 +172,21 @@ namespace Restaurant.Tests
         }
 
         [Fact]
-        public void Format4PrintsCashierAndDate()
-        {
-            StartSpool();
-            Format(4);
-            string pdf = Pdf(() => Assert.Empty(Dialogs.Run(() => Assert.True(new BillPrint().PrintBill(Today, "1", "B401", false, 0)))));
-            Assert.Contains("ADMIN", pdf);
-            Assert.Contains(Today.ToString("dd/MM/yyyy"), pdf);
-            Assert.Contains("533.00", pdf);
-        }
-
-        [Fact]
-        public void Format16PrintsTheBill()
+        public void Format16PrintsTheBillAndItsPaymentQr()
         {
             string dir = StartSpool();
             Format(16);
+            TestDb.Exec("update POS_Config set Merchant_Name='Sample Restaurant', UPI_ID='sample@upi'");
             Assert.Empty(Dialogs.Run(() => Assert.True(new BillPrint().PrintBill(Today, "1", "B401", false, 0))));
-            string s = Text(Spool(dir));
+            byte[] doc = Spool(dir);
+            string s = Text(doc);
             AssertB401(s);
             Assert.Contains("Outlet  : Restaurant", s);
+            // The QR image: ESC 3 24, bands of ESC * 33, then ESC 2 restores the line spacing.
+            string raw = Encoding.GetEncoding(28591).GetString(doc);
+            int qr = raw.IndexOf("\x1B\x33\x18\x1B*!");
+            Assert.True(qr > 0);
+            Assert.Contains("\n\x1B2\n\x1Bi", raw.Substring(qr));
         }
 
         [Fact]
