@@ -186,7 +186,7 @@ namespace Restaurant.Tests
             string raw = Encoding.GetEncoding(28591).GetString(doc);
             int qr = raw.IndexOf("\x1B\x33\x18\x1B*!");
             Assert.True(qr > 0);
-            Assert.Contains("\n\x1B2\n\x1Bi", raw.Substring(qr));
+            Assert.Contains("\n\u001B2\n\u001Bi", raw.Substring(qr));
         }
 
         [Fact]
