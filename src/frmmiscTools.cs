@@ -153,10 +153,10 @@ namespace Restaurant
         private void btnBillModify_Click(object sender, EventArgs e)
         {
             // The rest of this handler does not use this form's controls, so it can close before
-            // frmpos opens.
+            // frmposBilling opens.
             Close();
             frmposBilling ObjCall = new frmposBilling();
-            // The return value is set before Show so frmpos can read it as it loads.
+            // The return value is set before Show so frmposBilling can read it as it loads.
             @global.objmain.Set_ReturnValue("BMA");
             ObjCall.Show();
         }

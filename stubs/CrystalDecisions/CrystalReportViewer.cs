@@ -43,34 +43,15 @@ namespace CrystalDecisions.Windows.Forms
             UpdateButtons();
         }
 
-        /// <summary>
-        /// The report shown: a ReportDocument, or the path of a report file (loaded into a new
-        /// ReportDocument).
-        /// </summary>
+        /// <summary>The report shown: a ReportDocument.</summary>
         public object ReportSource
         {
             get { return _reportSource; }
             set
             {
-                string path = value as string;
-                if (path != null)
-                {
-                    ReportDocument doc = new ReportDocument();
-                    doc.Load(path);
-                    _reportSource = doc;
-                }
-                else
-                {
-                    _reportSource = value;
-                }
+                _reportSource = value;
                 RefreshReport();
             }
-        }
-
-        /// <summary>The text shown, one report line per line.</summary>
-        public string ReportText
-        {
-            get { return txtReport.Text; }
         }
 
         /// <summary>Shows the report's lines again, with its current formula values.</summary>

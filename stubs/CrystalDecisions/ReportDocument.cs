@@ -1,7 +1,7 @@
 // Stand-in for the Crystal Reports engine (CrystalDecisions.CrystalReports.Engine), with no
 // layout: the .rpt layouts are missing, so a report is output as plain text lines: its name,
 // every formula field's value and every row of its data and of each subreport's data.
-// ToTextLines() makes those lines; ExportToDisk (PDF or text), PrintToPrinter and the viewer
+// ToTextLines() makes those lines; ExportToDisk (PDF), PrintToPrinter and the viewer
 // control all output them.
 using System;
 using System.Collections;
@@ -9,17 +9,16 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
     /// <summary>
     /// A report: an optional layout path (Load), a copy of its data (SetDataSource), formula
-    /// fields, and subreports, created on first use by index or by name. Typed reports derive
+    /// fields, and subreports, created on first use by index. Typed reports derive
     /// from it with a parameterless constructor; their name is the class name.
     /// </summary>
-    public class ReportDocument : IDisposable
+    public class ReportDocument
     {
         private string _fileName;
         private bool _fileFound;
@@ -53,12 +52,6 @@ namespace CrystalDecisions.CrystalReports.Engine
                 if (GetType() != typeof(ReportDocument)) return GetType().Name;
                 return "(no report loaded)";
             }
-        }
-
-        /// <summary>The path given to Load, or null.</summary>
-        public string FileName
-        {
-            get { return _fileName; }
         }
 
         public DataDefinition DataDefinition
@@ -155,7 +148,7 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
 
         /// <summary>
-        /// PortableDocFormat writes a PDF of the text lines; Text writes them as UTF-8 text.
+        /// PortableDocFormat writes a PDF of the text lines.
         /// The folder must exist (DirectoryNotFoundException otherwise). '\' counts as a
         /// folder separator, as on Windows.
         /// </summary>
@@ -168,11 +161,8 @@ namespace CrystalDecisions.CrystalReports.Engine
                 case ExportFormatType.PortableDocFormat:
                     File.WriteAllBytes(path, ReportOutput.ToPdf(Name, ToTextLines()));
                     break;
-                case ExportFormatType.Text:
-                    File.WriteAllText(path, string.Join(Environment.NewLine, ToTextLines()) + Environment.NewLine, new UTF8Encoding(false));
-                    break;
                 default:
-                    throw new NotSupportedException("The report engine stand-in exports only PortableDocFormat and Text, not " + formatType + ".");
+                    throw new NotSupportedException("The report engine stand-in exports only PortableDocFormat, not " + formatType + ".");
             }
         }
 
@@ -185,26 +175,9 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             ReportOutput.Print(Name, ToTextLines(), _printOptions.PrinterName, nCopies, collated, startPageN, endPageN);
         }
-
-        /// <summary>Releases the report's data.</summary>
-        public void Close()
-        {
-            _data = null;
-        }
-
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
-        protected virtual void Dispose(bool disposing)
-        {
-            if (disposing) Close();
-        }
     }
 
-    /// <summary>Subreports of a report, created on first use by index or by name.</summary>
+    /// <summary>Subreports of a report, created on first use by index.</summary>
     public class Subreports : IEnumerable
     {
         private readonly ReportDocument _owner;
@@ -229,20 +202,6 @@ namespace CrystalDecisions.CrystalReports.Engine
                 while (_items.Count <= index)
                     _items.Add(new ReportDocument("Subreport" + _items.Count.ToString(CultureInfo.InvariantCulture)));
                 return _items[index];
-            }
-        }
-
-        /// <summary>The subreport of that name (case-insensitive), created when missing.</summary>
-        public ReportDocument this[string name]
-        {
-            get
-            {
-                if (name == null) throw new ArgumentNullException("name");
-                foreach (ReportDocument r in _items)
-                    if (string.Equals(r.Name, name, StringComparison.OrdinalIgnoreCase)) return r;
-                ReportDocument sub = new ReportDocument(name);
-                _items.Add(sub);
-                return sub;
             }
         }
 
@@ -306,12 +265,6 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
 
         public string Name { get; private set; }
-
-        /// <summary>The field as a report formula names it, e.g. {@header}.</summary>
-        public string FormulaName
-        {
-            get { return "{@" + Name + "}"; }
-        }
 
         public string Text { get; set; }
     }

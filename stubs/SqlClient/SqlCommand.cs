@@ -25,7 +25,7 @@ namespace System.Data.SqlClient
     /// Output/InputOutput/ReturnValue parameters are not passed; they take their values from
     /// the first row's column of the same name.</para>
     /// </summary>
-    public sealed class SqlCommand : DbCommand, ICloneable
+    public sealed class SqlCommand : DbCommand
     {
         string _text = "";
         CommandType _type = CommandType.Text;
@@ -120,13 +120,6 @@ namespace System.Data.SqlClient
         public new SqlParameter CreateParameter() { return new SqlParameter(); }
 
         protected override DbParameter CreateDbParameter() { return CreateParameter(); }
-
-        public object Clone()
-        {
-            var c = new SqlCommand(_text, _conn, _tx) { _type = _type, _timeout = _timeout };
-            foreach (var p in _params.Items) c._params.Add((SqlParameter)p.Clone());
-            return c;
-        }
 
         public override int ExecuteNonQuery()
         {
@@ -261,8 +254,6 @@ namespace System.Data.SqlClient
             TSqlRewriter.Result rw;
             if (_type == CommandType.StoredProcedure)
                 rw = ProcedureCall();
-            else if (_type == CommandType.TableDirect)
-                rw = TSqlRewriter.Rewrite("SELECT * FROM " + _text);
             else
                 rw = TSqlRewriter.Rewrite(_text);
             if (rw.NoOp) return null;

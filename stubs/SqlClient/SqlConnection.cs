@@ -13,7 +13,7 @@ namespace System.Data.SqlClient
     /// SqlClient's rules: one open reader at a time, the connection string fixed while open, no
     /// parallel transactions, and every command given the pending transaction.
     /// </summary>
-    public sealed class SqlConnection : DbConnection, ICloneable
+    public sealed class SqlConnection : DbConnection
     {
         string _connectionString = "";
         NpgsqlConnection _npg;
@@ -160,8 +160,6 @@ namespace System.Data.SqlClient
         public new SqlCommand CreateCommand() { return new SqlCommand(null, this); }
 
         protected override DbCommand CreateDbCommand() { return CreateCommand(); }
-
-        public object Clone() { return new SqlConnection(_connectionString); }
 
         protected override void Dispose(bool disposing)
         {

@@ -13,7 +13,7 @@ namespace System.Data.SqlClient
     /// A named value for a command. Like SqlClient, a parameter belongs to at most one
     /// collection, and an explicit SqlDbType decides how the value is converted.
     /// </summary>
-    public sealed class SqlParameter : DbParameter, ICloneable
+    public sealed class SqlParameter : DbParameter
     {
         string _name = "";
         object _value;
@@ -95,23 +95,6 @@ namespace System.Data.SqlClient
         public override bool SourceColumnNullMapping { get; set; }
 
         public override DataRowVersion SourceVersion { get; set; } = DataRowVersion.Current;
-
-        public object Clone()
-        {
-            var p = new SqlParameter(_name, _value)
-            {
-                _sqlDbType = _sqlDbType,
-                _direction = _direction,
-                IsNullable = IsNullable,
-                Size = Size,
-                Precision = Precision,
-                Scale = Scale,
-                SourceColumn = SourceColumn,
-                SourceColumnNullMapping = SourceColumnNullMapping,
-                SourceVersion = SourceVersion
-            };
-            return p;
-        }
 
         public override string ToString() { return _name; }
 

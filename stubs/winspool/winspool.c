@@ -1,10 +1,10 @@
 /*
  * Stand-in for the Windows print spooler (winspool.drv), for running the program under Mono.
  *
- * It exports the spooler entry points the program P/Invokes, with the plain and the ...A
- * (ANSI, here UTF-8) names and the ...W (UTF-16) names:
- *   OpenPrinter(A/W), ClosePrinter, StartDocPrinter(A/W), EndDocPrinter, StartPagePrinter,
- *   EndPagePrinter, WritePrinter, SetDefaultPrinter(A/W), GetDefaultPrinter(A/W).
+ * It exports the spooler entry points the program P/Invokes (ANSI names, here UTF-8):
+ *   OpenPrinterA, ClosePrinter, StartDocPrinterA, EndDocPrinter, StartPagePrinter,
+ *   EndPagePrinter, WritePrinter, SetDefaultPrinter, and GetDefaultPrinterA, which the report
+ *   engine's stand-in reads.
  *
  * Where the bytes go: every document is kept in memory from StartDocPrinter to EndDocPrinter
  * and then APPENDED, in one write under an exclusive lock, to ONE FILE PER PRINTER:
@@ -12,9 +12,7 @@
  * The folder is created when missing. In the printer name '/' and '\' become '_' (so the
  * share name "\\host\queue" gives "__host_queue"), and the names "", "." and ".." are refused.
  * So a test reads what reached a printer from that file, documents one after the other, with
- * the bytes exactly as written (RAW; no header or separator is added). When a DOC_INFO_1 names
- * an output file (pOutputFile), that document is written to that file instead, replacing it,
- * as the spooler does when printing to a file.
+ * the bytes exactly as written (RAW; no header or separator is added).
  *
  * Any non-empty printer name opens (there is no printer list here). ClosePrinter ends a
  * document that is still open. Failures return FALSE and set errno to the Windows error code
@@ -40,7 +38,6 @@
 
 typedef int BOOL;
 typedef uint32_t DWORD;
-typedef uint16_t WCHAR;
 
 #define ERROR_FILE_NOT_FOUND        2
 #define ERROR_ACCESS_DENIED         5
@@ -54,7 +51,6 @@ typedef uint16_t WCHAR;
 #define ERROR_SPL_NO_STARTDOC       3003
 
 typedef struct { char *pDocName; char *pOutputFile; char *pDataType; } DOC_INFO_1A;
-typedef struct { WCHAR *pDocName; WCHAR *pOutputFile; WCHAR *pDataType; } DOC_INFO_1W;
 
 #define HANDLE_MAGIC 0x57535031u /* "WSP1" */
 
@@ -63,7 +59,6 @@ typedef struct {
     char *printer;      /* name as given */
     int in_doc;
     int in_page;
-    char *output_file;  /* pOutputFile of the open document, or NULL */
     unsigned char *buf; /* bytes of the open document */
     size_t len, cap;
 } printer_t;
@@ -110,29 +105,6 @@ static printer_t *get(void *h)
     pthread_mutex_unlock(&lock);
     if (found && found->magic != HANDLE_MAGIC) return NULL;
     return found;
-}
-
-/* UTF-16 (as Mono hands LPWStr) to a malloc'd UTF-8 string; NULL stays NULL. */
-static char *utf16_to_utf8(const WCHAR *w)
-{
-    if (w == NULL) return NULL;
-    size_t n = 0;
-    while (w[n]) n++;
-    char *out = malloc(n * 4 + 1), *o = out;
-    if (!out) return NULL;
-    for (size_t i = 0; i < n; i++) {
-        uint32_t c = w[i];
-        if (c >= 0xD800 && c <= 0xDBFF && i + 1 < n && w[i + 1] >= 0xDC00 && w[i + 1] <= 0xDFFF) {
-            c = 0x10000 + ((c - 0xD800) << 10) + (w[i + 1] - 0xDC00);
-            i++;
-        }
-        if (c < 0x80) *o++ = (char)c;
-        else if (c < 0x800) { *o++ = (char)(0xC0 | (c >> 6)); *o++ = (char)(0x80 | (c & 0x3F)); }
-        else if (c < 0x10000) { *o++ = (char)(0xE0 | (c >> 12)); *o++ = (char)(0x80 | ((c >> 6) & 0x3F)); *o++ = (char)(0x80 | (c & 0x3F)); }
-        else { *o++ = (char)(0xF0 | (c >> 18)); *o++ = (char)(0x80 | ((c >> 12) & 0x3F)); *o++ = (char)(0x80 | ((c >> 6) & 0x3F)); *o++ = (char)(0x80 | (c & 0x3F)); }
-    }
-    *o = 0;
-    return out;
 }
 
 static const char *spool_dir(void)
@@ -182,7 +154,6 @@ static int write_all(int fd, const unsigned char *b, size_t n)
 static void end_doc_reset(printer_t *p)
 {
     free(p->buf); p->buf = NULL; p->len = p->cap = 0;
-    free(p->output_file); p->output_file = NULL;
     p->in_doc = 0; p->in_page = 0;
 }
 
@@ -190,13 +161,6 @@ static void end_doc_reset(printer_t *p)
 static int flush_doc(printer_t *p)
 {
     int fd, ok = 0;
-    if (p->output_file) {
-        fd = open(p->output_file, O_WRONLY | O_CREAT | O_TRUNC, 0666);
-        if (fd < 0) return 0;
-        ok = write_all(fd, p->buf, p->len) == 0;
-        close(fd);
-        return ok;
-    }
     if (make_dirs(spool_dir()) != 0) return 0;
     char *path = spool_path(p->printer);
     if (!path) return 0;
@@ -232,22 +196,6 @@ EXPORT BOOL OpenPrinterA(const char *pPrinterName, void **phPrinter, void *pDefa
     return open_printer(pPrinterName, phPrinter);
 }
 
-EXPORT BOOL OpenPrinter(const char *pPrinterName, void **phPrinter, void *pDefault)
-{
-    return OpenPrinterA(pPrinterName, phPrinter, pDefault);
-}
-
-EXPORT BOOL OpenPrinterW(const WCHAR *pPrinterName, void **phPrinter, void *pDefault)
-{
-    (void)pDefault;
-    char *name = utf16_to_utf8(pPrinterName);
-    BOOL r = open_printer(name, phPrinter);
-    int e = errno;
-    free(name);
-    errno = e;
-    return r;
-}
-
 EXPORT BOOL EndDocPrinter(void *hPrinter)
 {
     printer_t *p = get(hPrinter);
@@ -270,12 +218,11 @@ EXPORT BOOL ClosePrinter(void *hPrinter)
     return 1;
 }
 
-static DWORD start_doc(printer_t *p, DWORD level, const char *outputFile)
+static DWORD start_doc(printer_t *p, DWORD level)
 {
     if (level != 1) return fail(ERROR_INVALID_LEVEL);
     if (p->in_doc) return fail(ERROR_INVALID_PARAMETER);
     p->len = 0;
-    p->output_file = (outputFile && *outputFile) ? strdup(outputFile) : NULL;
     p->in_doc = 1;
     p->in_page = 0;
     pthread_mutex_lock(&lock);
@@ -291,25 +238,7 @@ EXPORT DWORD StartDocPrinterA(void *hPrinter, DWORD Level, DOC_INFO_1A *pDocInfo
     printer_t *p = get(hPrinter);
     if (!p) return fail(ERROR_INVALID_HANDLE);
     if (pDocInfo == NULL) return fail(ERROR_INVALID_PARAMETER);
-    return start_doc(p, Level, pDocInfo->pOutputFile);
-}
-
-EXPORT DWORD StartDocPrinter(void *hPrinter, DWORD Level, DOC_INFO_1A *pDocInfo)
-{
-    return StartDocPrinterA(hPrinter, Level, pDocInfo);
-}
-
-EXPORT DWORD StartDocPrinterW(void *hPrinter, DWORD Level, DOC_INFO_1W *pDocInfo)
-{
-    printer_t *p = get(hPrinter);
-    if (!p) return fail(ERROR_INVALID_HANDLE);
-    if (pDocInfo == NULL) return fail(ERROR_INVALID_PARAMETER);
-    char *out = utf16_to_utf8(pDocInfo->pOutputFile);
-    DWORD r = start_doc(p, Level, out);
-    int e = errno;
-    free(out);
-    errno = e;
-    return r;
+    return start_doc(p, Level);
 }
 
 EXPORT BOOL StartPagePrinter(void *hPrinter)
@@ -360,19 +289,9 @@ static BOOL set_default(char *name_owned)
     return 1;
 }
 
-EXPORT BOOL SetDefaultPrinterA(const char *pszPrinter)
-{
-    return set_default(pszPrinter ? strdup(pszPrinter) : NULL);
-}
-
 EXPORT BOOL SetDefaultPrinter(const char *pszPrinter)
 {
-    return SetDefaultPrinterA(pszPrinter);
-}
-
-EXPORT BOOL SetDefaultPrinterW(const WCHAR *pszPrinter)
-{
-    return set_default(utf16_to_utf8(pszPrinter));
+    return set_default(pszPrinter ? strdup(pszPrinter) : NULL);
 }
 
 /* pcchBuffer: in = buffer size in chars, out = chars needed/written including the NUL. */
@@ -393,40 +312,3 @@ EXPORT BOOL GetDefaultPrinterA(char *pszBuffer, DWORD *pcchBuffer)
     return 1;
 }
 
-EXPORT BOOL GetDefaultPrinter(char *pszBuffer, DWORD *pcchBuffer)
-{
-    return GetDefaultPrinterA(pszBuffer, pcchBuffer);
-}
-
-EXPORT BOOL GetDefaultPrinterW(WCHAR *pszBuffer, DWORD *pcchBuffer)
-{
-    if (pcchBuffer == NULL) return fail(ERROR_INVALID_PARAMETER);
-    pthread_mutex_lock(&lock);
-    if (default_printer == NULL) { pthread_mutex_unlock(&lock); return fail(ERROR_FILE_NOT_FOUND); }
-    /* UTF-8 to UTF-16 */
-    const unsigned char *s = (const unsigned char *)default_printer;
-    size_t n = strlen(default_printer);
-    WCHAR *tmp = malloc((n + 1) * 2 * sizeof(WCHAR));
-    size_t k = 0;
-    if (!tmp) { pthread_mutex_unlock(&lock); return fail(ERROR_NOT_ENOUGH_MEMORY); }
-    for (size_t i = 0; i < n;) {
-        uint32_t c = s[i];
-        int extra = c >= 0xF0 ? 3 : c >= 0xE0 ? 2 : c >= 0xC0 ? 1 : 0;
-        if (extra) c &= (0x3F >> extra);
-        i++;
-        for (int j = 0; j < extra && i < n; j++, i++) c = (c << 6) | (s[i] & 0x3F);
-        if (c >= 0x10000) { c -= 0x10000; tmp[k++] = (WCHAR)(0xD800 + (c >> 10)); tmp[k++] = (WCHAR)(0xDC00 + (c & 0x3FF)); }
-        else tmp[k++] = (WCHAR)c;
-    }
-    tmp[k++] = 0;
-    pthread_mutex_unlock(&lock);
-    if (pszBuffer == NULL || *pcchBuffer < k) {
-        *pcchBuffer = (DWORD)k;
-        free(tmp);
-        return fail(ERROR_INSUFFICIENT_BUFFER);
-    }
-    memcpy(pszBuffer, tmp, k * sizeof(WCHAR));
-    *pcchBuffer = (DWORD)k;
-    free(tmp);
-    return 1;
-}

@@ -98,13 +98,15 @@ namespace Restaurant.Tests
             return mails[0];
         }
 
-        // The last report window objmain.showReportViewer opened: its text, then it is closed.
+        // The last report window objmain.showReportViewer opened: the text of its report's PDF, then it is closed.
         static string ViewerText()
         {
             Main.frmReportViewer viewer = Application.OpenForms.OfType<Main.frmReportViewer>().Last();
-            string text = viewer.crystalReportViewer1.ReportText;
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "DOC"));
+            ((CrystalDecisions.CrystalReports.Engine.ReportDocument)viewer.crystalReportViewer1.ReportSource)
+                .ExportToDisk(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, Path.Combine(Application.StartupPath, "DOC", "VIEWER.PDF"));
             viewer.Close();
-            return text;
+            return PdfText("VIEWER");
         }
 
         [Fact]

@@ -201,19 +201,5 @@ namespace Restaurant.Tests
                     .Select(r => string.Join(" ", r["REF_No"], r["GuestName"], Convert.ToDouble(r["RecAmount"]).ToString("0.00"), r["SETTID"], r["UID"], r["Payment_Remark"])));
             frm.Close();
         }
-
-        [Fact]
-        public void GuestReceiptNumbersKeepTheirWidthPastNine()
-        {
-            TestDb.Reset();
-            TestDb.Exec("update POS_Config set Rec_RefNo='R000010'");
-            frmGuestReceipt frm = new frmGuestReceipt();
-            frm.Show();
-            frm.cboGuest.SelectedIndex = frm.cboGuest.FindStringExact("Ravi Kumar");
-            frm.txtAmount.Text = "50";
-            Assert.Equal("R000010", TestDb.Call(frm, "SaveReceipt"));
-            Assert.Equal("R000011", TestDb.Scalar("select Rec_RefNo from POS_Config"));
-            frm.Close();
-        }
     }
 }

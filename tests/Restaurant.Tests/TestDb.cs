@@ -11,7 +11,7 @@ namespace Restaurant.Tests
 {
     /// <summary>
     /// Each test starts on a fresh copy of the sample database (restaurant_template, built by the
-    /// test command) and a session signed in through MainClass.
+    /// test command) and a session signed in as the sample's ADMIN through MainClass's sign-in dialog.
     /// </summary>
     static class TestDb
     {
@@ -30,7 +30,13 @@ namespace Restaurant.Tests
                 new Npgsql.NpgsqlCommand("drop database if exists " + Name + " with (force)", c).ExecuteNonQuery();
                 new Npgsql.NpgsqlCommand("create database " + Name + " template " + Name + "_template", c).ExecuteNonQuery();
             }
-            new MainClass();
+            Dialogs.Run(() => new MainClass(), f =>
+            {
+                frmUserPermission p = (frmUserPermission)f;
+                p.txtUserID.Text = "ADMIN"; p.txtPassword.Text = "admin";
+                p.btnOK.PerformClick();
+                return true;
+            });
             global.ConnectionOpen();
             Main.globalclass.conn.ConnectionString = global.objmain.Get_ConnectionString();
             Main.globalclass.conn.Open();
