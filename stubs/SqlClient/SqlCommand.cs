@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -216,18 +217,42 @@ namespace System.Data.SqlClient
             return ExecuteReader(behavior);
         }
 
-        NpgsqlDataReader Run(TSqlRewriter.Result rw, CommandBehavior behavior)
+        /// <summary>
+        /// Runs the statement. SQL Server reads an empty string as 0 where it wants a whole
+        /// number; PostgreSQL refuses it when binding and names the parameter ($N), so the
+        /// statement goes again with that parameter as 0 (in a transaction, under a savepoint).
+        /// </summary>
+        NpgsqlDataReader Run(TSqlRewriter.Result rw, CommandBehavior behavior, HashSet<string> zero = null)
         {
+            zero = zero ?? new HashSet<string>();
+            bool empty = false;
             var cmd = new NpgsqlCommand(rw.Sql, _conn.Npgsql, _tx != null ? _tx.Npgsql : null);
             cmd.CommandTimeout = _timeout;
             for (int k = 0; k < rw.ParameterOrder.Count; k++)
             {
-                var np = Bind(_params[_params.IndexOf(rw.ParameterOrder[k])], _type != CommandType.StoredProcedure);
+                var np = zero.Contains("p" + (k + 1).ToString(CultureInfo.InvariantCulture)) ? new NpgsqlParameter { Value = "0", NpgsqlDbType = NpgsqlDbType.Unknown }
+                    : Bind(_params[_params.IndexOf(rw.ParameterOrder[k])], _type != CommandType.StoredProcedure);
+                empty |= "".Equals(np.Value);
                 np.ParameterName = "p" + (k + 1).ToString(CultureInfo.InvariantCulture);
                 cmd.Parameters.Add(np);
             }
             _running = cmd;
-            return cmd.ExecuteReader(behavior);
+            if (empty && _tx != null) _tx.Npgsql.Save("empty_as_zero");
+            try { return cmd.ExecuteReader(behavior); }
+            catch (PostgresException ex) when (empty && EmptyWholeNumber(ex) is string p && zero.Add(p))
+            {
+                if (_tx != null) _tx.Npgsql.Rollback("empty_as_zero");
+                cmd.Dispose();
+                return Run(rw, behavior, zero);
+            }
+        }
+
+        /// <summary>The parameter PostgreSQL refused as an empty whole number; null for any other error.</summary>
+        static string EmptyWholeNumber(PostgresException ex)
+        {
+            var m = Regex.Match(ex.Where ?? "", @"parameter \$(\d+)");
+            if (ex.SqlState != "22P02" || ex.Statement == null || !m.Success || !Regex.IsMatch(ex.MessageText, "type (integer|smallint|bigint): \"\"$")) return null;
+            return ex.Statement.InputParameters[int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) - 1].ParameterName;
         }
 
         void Done()

@@ -76,6 +76,9 @@ namespace Restaurant.Tests
             Assert.Empty(Click(frm, "btnSave_Click"));
             r = TestDb.Rows("select * from POS_ITEM_MST where ID=903").Rows[0];
             Assert.Equal(new object[] { "Lime Soda", 92, 91, 65m }, new object[] { r["item_desc"], r["catid"], r["kitid"], r["rate"] });
+            TestDb.Exec("update POS_ITEM_MST set Item_UOM=null where ID=902"); // an item with no unit: its empty id reads as 0
+            TestDb.Call(frm, "grdItems_CellClick", grd, new DataGridViewCellEventArgs(0, row - 1));
+            Assert.Equal(new[] { "Tomato Soup", "" }, new[] { "txtItemDesc", "cboUOM" }.Select(n => Ctl<Control>(frm, n).Text));
             frm.Close();
         }
 
