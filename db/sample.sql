@@ -1,10 +1,14 @@
 -- The plainest data set that lets every job run. The business date is the day it is loaded.
+-- Every item has a rate, unit, group, category, kitchen and tax structure; unit 5 is PCS, one of
+-- the units the start (frmWelcome) makes in an empty POS_UOM_MST. Items of a block without such
+-- masters take issue 6's: group 1 Food / 2 Beverage, category 1 / 2, kitchen 1 / 2, GST 5% (1).
 INSERT INTO pos_comp (comp_code, comp_name, add1, add2, add3, remark1) VALUES ('restaurant', 'Sample Restaurant', '1 Main Road', 'City', 'Phone 000', 'Thank you');
 INSERT INTO pos_config (sys_date, property_id, no_shift, series_on, act_shift, auto_datechange, expense_entry, stock_online)
   VALUES (CURRENT_DATE, 1, 2, 'P', false, false, true, true);
 INSERT INTO pos_user (uid, user_name, password, admin) VALUES ('ADMIN', 'Administrator', 'admin', true), ('CASHIER', 'Cashier', 'cashier', false);
+-- ADMIN holds every right the code checks (Get_UserRight / CheckUserPermission, module S, flag AD).
 INSERT INTO pos_user_rights (uid, right_code, module, flag)
-  SELECT 'ADMIN', r, 'S', 'AD' FROM unnest(ARRAY['BR','BC','SU','US','BM','BV','CD','KR','SV','DC','IM','TI','NK','NB','TR','RE','ER','SE','GR','SC','GO','RP','MT']) r;
+  SELECT 'ADMIN', r, 'S', 'AD' FROM unnest(ARRAY['BC','BM','BR','BU','DE','OM','OR','SB','SO','SU','SV']) r;
 INSERT INTO pos_pos_mst (id, pos_desc, property_id, pos_typ, header, footer, bill_format, order_format) VALUES
   (1, 'Restaurant', 1, 0, 'Sample Restaurant', 'Visit again', 1, 1),
   (2, 'Bar', 1, 0, 'Sample Bar', 'Visit again', 1, 1);
@@ -18,11 +22,10 @@ INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ, status) VALUES
   (1, 'Cash', 'C', 'A'), (2, 'Credit Card', 'R', 'A'), (3, 'Prepaid Card', 'P', 'A'), (4, 'Room', 'S', 'A'), (5, 'Company', 'B', 'A'), (6, 'Guest Credit', 'A', 'A')
   ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_online_mst (description, flag) VALUES ('Staff Meal', 'NC'), ('Owner', 'NC'), ('Guest Complaint', 'NC');
-INSERT INTO pos_item_mst (id, item_code, item_desc, rate, item_open, status) VALUES (301, '301', 'Veg Soup', 80, false, 'A'), (302, '302', 'Paneer Tikka', 220, false, 'A')
-  ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, item_open, status) VALUES
+  (301, '301', 'Veg Soup', 1, 1, 1, 5, 80, 1, false, 'A'), (302, '302', 'Paneer Tikka', 1, 1, 1, 5, 220, 1, false, 'A') ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_guest (id, guestname, phone, flag) VALUES (301, 'Card Guest', '9000000301', 'D');
 INSERT INTO pos_card_master (card_no, type, balance, guest, session, dt) VALUES ('C301', 0, 1000, '301', 1, CURRENT_DATE);
-INSERT INTO pos_user_rights (uid, right_code, module, flag) VALUES ('ADMIN', 'SB', 'S', 'AD'), ('ADMIN', 'BU', 'S', 'AD');
 INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, total, sts, uid, time) VALUES
   (CURRENT_DATE, 1, 1, 'B301', 'T1', 2, 300, 300, 'B', 'ADMIN', '14:05:09'),
   (CURRENT_DATE, 1, 1, 'B302', 'T2', 2, 160, 160, 'B', 'ADMIN', '12:10:00'),
@@ -54,11 +57,12 @@ INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, it
 -- variant, a discount, cash and card) and 'B402' of yesterday (_HIS, a guest, 500 tendered) in
 -- the Restaurant.
 INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (41, '41', 'South Indian');
+INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (41, 'C41', 'Tiffin', 41);
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (41, 'CG41', 'CGST 2.5%', '0', 41), (42, 'SG41', 'SGST 2.5%', '1', 42);
 INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (41, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon) VALUES (41, 1, 'CG41', 41, 'P', 2.5, 'Disc'), (41, 2, 'SG41', 42, 'P', 2.5, 'Disc');
-INSERT INTO pos_item_mst (id, item_code, item_desc, grpid, rate, taxid, hsn_code) VALUES
-  (401, '401', 'Masala Dosa', 41, 120, 41, '996331'), (402, '402', 'Filter Coffee', 41, 40, 41, '996331'), (403, '403', 'Gulab Jamun', 41, 60, 41, '996331');
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, hsn_code) VALUES
+  (401, '401', 'Masala Dosa', 41, 41, 1, 5, 120, 41, '996331'), (402, '402', 'Filter Coffee', 41, 41, 1, 5, 40, 41, '996331'), (403, '403', 'Gulab Jamun', 41, 41, 1, 5, 60, 41, '996331');
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (41, 'Extra Sugar', 0, 402);
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (41, 'Cash', 'C'), (42, 'Card', 'R');
 INSERT INTO pos_emp_mst (userid, name) VALUES ('S41', 'Meena');
@@ -102,9 +106,9 @@ INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (51, 'GST 5%', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno) VALUES
   (51, 1, 'CG51', 51, 'P', 2.5, 'Disc', ''), (51, 2, 'SG51', 52, 'P', 2.5, 'Disc', '');
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (51, 'K51', 'MAIN KITCHEN'), (52, 'K52', 'TANDOOR');
-INSERT INTO pos_item_mst (id, item_code, item_desc, kitid, rate, taxid) VALUES
-  (501, 'I501', 'Paneer Butter Masala', 51, 220, 51), (502, 'I502', 'Dal Makhani', 51, 180, 51),
-  (503, 'I503', 'Butter Naan', 52, 40, 51), (504, 'I504', 'Tandoori Roti', 52, 25, 51);
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
+  (501, 'I501', 'Paneer Butter Masala', 1, 1, 51, 5, 220, 51), (502, 'I502', 'Dal Makhani', 1, 1, 51, 5, 180, 51),
+  (503, 'I503', 'Butter Naan', 1, 1, 52, 5, 40, 51), (504, 'I504', 'Tandoori Roti', 1, 1, 52, 5, 25, 51);
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (51, 'Extra Cheese', 30, 501), (52, 'Less Spicy', 0, 501);
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code, tbl) VALUES
   ('KITCHEN51', 'K', 51, 'POS1', 1, NULL), ('KITCHEN52', 'K', 52, 'POS1', 1, NULL),
@@ -147,9 +151,9 @@ INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (1, 'CGST
 INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (1, 'GST 5%', 'S') ON CONFLICT DO NOTHING;
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon)
   VALUES (1, 1, 'CGST', 1, 'E', 2.5, 'Val'), (1, 2, 'SGST', 2, 'E', 2.5, 'Val');
-INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, rate, taxid, hsn_code) VALUES
-  (1, '101', 'Paneer Tikka', 1, 1, 1, 220, 1, '996331'), (2, '102', 'Veg Biryani', 1, 1, 1, 180, 1, '996331'),
-  (3, '201', 'Masala Tea', 2, 2, 2, 48, 1, '996331'), (4, '202', 'Fresh Lime Soda', 2, 2, 2, 60, 1, '996331') ON CONFLICT DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, hsn_code) VALUES
+  (1, '101', 'Paneer Tikka', 1, 1, 1, 5, 220, 1, '996331'), (2, '102', 'Veg Biryani', 1, 1, 1, 5, 180, 1, '996331'),
+  (3, '201', 'Masala Tea', 2, 2, 2, 5, 48, 1, '996331'), (4, '202', 'Fresh Lime Soda', 2, 2, 2, 5, 60, 1, '996331') ON CONFLICT DO NOTHING;
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (1, 'Less Spicy', 0, 2), (2, 'Extra Spicy', 0, 2), (3, 'Sweet', 0, 4), (4, 'Salted', 0, 4);
 INSERT INTO pos_emp_mst (userid, name) VALUES ('S01', 'Ravi'), ('S02', 'Anita');
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('KITPRN', 'K', 1, 'POS1', 1), ('BEVPRN', 'K', 2, 'POS1', 1);
@@ -166,8 +170,8 @@ INSERT INTO pos_card_master (card_no, type, balance, guest, session, last_use, d
 INSERT INTO pos_time_slot VALUES ('Morning', '06:00', '11:59'), ('Afternoon', '12:00', '17:59'), ('Evening', '18:00', '23:59');
 INSERT INTO pos_group_mst VALUES (71, 'FD', 'Food'), (72, 'BV', 'Beverage');
 INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 71), (72, 'MC', 'Main Course', 71), (73, 'DR', 'Drinks', 72);
-INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid) VALUES
-  (701, 'PT', 'Paneer Tikka', 71, 71), (702, 'VB', 'Veg Biryani', 72, 71), (703, 'LS', 'Lime Soda', 73, 72);
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
+  (701, 'PT', 'Paneer Tikka', 71, 71, 1, 5, 250, 1), (702, 'VB', 'Veg Biryani', 72, 71, 1, 5, 300, 1), (703, 'LS', 'Lime Soda', 73, 72, 2, 5, 90, 1);
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype) VALUES (71, 'CG', 'CGST', '0'), (72, 'SG', 'SGST', '1');
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (71, 'Cash', 'C'), (72, 'Card', 'R');
 -- Bills on the Bar (POS 2): today's in the live tables, the three days before in _HIS. One line per
@@ -229,7 +233,8 @@ INSERT INTO pos_inv_item_trn (dt, property_id, s_code, ref_no, trn_type, code, q
 -- Manager screens: two items, two vendors, a guest and a company with a due, the receipt series,
 -- and the business date's sale in the Bar: bill 8001 settled, 8002 unsettled, 8003 cancelled, order 8004 open.
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (1, 'Cash', 'C'), (2, 'Card', 'R') ON CONFLICT (id) DO NOTHING;
-INSERT INTO pos_item_mst (id, item_code, item_desc, rate, status) VALUES (81, 'TEA81', 'Masala Tea', 20, 'A'), (82, 'SAN82', 'Veg Sandwich', 60, 'A') ON CONFLICT (id) DO NOTHING;
+INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, status) VALUES
+  (81, 'TEA81', 'Masala Tea', 2, 2, 2, 5, 20, 1, 'A'), (82, 'SAN82', 'Veg Sandwich', 1, 1, 1, 5, 60, 1, 'A') ON CONFLICT (id) DO NOTHING;
 INSERT INTO pos_online_mst (description, flag) VALUES ('Fresh Farms', 'VR'), ('City Dairy', 'VR');
 INSERT INTO pos_guest (guestname, phone, flag) VALUES ('Ravi Kumar', '9000000001', 'D'), ('Acme Travels', '9000000002', 'C');
 INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, payamount, uid, payment_remark)
@@ -249,9 +254,6 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, 
 INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45');
 
 -- issue 9
--- frmManager's NC KOT Modify button checks right OM (NC Bill Modify checks BM, held above).
-INSERT INTO pos_user_rights (uid, right_code, module, flag)
-  SELECT 'ADMIN', 'OM', 'S', 'AD' WHERE NOT EXISTS (SELECT 1 FROM pos_user_rights WHERE uid = 'ADMIN' AND right_code = 'OM');
 -- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
 -- the other blocks. An item stores the masters' IDs (the print code joins them there); kitchen
 -- codes equal ids as the printers' kit_code holds them.

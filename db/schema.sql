@@ -2,7 +2,7 @@
 -- (as functions). Unquoted names, so the code's mixed-case names all fold to these.
 -- Live transaction tables have a _HIS twin of the same columns in the same order (the day end
 -- copies with INSERT ... SELECT *) and a _DATA view over both: both are made at the end of
--- this file, after every section has added its columns.
+-- this file.
 
 -- ===== Start, session and configuration =====
 CREATE TABLE pos_comp (comp_code varchar(20), comp_name varchar(100), add1 varchar(100), add2 varchar(100), add3 varchar(100), remark1 varchar(200), gstin varchar(20));
@@ -23,7 +23,7 @@ CREATE TABLE pos_config (
   card_new_format varchar(5), card_rec_format varchar(5), card_ref_format varchar(5), apply_lastpurchase varchar(5),
   otp_auth boolean, otp_mobile varchar(500), otp_operation varchar(500), branch_name varchar(100),
   expense_entry boolean, stock_online boolean, d_port varchar(50), merchant_name varchar(100), upi_id varchar(100),
-  furl varchar(200), moddel_ord boolean, bm_kot boolean, tally_link boolean, dc_pob boolean, fbk boolean, de_po boolean
+  furl varchar(200), moddel_ord boolean, bm_kot boolean, tally_link boolean, dc_pob boolean, fbk boolean, de_po boolean, def_store varchar(20)
 );
 
 CREATE TABLE pos_user (uid varchar(20) PRIMARY KEY, user_name varchar(100), password varchar(100), admin boolean DEFAULT false, status char(1) DEFAULT 'A');
@@ -44,7 +44,7 @@ CREATE TABLE pos_transaction_log (ipadd varchar(50), dt timestamp, uid varchar(2
 CREATE TABLE pos_error_detail (ipadd varchar(50), dt timestamp, remark varchar(500), error varchar(2000));
 CREATE TABLE pos_whatsappsms_log (flag char(1), msg varchar(500), dt timestamp, process char(1), response varchar(2000), num varchar(50));
 CREATE TABLE pos_message_template (msg varchar(2000), template_for varchar(50));
-CREATE TABLE pos_online_mst (id serial, description varchar(200), flag varchar(5));
+CREATE TABLE pos_online_mst (id serial, description varchar(200), flag varchar(5), status char(1));
 
 -- ===== Masters =====
 CREATE TABLE pos_kit_mst (id int PRIMARY KEY, kit_code varchar(20), kit_desc varchar(100));
@@ -76,37 +76,38 @@ CREATE TABLE pos_item_trn (
   item_remark varchar(200), item_typ char(1), bill_no varchar(20)
 );
 CREATE TABLE pos_variant_trn (dt date, property_id int, posid int, order_no varchar(20), itemid int, s_no int, variant_code int, variant_qty numeric(18,3));
+-- Bills: comp_guest the complimentary (NC) type, auid and dv_time who voided the bill and when.
 CREATE TABLE pos_bill_trn (
   dt date, property_id int, posid int, bill_no varchar(20), tbl varchar(20), stw varchar(20), pax int DEFAULT 0,
   sub_total numeric(18,2) DEFAULT 0, disc numeric(18,2) DEFAULT 0, tax1 numeric(18,2) DEFAULT 0, tax2 numeric(18,2) DEFAULT 0,
   tax3 numeric(18,2) DEFAULT 0, tax4 numeric(18,2) DEFAULT 0, roundoff numeric(18,2) DEFAULT 0, total numeric(18,2) DEFAULT 0,
   tender numeric(18,2) DEFAULT 0, sts char(1) DEFAULT 'B', bill_typ char(1), guest varchar(20), uid varchar(20), time varchar(10),
-  remark varchar(200), reason varchar(200), ipadd varchar(50)
+  remark varchar(200), reason varchar(200), ipadd varchar(50),
+  comp_guest varchar(50), auid varchar(20), dv_time varchar(20), taxable numeric(18,2) DEFAULT 0, nontaxable numeric(18,2) DEFAULT 0, shift varchar(20)
 );
 CREATE TABLE pos_tax_trn (dt date, property_id int, posid int, bill_no varchar(20), taxid int, taxonamt numeric(18,2), taxamt numeric(18,2), tax_per numeric(18,2));
+-- Receipts: sett_typ the receipt's kind (B bill, T tip), sett_date when it was settled.
 CREATE TABLE pos_rec_trn (
   dt date, property_id int, posid int, bill_no varchar(20), settid int, amount numeric(18,2), cc_no varchar(30), room varchar(20),
-  guest varchar(20), remark varchar(200), uid varchar(20), time varchar(10), ipadd varchar(50)
+  guest varchar(20), remark varchar(200), uid varchar(20), time varchar(10), ipadd varchar(50), sett_typ char(1), sett_date timestamp
 );
 CREATE TABLE pos_kds_order (dt date, posid int, order_no varchar(20), itemid int, s_no int, sts char(1));
 CREATE TABLE pos_card_master (card_no varchar(30), type int, balance numeric(18,2) DEFAULT 0, guest varchar(100), session int DEFAULT 1, last_use date, dt date);
+-- The day end's card payout stores the time as yyyy/MM/dd HH:mm.
 CREATE TABLE pos_card_trn (
   propertyid int, ref_no varchar(20), dt date, head varchar(20), rec numeric(18,2) DEFAULT 0, pay numeric(18,2) DEFAULT 0, flag char(3),
-  guest varchar(100), c_no varchar(30), session int, settid int, remark varchar(200), ipadd varchar(50), trn_refno varchar(20), time varchar(10), uid varchar(20)
+  guest varchar(100), c_no varchar(30), session int, settid int, remark varchar(200), ipadd varchar(50), trn_refno varchar(20), time varchar(20), uid varchar(20)
 );
 
 CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::timestamp $$ LANGUAGE sql;
 
 -- ===== Bill settlement, cancellation (issue 3) =====
--- Receipts: the receipt's kind (B bill, T tip) and when it was settled.
-ALTER TABLE pos_rec_trn ADD COLUMN IF NOT EXISTS sett_typ char(1), ADD COLUMN IF NOT EXISTS sett_date timestamp;
--- Bills: the complimentary (NC) type, and who voided the bill and when.
-ALTER TABLE pos_bill_trn ADD COLUMN IF NOT EXISTS comp_guest varchar(50), ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(20);
 CREATE TABLE pos_pos_config (posid int);
 CREATE TABLE pos_card_block (card_no varchar(30));
 CREATE TABLE fo_checkin_detail (room_no varchar(20), guestid int, status char(1));
 -- Simple stock: receipts (R), issues (I), wastage (W); a bill's consumption is posted as
 -- trn_type 'S' with ref_no = the bill number, and its cancellation as 'SC' rows putting it back.
+-- Vendor holds the ID of a POS_Online_Mst row of Flag 'VR' as text, '' for none.
 CREATE TABLE pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0,
   vendor varchar(20), trn_type varchar(2), ref_no varchar(20), uid varchar(20));
 
@@ -189,18 +190,17 @@ BEGIN
 END $$ LANGUAGE plpgsql;
 
 -- ===== Bill printing (issue 4) =====
--- Extra details of a bill for format 27; guest receipts; stock slips (also made by other areas).
+-- Extra details of a bill for format 27.
 CREATE TABLE pos_bill_extra (posid int, dt date, bill_no varchar(20), extra1 varchar(100), extra2 varchar(100), extra3 varchar(100), extra4 varchar(100), extra5 varchar(100));
-CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
-CREATE TABLE IF NOT EXISTS pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0, vendor varchar(20), trn_type char(1));
 
 -- ===== KOT printing (issue 5) =====
 -- Read by the kitchen tickets: delivery-platform order numbers of a bill, the typed name of an
 -- open item, the table masters (table group = POS_Online_mst row with Flag 'TG'), and the
--- snapshots an order or bill had when last modified (sn / SNO numbers them).
-CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
-CREATE TABLE IF NOT EXISTS pos_item_deviation (dt date, posid int, order_no varchar(20), itemid int, s_no int, item_desc varchar(100));
-CREATE TABLE IF NOT EXISTS pos_table_mst (table_no varchar(20), posid int, table_group int);
+-- snapshots an order or bill had when last modified (sn / SNO numbers them). FrmQrOrder lists an
+-- outlet's (posid) outside orders.
+CREATE TABLE pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1), posid int);
+CREATE TABLE pos_item_deviation (dt date, posid int, order_no varchar(20), itemid int, s_no int, item_desc varchar(100));
+CREATE TABLE pos_table_mst (table_no varchar(20), posid int, table_group int);
 
 -- ===== Billing screen (issue 6) =====
 -- Bill modification keeps each replaced version of a bill, its orders and its items here, as
@@ -253,7 +253,7 @@ $$ LANGUAGE sql;
 
 -- A bill's tax rows from @tmptax (global.TaxTrn(), one row per tax name; its code is the one of that
 -- name in the items' tax structures) and its items' taxes
--- from @tmpitem's Tax1..Tax4 (the taxes named in POS_Config's TAX1..TAX4), summed on the bill.
+-- from @tmpitem's Tax1..Tax4 (an item's taxes in its tax structure's order), summed on the bill.
 CREATE FUNCTION pos_bill_taxes(p_property int, p_pos int, p_dt date, p_bill text, p_items json, p_taxes json) RETURNS void AS $$
   DELETE FROM pos_tax_trn x WHERE x.posid = p_pos AND x.dt = p_dt AND x.bill_no = p_bill;
   INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
@@ -333,25 +333,18 @@ BEGIN
 END $$ LANGUAGE plpgsql;
 
 -- ===== Day end and reports (issue 7) =====
-ALTER TABLE pos_config ADD COLUMN IF NOT EXISTS def_store varchar(20);
-ALTER TABLE pos_bill_trn ADD COLUMN IF NOT EXISTS taxable numeric(18,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS nontaxable numeric(18,2) DEFAULT 0,
-  ADD COLUMN IF NOT EXISTS auid varchar(20), ADD COLUMN IF NOT EXISTS dv_time varchar(10), ADD COLUMN IF NOT EXISTS shift varchar(20);
-ALTER TABLE pos_rec_trn ADD COLUMN IF NOT EXISTS sett_typ char(1);
--- The day end's card payout stores the time as yyyy/MM/dd HH:mm.
-ALTER TABLE pos_card_trn ALTER COLUMN time TYPE varchar(20);
-ALTER TABLE pos_online_mst ADD COLUMN IF NOT EXISTS status char(1);
-CREATE TABLE IF NOT EXISTS pos_email_report (module varchar(5), field1 boolean, field2 boolean, field3 boolean, field4 boolean,
+CREATE TABLE pos_email_report (module varchar(5), field1 boolean, field2 boolean, field3 boolean, field4 boolean,
   field5 boolean, field6 boolean, field7 boolean, field8 boolean);
-CREATE TABLE IF NOT EXISTS pos_time_slot (s_name varchar(50), from_time varchar(8), to_time varchar(8));
+CREATE TABLE pos_time_slot (s_name varchar(50), from_time varchar(8), to_time varchar(8));
 -- Inventory: stores, items, opening balances, stock documents (bill rows) and their lines.
-CREATE TABLE IF NOT EXISTS pos_store_mst (s_code varchar(20), s_name varchar(100), property_id int);
-CREATE TABLE IF NOT EXISTS pos_vendor_mst (id varchar(20), name varchar(100));
-CREATE TABLE IF NOT EXISTS pos_inv_cat_mst (cat_id varchar(20), cat_desc varchar(100));
-CREATE TABLE IF NOT EXISTS pos_inv_item_mst (id varchar(20), name varchar(100), cat_code varchar(20), main_unit int, cost numeric(18,2));
-CREATE TABLE IF NOT EXISTS pos_inv_item_qoh (id varchar(20), code varchar(20), s_code varchar(20), op_bal numeric(18,3), op_rate numeric(18,2));
-CREATE TABLE IF NOT EXISTS pos_inv_bill_trn (dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
+CREATE TABLE pos_store_mst (s_code varchar(20), s_name varchar(100), property_id int);
+CREATE TABLE pos_vendor_mst (id varchar(20), name varchar(100));
+CREATE TABLE pos_inv_cat_mst (cat_id varchar(20), cat_desc varchar(100));
+CREATE TABLE pos_inv_item_mst (id varchar(20), name varchar(100), cat_code varchar(20), main_unit int, cost numeric(18,2));
+CREATE TABLE pos_inv_item_qoh (id varchar(20), code varchar(20), s_code varchar(20), op_bal numeric(18,3), op_rate numeric(18,2));
+CREATE TABLE pos_inv_bill_trn (dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
   vendorid varchar(20), supp_refno varchar(30), time varchar(10));
-CREATE TABLE IF NOT EXISTS pos_inv_item_trn (auto_id serial, dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
+CREATE TABLE pos_inv_item_trn (auto_id serial, dt date, property_id int, s_code varchar(20), ref_no varchar(20), trn_type varchar(5),
   code varchar(20), qty numeric(18,3), rate numeric(18,2), disc numeric(18,2) DEFAULT 0, uom int, batch_no varchar(20), remark varchar(200));
 
 -- SQLDBBACKUP @ss (the company code): a full backup (pg_dump, custom format) of the database the
@@ -366,22 +359,15 @@ END $$ LANGUAGE plpgsql;
 
 -- ===== Manager screens, part 1 (issue 8) =====
 -- Cash received (Rec) and paid out (Pay) on a business date; the day end's cash lines sum them.
-CREATE TABLE IF NOT EXISTS pos_exp_trn (dt date, rec numeric(18,2) DEFAULT 0, pay numeric(18,2) DEFAULT 0, remark varchar(200));
--- Stock received (Rec, Trn_Type R), issued (Iss, I) or wasted (Iss, W); Vendor holds the ID of a
--- POS_Online_Mst row of Flag 'VR' as text, '' for none.
-CREATE TABLE IF NOT EXISTS pos_stock_operation (dt date, itemid int, rec numeric(18,3) DEFAULT 0, iss numeric(18,3) DEFAULT 0, rate numeric(18,2) DEFAULT 0, vendor varchar(20), trn_type char(1));
+CREATE TABLE pos_exp_trn (dt date, rec numeric(18,2) DEFAULT 0, pay numeric(18,2) DEFAULT 0, remark varchar(200));
 -- A guest's or company's ledger: PayAmount what they owe, RecAmount what they paid; dues are
 -- the sum of PayAmount - RecAmount.
-CREATE TABLE IF NOT EXISTS pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
+CREATE TABLE pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
 
 -- ===== Manager screens, part 2 (issue 9) =====
 -- Table reservations (frmcreatebooking, frmBookingExplorer, frmEditBooking): Status 'B' booked,
 -- 'C' cancelled.
 CREATE TABLE pos_table_booking (id serial PRIMARY KEY, guest varchar(100), phone varchar(30), dt date, time varchar(10), covers int DEFAULT 0, tbl varchar(20), status char(1) DEFAULT 'B');
--- Outside (aggregator) orders: FrmQrOrder lists an outlet's; the print code reads SOrder_No and
--- Flag (Z, S) by bill. IF NOT EXISTS: the printing sections may create it first.
-CREATE TABLE IF NOT EXISTS pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50), flag char(1));
-ALTER TABLE pos_agg_order ADD COLUMN IF NOT EXISTS posid int;
 
 -- ===== Tools (issue 10) =====
 -- Item rates by outlet (frmitemRatePos, frmCopyRatetoAnotherPOS).
@@ -389,7 +375,7 @@ CREATE TABLE pos_item_rate (posid int, itemid int, item_rate numeric(18,2));
 
 -- ===== global.cs helpers (issue 11) =====
 -- The last reference number of each store and stock document type (GetNextRefNo).
-CREATE TABLE IF NOT EXISTS pos_inv_ref (s_code varchar(20), trn_type varchar(5), ref_no varchar(20));
+CREATE TABLE pos_inv_ref (s_code varchar(20), trn_type varchar(5), ref_no varchar(20));
 
 -- ===== History tables and views (keep last) =====
 CREATE TABLE pos_order_trn_his (LIKE pos_order_trn INCLUDING DEFAULTS);
@@ -401,14 +387,16 @@ CREATE TABLE pos_kds_order_his (LIKE pos_kds_order INCLUDING DEFAULTS);
 CREATE TABLE pos_card_master_his (LIKE pos_card_master INCLUDING DEFAULTS);
 CREATE TABLE pos_card_trn_his (LIKE pos_card_trn INCLUDING DEFAULTS);
 -- Saved versions of modified bills, orders and items (SNO, SN on items, numbers the version).
-CREATE TABLE pos_bill_trn_mod (LIKE pos_bill_trn INCLUDING DEFAULTS);
-ALTER TABLE pos_bill_trn_mod ADD COLUMN sno int;
-CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn INCLUDING DEFAULTS);
-ALTER TABLE pos_order_trn_mod ADD COLUMN sno int;
-CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn INCLUDING DEFAULTS);
-ALTER TABLE pos_item_trn_mod ADD COLUMN sn int;
+CREATE TABLE pos_bill_trn_mod (LIKE pos_bill_trn INCLUDING DEFAULTS, sno int);
+CREATE TABLE pos_order_trn_mod (LIKE pos_order_trn INCLUDING DEFAULTS, sno int);
+CREATE TABLE pos_item_trn_mod (LIKE pos_item_trn INCLUDING DEFAULTS, sn int);
 CREATE VIEW pos_order_trn_data AS SELECT * FROM pos_order_trn UNION ALL SELECT * FROM pos_order_trn_his;
-CREATE VIEW pos_item_trn_data AS SELECT * FROM pos_item_trn UNION ALL SELECT * FROM pos_item_trn_his;
+-- Without item_desc: no query reads it from this view, and the hourly sale report groups this view
+-- joined with POS_ITEM_MST by the bare ITEM_DESC (the item master's).
+CREATE VIEW pos_item_trn_data AS SELECT dt, property_id, posid, order_no, s_no, main_item, itemid, item_code, grpid, item_qty, item_rate, order_rate, item_disc, taxid,
+  item_tax1, item_tax2, item_tax3, item_tax4, item_remark, item_typ, bill_no FROM pos_item_trn
+  UNION ALL SELECT dt, property_id, posid, order_no, s_no, main_item, itemid, item_code, grpid, item_qty, item_rate, order_rate, item_disc, taxid,
+  item_tax1, item_tax2, item_tax3, item_tax4, item_remark, item_typ, bill_no FROM pos_item_trn_his;
 CREATE VIEW pos_bill_trn_data AS SELECT * FROM pos_bill_trn UNION ALL SELECT * FROM pos_bill_trn_his;
 CREATE VIEW pos_tax_trn_data AS SELECT * FROM pos_tax_trn UNION ALL SELECT * FROM pos_tax_trn_his;
 CREATE VIEW pos_rec_trn_data AS SELECT * FROM pos_rec_trn UNION ALL SELECT * FROM pos_rec_trn_his;

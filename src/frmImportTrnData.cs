@@ -34,7 +34,7 @@ namespace Restaurant
                 DataSet ds = new DataSet();
                 foreach (string t in tables)
                 {
-                    SqlDataAdapter da = new SqlDataAdapter("select * from " + t + "_DATA where DT=@dt", global.connlocal);
+                    SqlDataAdapter da = new SqlDataAdapter("select * from " + t + " where DT=@dt union all select * from " + t + "_HIS where DT=@dt", global.connlocal);
                     da.SelectCommand.Parameters.AddWithValue("@dt", dtpDate.Value.ToString("yyyy/MM/dd"));
                     da.Fill(ds, t);
                 }

@@ -168,12 +168,12 @@ namespace Restaurant
 
         /// <summary>
         /// Works out a bill from its items: each item's taxes come from objmain.CalculateTax and go
-        /// to the item's Tax1..Tax4 (the tax POS_Config names TAX1..TAX4) and, summed per tax, to
-        /// the global.TaxTrn() rows returned. With Round_DBL the total is rounded to the rupee.
+        /// to the item's Tax1..Tax4 in the order of its tax structure (TaxSrNo) and, summed per tax,
+        /// to the global.TaxTrn() rows returned. With Round_DBL the total is rounded to the rupee.
         /// </summary>
         DataTable BillTaxes(DataTable items, out double subTotal, out double disc, out double roundOff, out double total)
         {
-            DataRow cfg = Rows("select TAX1,TAX2,TAX3,TAX4,Round_DBL from POS_Config").Rows[0];
+            DataRow cfg = Rows("select Round_DBL from POS_Config").Rows[0];
             for (int k = 1; k <= 4; k++) items.Columns.Add("Tax" + k, typeof(double));
             DataTable taxes = global.TaxTrn();
             double taxTotal = 0;
@@ -188,13 +188,13 @@ namespace Restaurant
                 for (int k = 1; k <= 4; k++) dr["Tax" + k] = 0.0;
                 string tax = dr["TAXID"].ToString() == "" ? "" : global.objmain.CalculateTax(dr["TAXID"].ToString(), amt.ToString(), discAmt.ToString(), null);
                 if (tax == "") continue;
-                foreach (string rec in tax.Split(Convert.ToChar(2)))
+                string[] recs = tax.Split(Convert.ToChar(2));
+                for (int n = 0; n < recs.Length; n++)
                 {
-                    string[] f = rec.Split(Convert.ToChar(1));
+                    string[] f = recs[n].Split(Convert.ToChar(1));
                     double t = Convert.ToDouble(f[1]);
                     taxTotal += t;
-                    for (int k = 1; k <= 4; k++)
-                        if (cfg["TAX" + k].ToString() == f[0]) dr["Tax" + k] = (double)dr["Tax" + k] + t;
+                    if (n < 4) dr["Tax" + (n + 1)] = t;
                     DataRow[] found = taxes.Select("TaxName='" + f[0].Replace("'", "''") + "'");
                     DataRow tr = found.Length > 0 ? found[0] : taxes.NewRow();
                     if (found.Length == 0)

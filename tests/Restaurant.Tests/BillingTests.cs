@@ -92,7 +92,7 @@ namespace Restaurant.Tests
             TestDb.Reset();
             frmposBilling frm = TwoOrders();
             frm.txtTable.Text = "T2";
-            AddItem(frm, 3, "1");
+            AddItem(frm, 401, "1");
             SaveOrder(frm);
             frm.txtTable.Text = "T1";
 
@@ -106,6 +106,12 @@ namespace Restaurant.Tests
             Assert.Equal("00001 B B00001|00002 B B00001|00003 O ", Join(TestDb.Rows("select order_no, sts, bill_no from POS_ORDER_TRN where order_no like '0000%' order by order_no")));
             Assert.Equal("1 11 11 B00001", Join(TestDb.Rows("select s_no, item_tax1, item_tax2, bill_no from POS_ITEM_TRN where order_no='00001' and s_no=1")));
             Assert.Equal("B00002", TestDb.Scalar("select ord from POS_OrderBill where posid=1 and series_type is null"));
+            // Masala Dosa 120: its taxes ("CGST 2.5%", "SGST 2.5%") are not named as POS_Config's,
+            // Tax1 and Tax2 take them in the tax structure's order
+            frm.txtTable.Text = "T2";
+            Assert.Equal("B00002", MakeBill(frm));
+            Assert.Equal("3 3 126 3 3", Join(TestDb.Rows("select b.tax1, b.tax2, b.total, i.item_tax1, i.item_tax2 from POS_BILL_TRN b " +
+                "join POS_ITEM_TRN i on i.posid=b.posid and i.dt=b.dt and i.bill_no=b.bill_no where b.posid=1 and b.bill_no='B00002'")));
             frm.Close();
         }
 

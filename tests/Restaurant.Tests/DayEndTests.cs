@@ -325,6 +325,8 @@ namespace Restaurant.Tests
         {
             Reset();
             Assert.Contains("POS_Hourly_Sale_Consol_old", HourlyReport(false, "optsummary"));
+            // hourly, Item: the lines of a bill by the item master's name (19:45, 3 Lime Soda at 90)
+            Assert.Contains(HourlyReport(false, "optcategory").Split('\n'), l => l.Contains("Lime Soda") && l.Contains("| 270 ") && l.Contains("19:00 - 20:00"));
             string slots = HourlyReport(true, "optdetail");
             Assert.Contains("Report: POS_Hourly_Sale_Bill", slots);
             Assert.Contains(slots.Split('\n'), l => l.Contains("B00001") && l.Contains("| 250 ") && l.Contains("Morning"));

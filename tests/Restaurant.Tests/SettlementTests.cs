@@ -237,7 +237,7 @@ namespace Restaurant.Tests
         }
 
         [Fact]
-        public void ManagerOpensSettlementAndItsThreeButtonsOpenTheirTabs()
+        public void ManagerOpensSettlementAndItsButtonsOpenTheirScreens()
         {
             Start();
             Dialogs.Run(() => TestDb.Call(global.MDIPOS, "mnuManager_Click", null, EventArgs.Empty), form =>
@@ -253,13 +253,14 @@ namespace Restaurant.Tests
             frmManager m = new frmManager();
             m.Show();
             List<string> tabs = new List<string>();
-            foreach (string button in new[] { "cmdCashDrawerRes_Click", "cmdBillCancellationRes_Click", "cmdBillSettlementUpdateRes_Click" })
+            // Date Change, Shift Change and KOT Reprint open for the sample's ADMIN without asking for a right
+            foreach (string button in new[] { "cmdCashDrawerRes_Click", "cmdBillCancellationRes_Click", "cmdBillSettlementUpdateRes_Click", "cmdDayendRes_Click", "btnshiftchange_Click", "cmdOrderReprint_Click" })
                 Dialogs.Run(() => TestDb.Call(m, button, null, EventArgs.Empty), form =>
                 {
-                    tabs.Add(((frmBillSettlement)form).tabControl1.SelectedTab.Name);
+                    tabs.Add(form is frmBillSettlement ? ((frmBillSettlement)form).tabControl1.SelectedTab.Name : form.Name);
                     return false;
                 });
-            Assert.Equal(new[] { "tabPage1", "tabPage3", "tabPage5" }, tabs);
+            Assert.Equal(new[] { "tabPage1", "tabPage3", "tabPage5", "frmchangedate", "frmShiftOp", "frmBillReprintW" }, tabs);
             m.Close();
             Close();
         }

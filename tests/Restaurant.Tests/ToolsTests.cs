@@ -192,7 +192,7 @@ namespace Restaurant.Tests
             using (Npgsql.NpgsqlConnection c = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=5433;Database=" + local + ";Username=pos;Password=pos;Pooling=false"))
             {
                 c.Open();
-                new Npgsql.NpgsqlCommand(NoTrn + Bill("_his", day, 1, "B00001") + Bill("_his", day.AddDays(-1), 1, "B00002"), c).ExecuteNonQuery();
+                new Npgsql.NpgsqlCommand(NoTrn + Bill("_his", day, 1, "B00001") + Bill("_his", day.AddDays(-1), 1, "B00002") + "update pos_item_trn_his set item_desc='Tea';", c).ExecuteNonQuery();
             }
             // Here: an older B00001 of that day (replaced) and another outlet's bill (kept).
             TestDb.Exec(NoTrn + Bill("_his", day, 1, "B00001") + "update pos_bill_trn_his set total=99;" + Bill("_his", day, 2, "B00005"));
@@ -207,6 +207,7 @@ namespace Restaurant.Tests
             DataTable bills = TestDb.Rows("select POSID,BILL_NO,TOTAL from POS_BILL_TRN_HIS order by POSID");
             Assert.Equal(new[] { "1 B00001 210.00", "2 B00005 210.00" }, bills.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2]));
             Assert.Equal(4, Count("select count(*) from POS_ITEM_TRN_HIS where DT='" + day.ToString("yyyy/MM/dd") + "'"));
+            Assert.Equal(2, Count("select count(*) from POS_ITEM_TRN_HIS where ITEM_DESC='Tea'"));
             Assert.Equal(2, Count("select count(*) from POS_REC_TRN_HIS"));
         }
 
