@@ -125,17 +125,13 @@ namespace Restaurant
         }
 
         /// <summary>
-        /// Item taxes with objmain.CalculateTax; each item's and the bill's Tax1-4 hold the taxes
-        /// named POS_Config.Tax1-4; POS_TAX_TRN gets one row per tax; Total = Sub_Total - Disc +
+        /// Item taxes with objmain.CalculateTax; each item's and the bill's Tax1-4 hold its taxes in
+        /// the order of its tax structure, as billing places them; POS_TAX_TRN gets one row per tax; Total = Sub_Total - Disc +
         /// the taxes.
         /// </summary>
         private void Recalculate(SqlTransaction tr, string dt, string pos, string bill)
         {
-            SqlDataAdapter da = new SqlDataAdapter("select Tax1,Tax2,Tax3,Tax4 from POS_Config", global.conn);
-            da.SelectCommand.Transaction = tr;
-            DataTable cfg = new DataTable();
-            da.Fill(cfg);
-            da = new SqlDataAdapter("select Order_No,S_No,Item_Qty,Item_Rate,Item_Disc,TaxID from POS_ITEM_TRN where DT=@DT and POSID=@POS " +
+            SqlDataAdapter da = new SqlDataAdapter("select Order_No,S_No,Item_Qty,Item_Rate,Item_Disc,TaxID from POS_ITEM_TRN where DT=@DT and POSID=@POS " +
                 "and Order_No in(select Order_No from POS_ORDER_TRN where DT=@DT and POSID=@POS and Bill_No=@Bill)", global.conn);
             da.SelectCommand.Transaction = tr;
             da.SelectCommand.Parameters.AddWithValue("@DT", dt);
@@ -156,11 +152,12 @@ namespace Restaurant
                 subTotal += amt;
                 disc += d;
                 double[] itemTax = new double[4];
-                foreach (string rec in global.objmain.CalculateTax(dr["TaxID"].ToString(), amt.ToString(), d.ToString(), null).Split(Convert.ToChar(2)))
+                string[] recs = global.objmain.CalculateTax(dr["TaxID"].ToString(), amt.ToString(), d.ToString(), null).Split(Convert.ToChar(2));
+                for (int k = 0; k < recs.Length; k++)
                 {
-                    if (rec == "")
+                    if (recs[k] == "")
                         continue;
-                    string[] f = rec.Split(Convert.ToChar(1));
+                    string[] f = recs[k].Split(Convert.ToChar(1));
                     if (!names.Contains(f[0]))
                     {
                         names.Add(f[0]);
@@ -170,13 +167,10 @@ namespace Restaurant
                     taxable[f[0]] = (double)taxable[f[0]] + Convert.ToDouble(f[2]);
                     tax[f[0]] = (double)tax[f[0]] + Convert.ToDouble(f[1]);
                     taxes += Convert.ToDouble(f[1]);
-                    for (int n = 0; n < 4 && cfg.Rows.Count > 0; n++)
+                    if (k < 4)
                     {
-                        if (cfg.Rows[0][n].ToString() == f[0])
-                        {
-                            itemTax[n] += Convert.ToDouble(f[1]);
-                            billTax[n] += Convert.ToDouble(f[1]);
-                        }
+                        itemTax[k] += Convert.ToDouble(f[1]);
+                        billTax[k] += Convert.ToDouble(f[1]);
                     }
                 }
                 cmd = new SqlCommand("update POS_ITEM_TRN set Item_Tax1=@T1,Item_Tax2=@T2,Item_Tax3=@T3,Item_Tax4=@T4 where DT=@DT and POSID=@POS and Order_No=@Order and S_No=@SNo", global.conn, tr);

@@ -8,8 +8,8 @@ namespace Restaurant
 {
     /// <summary>
     /// Works a bill's figures out again from its items: sub-total, discount, the POS_TAX_TRN
-    /// rows (objmain.CalculateTax), the bill's Tax1-4 (by POS_Config's tax names) and the total
-    /// (the round off is kept). Flag "B": one bill; "D": every bill of the outlet on the date.
+    /// rows (objmain.CalculateTax), the bill's Tax1-4 (in the tax structure's order, as billing
+    /// places them) and the total (the round off is kept). Flag "B": one bill; "D": every bill of the outlet on the date.
     /// </summary>
     public partial class frmRecalculateBill : Form
     {
@@ -45,7 +45,6 @@ namespace Restaurant
             }
             Dictionary<string, string> taxIds = new Dictionary<string, string>();
             foreach (DataRow dr in global.GetDataset("select ID,TAXNAME from POS_TAXCODE", "tbl").Tables[0].Rows) taxIds[dr["TAXNAME"].ToString()] = dr["ID"].ToString();
-            DataRow cfg = global.GetDataset("select TAX1,TAX2,TAX3,TAX4 from POS_Config", "tbl").Tables[0].Rows[0];
             char rs = Convert.ToChar(2), fs = Convert.ToChar(1);
             cmd.Parameters.AddWithValue("@prop", global.objmain.Get_PropertyId());
             cmd.Parameters.AddWithValue("@tax", 0);
@@ -78,8 +77,7 @@ namespace Restaurant
                             taxes[f[0]][0] += Convert.ToDouble(f[2]);
                             taxes[f[0]][1] += Convert.ToDouble(f[1]);
                             taxTotal += Convert.ToDouble(f[1]);
-                            for (int c = 0; c < 4; c++)
-                                if (cfg[c].ToString() == f[0]) billTax[c] += Convert.ToDouble(f[1]);
+                            if (i < 4) billTax[i] += Convert.ToDouble(f[1]);
                         }
                     }
                     cmd.CommandText = "delete from POS_TAX_TRN" + sfx + " where BILL_NO=@bill and POSID=@pos and DT=@dt";
