@@ -166,7 +166,7 @@ namespace Restaurant
                         }
                         pho = pho + ESC + "i";
                         writer.Write(pho.ToCharArray());
-                        writer.Write((byte)27);
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();
@@ -218,7 +218,7 @@ namespace Restaurant
                         }
                         pho = pho + ESC + "i";
                         writer.Write(pho.ToCharArray());
-                        writer.Write((byte)27);
+                        writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                         writer.Write((byte)66);
                         writer.Write((byte)3);
                         writer.Flush();

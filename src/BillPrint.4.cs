@@ -740,7 +740,7 @@ namespace Restaurant
                         strfirst = strfirst + "\n";
                     strfirst = strfirst + Convert.ToChar(27).ToString() + 'i';
                     bw.Write(strfirst.ToCharArray());
-                    bw.Write((byte)27);
+                    bw.Write((byte)29); bw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     bw.Write('\x42');
                     bw.Write((byte)3);
                     bw.Flush();

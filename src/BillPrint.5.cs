@@ -218,7 +218,7 @@ namespace Restaurant
                     // Everything gathered in str goes out in this one call. It lands after any
                     // bytes that RenderLogo and RenderLogoFooter already wrote to the stream.
                     writer.Write(str.ToCharArray());
-                    writer.Write((byte)27);
+                    writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     writer.Write((byte)(66));
                     writer.Write((byte)(0x3));
                     writer.Flush();

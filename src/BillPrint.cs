@@ -90,7 +90,7 @@ namespace Restaurant
             InvSubTitle1 = Header;
             // The logo is read from the Images folder beside the executable and is drawn only if
             // the file exists.
-            InvImage = Application.StartupPath + "\\Images\\InvPic.jpg";
+            InvImage = Application.StartupPath + "/Images/InvPic.jpg";
         }
 
         //Prints Invoice Title, Subtitles & logo in the center of the paper
@@ -642,9 +642,9 @@ namespace Restaurant
                         logo +=  "\n";
                     }
                     if (!ShowFlag)   logo += Convert.ToChar(0x1B) + "i";
-                    // The buffer holds the text, then the three bytes below.
+                    // The buffer holds the text, then the four cut bytes below.
                     txt.Write(logo.ToCharArray());
-                    txt.Write((byte)27);
+                    txt.Write((byte)29); txt.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     txt.Write((byte)(0x42));
                     txt.Write((byte)(0x03));
                     txt.Flush();

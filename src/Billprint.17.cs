@@ -684,7 +684,9 @@ namespace Restaurant
 
         /// <summary>
         /// LineLimit draws only whole lines that fit the rectangle, and Word trimming cuts at a
-        /// word boundary. A row sized for one line therefore shows only its first line.
+        /// word boundary. A row sized for one line therefore shows only its first line. NoClip,
+        /// as in the KOT's format: on Mono's printer graphics text lands 100/72 further down and
+        /// right than its rectangle, whose clip then drops every line below the first few.
         /// </summary>
         private static StringFormat CreateFormat(StringAlignment alignment)
         {
@@ -693,7 +695,7 @@ namespace Restaurant
                 Alignment = alignment,
                 LineAlignment = StringAlignment.Near,
                 Trimming = StringTrimming.Word,
-                FormatFlags = StringFormatFlags.LineLimit
+                FormatFlags = StringFormatFlags.LineLimit | StringFormatFlags.NoClip
             };
         }
 

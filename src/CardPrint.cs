@@ -157,7 +157,7 @@ namespace Restaurant
                     bw.Write(final.ToCharArray());
                     // These bytes go into the printer stream only. The preview uses final,
                     // which never contains them.
-                    bw.Write((byte)27);
+                    bw.Write((byte)29); bw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();
@@ -277,7 +277,7 @@ namespace Restaurant
                         final = final + Convert.ToChar(27) + "i";
                     //for cutter
                     bw.Write(final.ToCharArray());
-                    bw.Write((byte)27);
+                    bw.Write((byte)29); bw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();
@@ -361,7 +361,7 @@ namespace Restaurant
                         final = final + Convert.ToChar(27) + "i";
                     //for cutter
                     bw.Write(final.ToCharArray());
-                    bw.Write((byte)27);
+                    bw.Write((byte)29); bw.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     bw.Write((byte)66);
                     bw.Write((byte)3);
                     bw.Flush();

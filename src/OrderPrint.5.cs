@@ -102,8 +102,8 @@ namespace Restaurant
 
                     // Every job in this class ends with GS V 66 3 (feed and cut) after ESC i.
                     binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
-                    binaryWriter_.Write((byte)0x42); // B
-                    binaryWriter_.Write((byte)0x03); // ETX
+                    binaryWriter_.Write((byte)0x42); // m = 66: feed to the cutter plus n, then partial cut
+                    binaryWriter_.Write((byte)0x03); // n = 3 motion units
                     binaryWriter_.Flush();
 
                     if (!ShowFlag)
@@ -192,8 +192,8 @@ namespace Restaurant
                         binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
                         binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
-                        binaryWriter_.Write((byte)0x42); // B
-                        binaryWriter_.Write((byte)0x03); // ETX
+                        binaryWriter_.Write((byte)0x42); // m = 66: feed to the cutter plus n, then partial cut
+                        binaryWriter_.Write((byte)0x03); // n = 3 motion units
                         binaryWriter_.Flush();
 
                         // Printers are matched on the code findkitcode returns for the department
@@ -361,8 +361,8 @@ namespace Restaurant
                         binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
                         binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
-                        binaryWriter_.Write((byte)0x42); // B
-                        binaryWriter_.Write((byte)0x03); // ETX
+                        binaryWriter_.Write((byte)0x42); // m = 66: feed to the cutter plus n, then partial cut
+                        binaryWriter_.Write((byte)0x03); // n = 3 motion units
                         binaryWriter_.Flush();
 
                         // Here printing happens inside the using block, before the writer is
@@ -550,8 +550,8 @@ namespace Restaurant
                         binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
                         binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
-                        binaryWriter_.Write((byte)0x42); // B
-                        binaryWriter_.Write((byte)0x03); // ETX
+                        binaryWriter_.Write((byte)0x42); // m = 66: feed to the cutter plus n, then partial cut
+                        binaryWriter_.Write((byte)0x03); // n = 3 motion units
                         binaryWriter_.Flush();
                     }    
 
@@ -746,8 +746,8 @@ namespace Restaurant
                         binaryWriter_.Write(System.Text.Encoding.GetEncoding(437).GetBytes(PrintData));
 
                         binaryWriter_.Write((byte)29); binaryWriter_.Write((byte)86); // GS V: with 66 and 3, feed and cut
-                        binaryWriter_.Write((byte)0x42); // B
-                        binaryWriter_.Write((byte)0x03); // ETX
+                        binaryWriter_.Write((byte)0x42); // m = 66: feed to the cutter plus n, then partial cut
+                        binaryWriter_.Write((byte)0x03); // n = 3 motion units
                         binaryWriter_.Flush();
                         
                     }

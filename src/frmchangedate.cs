@@ -1717,9 +1717,10 @@ namespace Restaurant
                     tbp = tbp + Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString();
                     tbp = tbp + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString();
                     tbp = tbp + strstring;
-                    // BinaryWriter.Write(string) writes a length prefix before the UTF-8 text, so
-                    // the bytes sent are 0x1B, that prefix, the text, then 0x42 and 0x03.
-                    writer.Write(tbp);
+                    // The text goes as its UTF-8 bytes, with no length prefix: the bytes sent are
+                    // 0x1B, the text, then GS V 66 3.
+                    writer.Write(tbp.ToCharArray());
+                    writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     writer.Write((byte)0x42);
                     writer.Write((byte)0x03);
                     writer.Flush();

@@ -41,14 +41,25 @@ namespace Restaurant.Tests
             return Encoding.UTF8.GetString(b);
         }
 
+        static string Run(string exe, string args)
+        {
+            Process p = Process.Start(new ProcessStartInfo(exe, args) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
+        static string LastPdf;
+
         /// <summary>
-        /// Runs the print and returns the text of the PDF that cups-pdf writes for it: the newest
-        /// one holding the bill number (other checkouts print to the same folder and file name).
+        /// Runs the print and returns the text of the PDF that cups-pdf writes for it (kept as
+        /// LastPdf): the newest one holding the bill number (other checkouts print to the same
+        /// folder and file name).
         /// </summary>
         static string Pdf(string billNo, Action print)
         {
             DateTime start = DateTime.Now;
-            string copy = Path.GetTempFileName();
+            string copy = LastPdf = Path.GetTempFileName();
             print();
             for (int i = 0; i < 600; i++)
             {
@@ -57,10 +68,8 @@ namespace Restaurant.Tests
                 foreach (FileInfo f in new DirectoryInfo(PdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime > start))
                 {
                     File.Copy(f.FullName, copy, true);
-                    Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + copy + "\" -") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
                     // pdftotext gives the ligatures "ff" and "fi" as one character each.
-                    string text = p.StandardOutput.ReadToEnd().Replace("\uFB00", "ff").Replace("\uFB01", "fi");
-                    p.WaitForExit();
+                    string text = Run("pdftotext", "-layout \"" + copy + "\" -").Replace("\uFB00", "ff").Replace("\uFB01", "fi");
                     if (text.Contains(billNo)) return text;
                 }
             }
@@ -130,7 +139,14 @@ namespace Restaurant.Tests
         {
             StartSpool();
             Format(4);
-            string pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401")));
+            // The logo in the Images folder beside the program, as the build puts it there.
+            string logo = Path.Combine(Application.StartupPath, "Images", "InvPic.jpg");
+            Directory.CreateDirectory(Path.GetDirectoryName(logo));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "InvPic.jpg"), logo, true);
+            string pdf;
+            try { pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401"))); }
+            finally { File.Delete(logo); }
+            Assert.Contains(" image ", Run("pdfimages", "-list \"" + LastPdf + "\""));
             foreach (string t in new[] { "Masala Dosa", "Filter Coffee", "Gulab Jamun", "CGST 2.5%", "508.00", "12.70", "533.00" })
                 Assert.Contains(t, pdf);
             // Cashier and date are set.
@@ -139,6 +155,11 @@ namespace Restaurant.Tests
             pdf = Pdf("B402", () => Assert.Empty(Reprint(Today.AddDays(-1), "B402")));
             Assert.Matches(@"Cashier :\s+CASHIER", pdf);
             foreach (string t in new[] { "Masala Dosa", "210.00", "CASH", "500.00", "290.00" })
+                Assert.Contains(t, pdf);
+            // Format 29, found by its table line (its amount column falls past the page under Mono).
+            Format(29);
+            pdf = Pdf("Pax : 3", () => Assert.Empty(Reprint(Today, "B401")));
+            foreach (string t in new[] { "Bill No : B401", "Masala Dosa", "Gulab Jamun", "120.00", "CGST 2.5%", "Gross Amount", "Card" })
                 Assert.Contains(t, pdf);
         }
 
@@ -246,9 +267,9 @@ namespace Restaurant.Tests
             Assert.Contains("RECEIPT", s);
             Assert.Matches(@"Cash\s+300\.00", s);
             Assert.Matches(@"Card\s+233\.00", s);
-            // ESC @ first, the cut and then ESC B 3 last.
+            // ESC @ first, the cut and then GS V 66 3 (feed and cut) last.
             Assert.Equal(new byte[] { 0x1B, 0x40, 0x1B, 0x61, 0x01 }, doc.Take(5).ToArray());
-            Assert.EndsWith("\n\x1Bi\x1B" + "B\x03", s);
+            Assert.EndsWith("\n\x1Bi\x1DVB\x03", s);
         }
 
         [Fact]
