@@ -41,9 +41,9 @@ namespace Restaurant
                             aprec.SelectCommand.Parameters.AddWithValue("@dt", dtpSettDate.Value.ToString("yyyy/MM/dd"));
                             aprec.SelectCommand.Parameters.AddWithValue("@posid", cboSettPOS.SelectedValue.ToString());
                             aprec.Fill(dtrec);
-                            cboSettBillNo.DataSource = dtrec;
                             cboSettBillNo.DisplayMember = "Bill_No";
                             cboSettBillNo.ValueMember = "Bill_No";
+                            cboSettBillNo.DataSource = dtrec;
                         }
                     }
                     catch { }
@@ -60,9 +60,9 @@ namespace Restaurant
                                 aprec.SelectCommand.Parameters.AddWithValue("@dt", dtpSettDate.Value.ToString("yyyy/MM/dd"));
                                 aprec.SelectCommand.Parameters.AddWithValue("@posid", cboSettPOS.SelectedValue.ToString());
                                 aprec.Fill(dtrec);
-                                cboSettBillNo.DataSource = dtrec;
                                 cboSettBillNo.DisplayMember = "Bill_No";
                                 cboSettBillNo.ValueMember = "Bill_No";
+                                cboSettBillNo.DataSource = dtrec;
                                 // A past day's list starts with no bill selected.
                                 cboSettBillNo.SelectedIndex = -1;
                             }
@@ -103,9 +103,9 @@ namespace Restaurant
                     aprec.SelectCommand.Parameters.AddWithValue("@dt", dtpCancelDate.Value.ToString("yyyy/MM/dd"));
                     aprec.SelectCommand.Parameters.AddWithValue("@posid", cboCancelPos.SelectedValue.ToString());
                     aprec.Fill(dtrec);
-                    cboCancelBillNo.DataSource = dtrec;
                     cboCancelBillNo.DisplayMember = "Bill_No";
                     cboCancelBillNo.ValueMember = "Bill_No";
+                    cboCancelBillNo.DataSource = dtrec;
                 }
                 else
                 {
@@ -113,9 +113,9 @@ namespace Restaurant
                     aprec.SelectCommand.Parameters.AddWithValue("@dt", dtpCancelDate.Value.ToString("yyyy/MM/dd"));
                     aprec.SelectCommand.Parameters.AddWithValue("@posid", cboCancelPos.SelectedValue.ToString());
                     aprec.Fill(dtrec);
-                    cboCancelBillNo.DataSource = dtrec;
                     cboCancelBillNo.DisplayMember = "Bill_No";
                     cboCancelBillNo.ValueMember = "Bill_No";
+                    cboCancelBillNo.DataSource = dtrec;
                 }
             }
             catch

@@ -91,18 +91,18 @@ namespace Restaurant
                     System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter("Select Bill_No from POS_BILL_TRN where STS='C' and dt='" + dtpundo.Value.ToString("yyyy/MM/dd") + "' and  POSID=@POSID", @global.conn);
                     da.SelectCommand.Parameters.AddWithValue("@POSID", cboposundo.SelectedValue.ToString());
                     da.Fill(dt);
-                    cbobillnoundo.DataSource = dt;
                     cbobillnoundo.DisplayMember = "Bill_No";
                     cbobillnoundo.ValueMember = "Bill_No";
+                    cbobillnoundo.DataSource = dt;
                 }
                 else
                 {
                     System.Data.SqlClient.SqlDataAdapter da2 = new System.Data.SqlClient.SqlDataAdapter("Select Bill_No from POS_BILL_TRN_HIS where STS='C' and dt='" + dtpundo.Value.ToString("yyyy/MM/dd") + "' and  POSID=@POSID", @global.conn);
                     da2.SelectCommand.Parameters.AddWithValue("@POSID", cboposundo.SelectedValue.ToString());
                     da2.Fill(dt);
-                    cbobillnoundo.DataSource = dt;
                     cbobillnoundo.DisplayMember = "Bill_No";
                     cbobillnoundo.ValueMember = "Bill_No";
+                    cbobillnoundo.DataSource = dt;
                 }
             }
             catch
@@ -235,6 +235,10 @@ namespace Restaurant
         private void tabPage3_Enter(object sender, System.EventArgs e)
         {
 
+            // Mono raises a tab page's Enter on every focus move inside it as well: only focus
+            // coming from outside the page loads the outlets, so the chosen one stays.
+            if (tabPage3.ContainsFocus)
+                return;
             if (@global.objmain.GetUserAdmin() == "VELRITOR")
             {
             }
@@ -252,6 +256,8 @@ namespace Restaurant
 
         private void tabPage4_Enter(object sender, System.EventArgs e)
         {
+            if (tabPage4.ContainsFocus)
+                return;
             fillUndoPos();
         }
 
@@ -647,9 +653,9 @@ namespace Restaurant
                     da = new System.Data.SqlClient.SqlDataAdapter("Select Bill_No from POS_BILL_TRN where STS='P' and dt='" + dtpundosettlement.Value.ToString("yyyy/MM/dd") + "'  and  POSID=@POSID order by Bill_No", @global.conn);
                     da.SelectCommand.Parameters.AddWithValue("@POSID", cboundosettlementpos.SelectedValue.ToString());
                     da.Fill(dt);
-                    cboundosettleBill.DataSource = dt;
                     cboundosettleBill.DisplayMember = "Bill_No";
                     cboundosettleBill.ValueMember = "Bill_No";
+                    cboundosettleBill.DataSource = dt;
                 }
                 else
                 {
@@ -658,9 +664,9 @@ namespace Restaurant
                         da = new System.Data.SqlClient.SqlDataAdapter("Select Bill_No from POS_BILL_TRN_HIS where STS='P' and dt='" + dtpundosettlement.Value.ToString("yyyy/MM/dd") + "'  and  POSID=@POSID  order by Bill_No", @global.conn);
                         da.SelectCommand.Parameters.AddWithValue("@POSID", cboundosettlementpos.SelectedValue.ToString());
                         da.Fill(dt);
-                        cboundosettleBill.DataSource = dt;
                         cboundosettleBill.DisplayMember = "Bill_No";
                         cboundosettleBill.ValueMember = "Bill_No";
+                        cboundosettleBill.DataSource = dt;
                     }
                 }
             }

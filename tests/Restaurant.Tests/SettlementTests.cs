@@ -47,6 +47,13 @@ namespace Restaurant.Tests
 
         static string Sql(string sql) { return Convert.ToString(TestDb.Scalar(sql)); }
 
+        // Moves focus as a click or Tab does on the shown form: the Enter events of the control
+        // and of the tab page run (Mono raises the page's on every move inside it).
+        void Focus(string name)
+        {
+            Assert.Empty(Dialogs.Run(() => C<Control>(name).Focus()));
+        }
+
         /// <summary>Picks a row in the Help dialog (F1) the handler opens.</summary>
         List<string> Help(string handler, string value)
         {
@@ -133,23 +140,28 @@ namespace Restaurant.Tests
         {
             Open();
             f.tabControl1.SelectedIndex = 1;
-            Call("tabPage3_Enter");
+            Focus("cboCancelPos");
             C<ComboBox>("cboCancelPos").SelectedValue = 1;
-            Call("cboCancelBillNo_Enter");
+            Focus("cboCancelBillNo");
+            // the list's first bill is shown as soon as it is listed
+            Assert.Equal("300.00", C<TextBox>("txtBillAmountCancel").Text);
             C<ComboBox>("cboCancelBillNo").SelectedValue = "B302";
             DataGridViewRow line = C<DataGridView>("grdcancel").Rows[0];
             Assert.Equal("Veg Soup 2 160.00 less salt", line.Cells[2].Value + " " + Convert.ToDouble(line.Cells[4].Value) + " " + line.Cells[6].Value + " " + line.Cells[7].Value);
+            Focus("txtReason");
             C<TextBox>("txtReason").Text = "wrong table";
+            Focus("btnokCancel");
             Assert.Empty(Call("btnokCancel_Click"));
             Assert.Equal("C wrong table ADMIN", Sql("select sts || ' ' || reason || ' ' || auid from pos_bill_trn where bill_no='B302'"));
             Assert.Equal("C", Sql("select sts from pos_order_trn where bill_no='B302'"));
             Assert.Equal("2.000", Sql("select rec from pos_stock_operation where ref_no='B302' and trn_type='SC'"));
 
             f.tabControl1.SelectedIndex = 2;
-            Call("tabPage4_Enter");
+            Focus("cboposundo");
             C<ComboBox>("cboposundo").SelectedValue = 1;
-            Call("cbobillnoundo_Enter");
-            C<ComboBox>("cbobillnoundo").SelectedValue = "B302";
+            Focus("cbobillnoundo");
+            Assert.Equal("B302 160.00", C<ComboBox>("cbobillnoundo").Text + " " + C<TextBox>("txtbillamtundo").Text);
+            Focus("btnokundocancel");
             Assert.Empty(Call("btnokundocancel_Click"));
             Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B302'"));
             Assert.Equal("B", Sql("select sts from pos_order_trn where bill_no='B302'"));
@@ -162,12 +174,15 @@ namespace Restaurant.Tests
         {
             Open();
             f.tabControl1.SelectedIndex = 1;
-            Call("tabPage3_Enter");
+            Focus("cboCancelPos");
             C<ComboBox>("cboCancelPos").SelectedValue = 1;
-            Call("cboCancelBillNo_Enter");
+            Focus("cboCancelBillNo");
             C<ComboBox>("cboCancelBillNo").SelectedValue = "B303";
+            Focus("txtReason");
             C<TextBox>("txtReason").Text = "staff lunch";
+            Focus("chkChangeBilltoComplimentary");
             C<CheckBox>("chkChangeBilltoComplimentary").Checked = true;
+            Focus("btnokCancel");
             global.objmain.Set_ReturnValue("stale");
             List<string> msgs = Dialogs.Run(() => TestDb.Call(f, "btnokCancel_Click", f, EventArgs.Empty), form =>
             {
