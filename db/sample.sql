@@ -4,7 +4,7 @@ INSERT INTO pos_config (sys_date, property_id, no_shift, series_on, act_shift, a
   VALUES (CURRENT_DATE, 1, 2, 'P', false, false, true, true);
 INSERT INTO pos_user (uid, user_name, password, admin) VALUES ('ADMIN', 'Administrator', 'admin', true), ('CASHIER', 'Cashier', 'cashier', false);
 INSERT INTO pos_user_rights (uid, right_code, module, flag)
-  SELECT 'ADMIN', r, 'S', 'AD' FROM unnest(ARRAY['BR','BC','SU','US','BM','BV','CD','KR','SV','DC','IM','TI','NK','NB','TR','RE','ER','SE','GR','SC','GO','RP','MT']) r;
+  SELECT 'ADMIN', r, 'S', 'AD' FROM unnest(ARRAY['BR','BC','SU','US','BM','BV','CD','KR','SV','DC','IM','TI','NK','NB','TR','RE','ER','SE','GR','SC','GO','RP','MT','DE']) r;
 INSERT INTO pos_pos_mst (id, pos_desc, property_id, pos_typ, header, footer, bill_format, order_format) VALUES
   (1, 'Restaurant', 1, 0, 'Sample Restaurant', 'Visit again', 1, 1),
   (2, 'Bar', 1, 0, 'Sample Bar', 'Visit again', 1, 1);

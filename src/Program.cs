@@ -35,6 +35,10 @@ namespace Restaurant
                     p.Close();
                 }
                 MainClass f = new MainClass();
+                // Mono's Application.Exit ends only the innermost message loop: the day end calls
+                // it inside the Manager dialog, whose loop then waits for ever with its window
+                // gone. Once the main window is gone, the program ends here.
+                Application.Idle += (s, e) => { if (global.MDIPOS != null && global.MDIPOS.IsDisposed) Environment.Exit(0); };
                 Application.Run(new frmWelcome());
             }
             catch (Exception f)
