@@ -213,7 +213,7 @@ namespace Restaurant.Tests
                 Ctl<TextBox>(frm, "txtPhone").Text = "98000";
                 Ctl<DateTimePicker>(frm, "dtpDate").Value = day;
                 Ctl<DateTimePicker>(frm, "dtpTime").Value = day + TimeSpan.Parse(g[1]);
-                Ctl<NumericUpDown>(frm, "nudCovers").Value = Convert.ToInt32(g[2]);
+                Ctl<NumericUpDown>(frm, "nudCovers").Text = g[2]; // typed, as the box's text
                 Ctl<TextBox>(frm, "txtTable").Text = g[3];
                 Assert.Equal(new[] { g[0] == "" ? "Table Reservation: Enter the guest name" : "Table Reservation: Reservation saved" }, Click(frm, "btnSave_Click"));
             }
