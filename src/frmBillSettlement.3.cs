@@ -236,7 +236,8 @@ namespace Restaurant
         {
 
             // Mono raises a tab page's Enter on every focus move inside it as well: only focus
-            // coming from outside the page loads the outlets, so the chosen one stays.
+            // coming from outside the page loads the outlets, so the chosen one stays (so on
+            // the other tabs).
             if (tabPage3.ContainsFocus)
                 return;
             if (@global.objmain.GetUserAdmin() == "VELRITOR")
@@ -626,6 +627,8 @@ namespace Restaurant
 
         private void tabPage5_Enter(object sender, System.EventArgs e)
         {
+            if (tabPage5.ContainsFocus)
+                return;
             undosettpos();
             // Lists every settled bill in the live table across all outlets, with no date filter.
             // History bills are not included.
