@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -41,14 +40,6 @@ namespace Restaurant.Tests
             return Encoding.UTF8.GetString(b);
         }
 
-        static string Run(string exe, string args)
-        {
-            Process p = Process.Start(new ProcessStartInfo(exe, args) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
-            string text = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return text;
-        }
-
         static string LastPdf;
 
         /// <summary>
@@ -69,7 +60,7 @@ namespace Restaurant.Tests
                 {
                     File.Copy(f.FullName, copy, true);
                     // pdftotext gives the ligatures "ff" and "fi" as one character each.
-                    string text = Run("pdftotext", "-layout \"" + copy + "\" -").Replace("\uFB00", "ff").Replace("\uFB01", "fi");
+                    string text = TestDb.PdfText(copy).Replace("\uFB00", "ff").Replace("\uFB01", "fi");
                     if (text.Contains(billNo)) return text;
                 }
             }
@@ -146,7 +137,7 @@ namespace Restaurant.Tests
             string pdf;
             try { pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401"))); }
             finally { File.Delete(logo); }
-            Assert.Contains(" image ", Run("pdfimages", "-list \"" + LastPdf + "\""));
+            Assert.Contains(" image ", TestDb.Run("pdfimages", "-list \"" + LastPdf + "\""));
             foreach (string t in new[] { "Masala Dosa", "Filter Coffee", "Gulab Jamun", "CGST 2.5%", "508.00", "12.70", "533.00" })
                 Assert.Contains(t, pdf);
             // Cashier and date are set.

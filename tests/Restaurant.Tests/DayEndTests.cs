@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -77,15 +76,7 @@ namespace Restaurant.Tests
 
         static string PdfText(string name)
         {
-            ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "-layout \"" + Path.Combine(Application.StartupPath, "DOC", name + ".PDF") + "\" -");
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            using (Process p = Process.Start(psi))
-            {
-                string text = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return text;
-            }
+            return TestDb.PdfText(Path.Combine(Application.StartupPath, "DOC", name + ".PDF"));
         }
 
         static string[] mailsBefore;

@@ -108,19 +108,6 @@ namespace Restaurant.Tests
             }
         }
 
-        static string PdfText(string file)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "-layout \"" + file + "\" -");
-            psi.UseShellExecute = false;
-            psi.RedirectStandardOutput = true;
-            using (Process p = Process.Start(psi))
-            {
-                string text = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return text;
-            }
-        }
-
         /// <summary>The text of the newest PDF cups-pdf writes that names the kitchen.</summary>
         static string PdfOf(string kitchen, DateTime since)
         {
@@ -131,7 +118,7 @@ namespace Restaurant.Tests
                 foreach (string f in Directory.GetFiles(dir, "*.pdf"))
                 {
                     if (File.GetLastWriteTime(f) < since) continue;
-                    string text = PdfText(f);
+                    string text = TestDb.PdfText(f);
                     if (text.Contains("Department : " + kitchen)) return text;
                 }
             }

@@ -69,6 +69,19 @@ namespace Restaurant.Tests
             return m.Invoke(target is Type ? null : target, args);
         }
 
+        public static string Run(string exe, string args)
+        {
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(exe, args) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
+        public static string PdfText(string file)
+        {
+            return Run("pdftotext", "-layout \"" + file + "\" -");
+        }
+
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
