@@ -304,3 +304,8 @@ INSERT INTO pos_agg_order (dt, posid, bill_no, sorder_no, flag) VALUES
 
 -- issue 11
 
+
+-- Every sample order line carries its item's group and tax structure, as an order saved by
+-- billing does (bill printing reads both).
+UPDATE pos_item_trn t SET grpid = coalesce(t.grpid, m.grpid), taxid = coalesce(t.taxid, m.taxid) FROM pos_item_mst m WHERE m.id = t.itemid AND (t.grpid IS NULL OR t.taxid IS NULL);
+UPDATE pos_item_trn_his t SET grpid = coalesce(t.grpid, m.grpid), taxid = coalesce(t.taxid, m.taxid) FROM pos_item_mst m WHERE m.id = t.itemid AND (t.grpid IS NULL OR t.taxid IS NULL);

@@ -76,7 +76,7 @@ namespace Restaurant
             cmd.Parameters.AddWithValue("@Phone", txtPhone.Text.Trim());
             cmd.Parameters.AddWithValue("@DT", dtpBookDate.Value.ToString("yyyy/MM/dd"));
             cmd.Parameters.AddWithValue("@Time", dtpTime.Value.ToString("HH:mm"));
-            cmd.Parameters.AddWithValue("@Covers", Convert.ToInt32(nudCovers.Value));
+            cmd.Parameters.AddWithValue("@Covers", Convert.ToInt32(nudCovers.Text));
             cmd.Parameters.AddWithValue("@Tbl", txtTable.Text.Trim());
             cmd.Parameters.AddWithValue("@Status", status);
             cmd.Parameters.AddWithValue("@ID", cboBooking.SelectedValue.ToString());
