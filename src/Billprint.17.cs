@@ -14,11 +14,12 @@ namespace Restaurant
         private void BillPrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            // On a printer, Display units are hundredths of an inch, the same unit as the
-            // PaperSize set in BillPrint_Format30, so page widths and the 283 cap compare
-            // directly.
-            g.PageUnit = GraphicsUnit.Display;
-            g.PageScale = 1f;
+            // The page is laid out in hundredths of an inch, the same unit as the PaperSize set
+            // in BillPrint_Format30, so page widths and the 283 cap compare directly. They are
+            // points scaled by PointsPerUnit, not Display units: under Mono a printer's text is
+            // placed in points whatever the PageUnit, but it follows the world transform.
+            g.PageUnit = GraphicsUnit.Point;
+            g.ScaleTransform(PointsPerUnit, PointsPerUnit);
 
             float left = 0f;
             float printWidth = e.PageBounds.Width;
@@ -29,11 +30,11 @@ namespace Restaurant
 
             float y = 5f;
 
-            using (Font normal = new Font("Arial", 8f, FontStyle.Regular))
-            using (Font bold = new Font("Arial", 8f, FontStyle.Bold))
-            using (Font title = new Font("Arial", 11f, FontStyle.Bold))
-            using (Font total = new Font("Arial", 12f, FontStyle.Bold))
-            using (Font small = new Font("Arial", 10f, FontStyle.Bold))
+            using (Font normal = new Font("Arial", 8f / PointsPerUnit, FontStyle.Regular))
+            using (Font bold = new Font("Arial", 8f / PointsPerUnit, FontStyle.Bold))
+            using (Font title = new Font("Arial", 11f / PointsPerUnit, FontStyle.Bold))
+            using (Font total = new Font("Arial", 12f / PointsPerUnit, FontStyle.Bold))
+            using (Font small = new Font("Arial", 10f / PointsPerUnit, FontStyle.Bold))
             using (Pen rule = new Pen(Color.Black, 1f))
             using (StringFormat leftAlign = CreateFormat(StringAlignment.Near))
             using (StringFormat centerAlign = CreateFormat(StringAlignment.Center))
@@ -422,8 +423,8 @@ namespace Restaurant
         private void BillPrintDocument_PrintPage30(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            g.PageUnit = GraphicsUnit.Display;
-            g.PageScale = 1f;
+            g.PageUnit = GraphicsUnit.Point;
+            g.ScaleTransform(PointsPerUnit, PointsPerUnit);
 
             float left = 0f;
             float printWidth = e.PageBounds.Width;
@@ -432,11 +433,11 @@ namespace Restaurant
 
             float y = 5f;
 
-            using (Font normal = new Font("Arial", 8f, FontStyle.Regular))
-            using (Font bold = new Font("Arial", 8f, FontStyle.Bold))
-            using (Font title = new Font("Arial", 11f, FontStyle.Bold))
-            using (Font total = new Font("Arial", 12f, FontStyle.Bold))
-            using (Font small = new Font("Arial", 10f, FontStyle.Bold))
+            using (Font normal = new Font("Arial", 8f / PointsPerUnit, FontStyle.Regular))
+            using (Font bold = new Font("Arial", 8f / PointsPerUnit, FontStyle.Bold))
+            using (Font title = new Font("Arial", 11f / PointsPerUnit, FontStyle.Bold))
+            using (Font total = new Font("Arial", 12f / PointsPerUnit, FontStyle.Bold))
+            using (Font small = new Font("Arial", 10f / PointsPerUnit, FontStyle.Bold))
             using (Pen rule = new Pen(Color.Black, 1f))
             using (StringFormat leftAlign = CreateFormat(StringAlignment.Near))
             using (StringFormat centerAlign = CreateFormat(StringAlignment.Center))
@@ -681,6 +682,12 @@ namespace Restaurant
                 }
             }
         }
+
+        /// <summary>
+        /// Points in a hundredth of an inch. The world transform scales the fonts as well, so
+        /// their sizes are divided by it to print at their point size.
+        /// </summary>
+        private const float PointsPerUnit = 0.72f;
 
         /// <summary>
         /// LineLimit draws only whole lines that fit the rectangle, and Word trimming cuts at a

@@ -147,10 +147,10 @@ namespace Restaurant.Tests
             Assert.Matches(@"Cashier :\s+CASHIER", pdf);
             foreach (string t in new[] { "Masala Dosa", "210.00", "CASH", "500.00", "290.00" })
                 Assert.Contains(t, pdf);
-            // Format 29, found by its table line (its amount column falls past the page under Mono).
+            // Format 29, found by its table line: items, amounts and totals all on the page.
             Format(29);
             pdf = Pdf("Pax : 3", () => Assert.Empty(Reprint(Today, "B401")));
-            foreach (string t in new[] { "Bill No : B401", "Masala Dosa", "Gulab Jamun", "120.00", "CGST 2.5%", "Gross Amount", "Card" })
+            foreach (string t in new[] { "Bill No : B401", "Masala Dosa", "Gulab Jamun", "120.00", "360.00", "CGST 2.5%", "12.70", "Gross Amount", "533.00", "Card" })
                 Assert.Contains(t, pdf);
         }
 
