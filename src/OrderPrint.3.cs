@@ -395,9 +395,9 @@ namespace Restaurant
                 fmt.Alignment = row.Type == "CENTER" ? StringAlignment.Center : StringAlignment.Near;
                 fmt.LineAlignment = StringAlignment.Near;
                 fmt.Trimming = StringTrimming.Word;
-                // No LineLimit when drawing: each rectangle is the measured height, so whole
-                // lines fit, and on Mono's printer graphics LineLimit drops every line below the
-                // first few of the page.
+                // FormatFlags stay GenericTypographic's (LineLimit with NoClip): LineLimit alone
+                // would drop NoClip, and on Mono's printer graphics every line below the first
+                // few of the page would then be clipped away.
 
                 if (row.Type == "ITEM")
                 {
