@@ -20,14 +20,7 @@ namespace Restaurant
         private void frmReceiptPrinterReport_Load(object sender, EventArgs e)
         {
             dtpDate.Value = global.objmain.Get_SYSDATE();
-            SqlDataAdapter da = new SqlDataAdapter("select ID,POS_DESC from POS_POS_MST where Property_ID=@pid order by ID", global.conn);
-            da.SelectCommand.Parameters.AddWithValue("@pid", global.objmain.getPropertyID());
-            DataTable dt = new DataTable();
-            da.Fill(dt);
-            cboPOS.DataSource = dt;
-            cboPOS.DisplayMember = "POS_DESC";
-            cboPOS.ValueMember = "ID";
-            cboPOS.SelectedValue = Convert.ToInt32(global.objmain.Get_strPosCode());
+            global.FillOutlets(cboPOS);
         }
 
         private DataTable GetTable(string sql)

@@ -23,14 +23,7 @@ namespace Restaurant
 
         private void frmTransferItemBill_Load(object sender, EventArgs e)
         {
-            SqlDataAdapter da = new SqlDataAdapter("select ID,POS_DESC from POS_POS_MST where Property_ID=@Prop order by ID", global.conn);
-            da.SelectCommand.Parameters.AddWithValue("@Prop", global.objmain.getPropertyID());
-            DataTable dt = new DataTable();
-            da.Fill(dt);
-            cboPOS.DisplayMember = "POS_DESC";
-            cboPOS.ValueMember = "ID";
-            cboPOS.DataSource = dt;
-            cboPOS.SelectedValue = Convert.ToInt32(global.objmain.Get_strPosCode());
+            global.FillOutlets(cboPOS);
             FillTables();
         }
 

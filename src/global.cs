@@ -3262,6 +3262,21 @@ namespace Restaurant {
             objUnits.Dispose();
             return uomdesc;
         }
+        /// <summary>
+        /// The property's outlets in the combo (POS_DESC shown, ID the value), the session's
+        /// outlet chosen.
+        /// </summary>
+        public static void FillOutlets(ComboBox cbo)
+        {
+            SqlDataAdapter da = new SqlDataAdapter("select ID,POS_DESC from POS_POS_MST where Property_ID=@Prop order by ID", conn);
+            da.SelectCommand.Parameters.AddWithValue("@Prop", objmain.getPropertyID());
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            cbo.DisplayMember = "POS_DESC";
+            cbo.ValueMember = "ID";
+            cbo.DataSource = dt;
+            cbo.SelectedValue = Convert.ToInt32(objmain.Get_strPosCode());
+        }
 
         /// <summary>
         /// Reads the stored reference number for a store and transaction type and returns it in the
