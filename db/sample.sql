@@ -1,7 +1,9 @@
 -- The plainest data set that lets every job run. The business date is the day it is loaded.
 -- Every item has a rate, unit, group, category, kitchen and tax structure; unit 5 is PCS, one of
 -- the units the start (frmWelcome) makes in an empty POS_UOM_MST. Items of a block without such
--- masters take issue 6's: group 1 Food / 2 Beverage, category 1 / 2, kitchen 1 / 2, GST 5% (1).
+-- masters take the billing block's: group 1 Food / 2 Beverage, category 1 / 2, kitchen 1 / 2, GST 5% (1).
+-- Each category, group, tax structure and tax code name stands once (the item master and the bill's
+-- taxes find them by name); a block that needs one already made points at its id.
 INSERT INTO pos_comp (comp_code, comp_name, add1, add2, add3, remark1) VALUES ('restaurant', 'Sample Restaurant', '1 Main Road', 'City', 'Phone 000', 'Thank you');
 INSERT INTO pos_config (sys_date, property_id, no_shift, series_on, act_shift, auto_datechange, expense_entry, stock_online)
   VALUES (CURRENT_DATE, 1, 2, 'P', false, false, true, true);
@@ -13,9 +15,9 @@ INSERT INTO pos_pos_mst (id, pos_desc, property_id, pos_typ, header, footer, bil
   (1, 'Restaurant', 1, 0, 'Sample Restaurant', 'Visit again', 1, 1),
   (2, 'Bar', 1, 0, 'Sample Bar', 'Visit again', 1, 1);
 INSERT INTO pos_orderbill (posid, grpid, ord, reset_daily) VALUES (1, 0, 'B00001', true), (2, 0, 'B00001', true);
-INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('BILLPRN', 'B', 0, 'POS1', 1), ('BILLPRN', 'B', 0, 'POS1', 2);
+-- One bill printer for the machine: a bill prints on every 'B' row of its machine.
+INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('BILLPRN', 'B', 0, 'POS1', 1);
 
--- issue 3
 -- Settlement modes, NC types, a prepaid card, and bills of today (B301-B304; B304 paid in cash
 -- and by card) and of yesterday in the archive (B306) for the settlement screen.
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ, status) VALUES
@@ -52,14 +54,13 @@ INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, pax, uid, 
 INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_remark, bill_no) VALUES
   (CURRENT_DATE - 1, 1, 1, 'O306', 1, 301, '301', 'Veg Soup', 2, 80, '', 'B306'), (CURRENT_DATE - 1, 1, 1, 'O306', 2, 302, '302', 'Paneer Tikka', 1, 220, '', 'B306');
 
--- issue 4
--- GST 5% (CGST + SGST on the amount after discount); bill 'B401' of today (two orders, a
--- variant, a discount, cash and card) and 'B402' of yesterday (_HIS, a guest, 500 tendered) in
--- the Restaurant.
+-- GST 5% after discount (CGST 2.5% + SGST 2.5% on the amount after discount); bill 'B401' of
+-- today (two orders, a variant, a discount, cash and card) and 'B402' of yesterday (_HIS, a guest,
+-- 500 tendered) in the Restaurant.
 INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (41, '41', 'South Indian');
 INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (41, 'C41', 'Tiffin', 41);
 INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (41, 'CG41', 'CGST 2.5%', '0', 41), (42, 'SG41', 'SGST 2.5%', '1', 42);
-INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (41, 'GST 5%', 'P');
+INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (41, 'GST 5% after discount', 'P');
 INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon) VALUES (41, 1, 'CG41', 41, 'P', 2.5, 'Disc'), (41, 2, 'SG41', 42, 'P', 2.5, 'Disc');
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, hsn_code) VALUES
   (401, '401', 'Masala Dosa', 41, 41, 1, 5, 120, 41, '996331'), (402, '402', 'Filter Coffee', 41, 41, 1, 5, 40, 41, '996331'), (403, '403', 'Gulab Jamun', 41, 41, 1, 5, 60, 41, '996331');
@@ -96,19 +97,14 @@ INSERT INTO pos_rec_trn_his (dt, property_id, posid, bill_no, settid, amount, ui
 INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, recamount, payamount, settid, uid, payment_remark) VALUES ('R401', CURRENT_DATE, now(), '401', 500, 0, 41, 'ADMIN', 'Advance');
 INSERT INTO pos_stock_operation (dt, itemid, rec, iss, rate, vendor, trn_type) VALUES (CURRENT_DATE, 403, 10, 0, 25, '', 'R');
 
--- issue 5
--- KOT printing: GST 5 % (CGST + SGST on the amount less discount), two kitchens with a printer
+-- KOT printing: items taxed GST 5% after discount (41), two kitchens with a printer
 -- each for POS1, items of both, the table group 'Garden' with its printers (formats 2 and 3), an
 -- order-copy printer, and orders of today (live) and of an earlier date (_HIS, a day after the
 -- 12th) with variants and remarks. The Bar prints its kitchen tickets with format 15.
-INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord) VALUES (51, 'CG51', 'CGST 2.5%', '0', 51), (52, 'SG51', 'SGST 2.5%', '1', 52);
-INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (51, 'GST 5%', 'P');
-INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno) VALUES
-  (51, 1, 'CG51', 51, 'P', 2.5, 'Disc', ''), (51, 2, 'SG51', 52, 'P', 2.5, 'Disc', '');
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (51, 'K51', 'MAIN KITCHEN'), (52, 'K52', 'TANDOOR');
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
-  (501, 'I501', 'Paneer Butter Masala', 1, 1, 51, 5, 220, 51), (502, 'I502', 'Dal Makhani', 1, 1, 51, 5, 180, 51),
-  (503, 'I503', 'Butter Naan', 1, 1, 52, 5, 40, 51), (504, 'I504', 'Tandoori Roti', 1, 1, 52, 5, 25, 51);
+  (501, 'I501', 'Paneer Butter Masala', 1, 1, 51, 5, 220, 41), (502, 'I502', 'Dal Makhani', 1, 1, 51, 5, 180, 41),
+  (503, 'I503', 'Butter Naan', 1, 1, 52, 5, 40, 41), (504, 'I504', 'Tandoori Roti', 1, 1, 52, 5, 25, 41);
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (51, 'Extra Cheese', 30, 501), (52, 'Less Spicy', 0, 501);
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code, tbl) VALUES
   ('KITCHEN51', 'K', 51, 'POS1', 1, NULL), ('KITCHEN52', 'K', 52, 'POS1', 1, NULL),
@@ -121,18 +117,18 @@ INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid,
   (CURRENT_DATE, 1, 1, 'K50002', 'K52', 'RAVI', 2, 'ADMIN', '12:45:00', ''),
   (CURRENT_DATE, 1, 2, 'K50003', 'B51', 'RAVI', 2, 'ADMIN', '13:00:00', 'Serve together');
 INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_disc, taxid, item_remark) VALUES
-  (CURRENT_DATE, 1, 1, 'K50001', 1, 503, 'I503', 'Butter Naan', 4, 40, 0, 51, ''),
-  (CURRENT_DATE, 1, 1, 'K50001', 2, 501, 'I501', 'Paneer Butter Masala', 2, 220, 10, 51, 'No onion'),
-  (CURRENT_DATE, 1, 1, 'K50001', 3, 502, 'I502', 'Dal Makhani', 1, 180, 0, 51, ''),
-  (CURRENT_DATE, 1, 1, 'K50002', 1, 501, 'I501', 'Paneer Butter Masala', 1, 220, 0, 51, ''),
-  (CURRENT_DATE, 1, 1, 'K50002', 2, 504, 'I504', 'Tandoori Roti', 3, 25, 0, 51, ''),
-  (CURRENT_DATE, 1, 2, 'K50003', 1, 502, 'I502', 'Dal Makhani', 2, 180, 0, 51, 'Extra butter'),
-  (CURRENT_DATE, 1, 2, 'K50003', 2, 503, 'I503', 'Butter Naan', 2, 40, 0, 51, '');
+  (CURRENT_DATE, 1, 1, 'K50001', 1, 503, 'I503', 'Butter Naan', 4, 40, 0, 41, ''),
+  (CURRENT_DATE, 1, 1, 'K50001', 2, 501, 'I501', 'Paneer Butter Masala', 2, 220, 10, 41, 'No onion'),
+  (CURRENT_DATE, 1, 1, 'K50001', 3, 502, 'I502', 'Dal Makhani', 1, 180, 0, 41, ''),
+  (CURRENT_DATE, 1, 1, 'K50002', 1, 501, 'I501', 'Paneer Butter Masala', 1, 220, 0, 41, ''),
+  (CURRENT_DATE, 1, 1, 'K50002', 2, 504, 'I504', 'Tandoori Roti', 3, 25, 0, 41, ''),
+  (CURRENT_DATE, 1, 2, 'K50003', 1, 502, 'I502', 'Dal Makhani', 2, 180, 0, 41, 'Extra butter'),
+  (CURRENT_DATE, 1, 2, 'K50003', 2, 503, 'I503', 'Butter Naan', 2, 40, 0, 41, '');
 INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, remark, bill_no, sts)
   SELECT (date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, p, o, t, 'RAVI', 2, 'ADMIN', '20:15:00', 'Window seat', NULL, 'O'
   FROM (VALUES (1, 'K50011', 'K51'), (2, 'K50012', 'B51')) v(p, o, t);
 INSERT INTO pos_item_trn_his (dt, property_id, posid, order_no, s_no, itemid, item_code, item_desc, item_qty, item_rate, item_disc, taxid, item_remark)
-  SELECT (date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, p, o, s, i, 'I' || i, d, q, r, 0, 51, m
+  SELECT (date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, p, o, s, i, 'I' || i, d, q, r, 0, 41, m
   FROM (VALUES (1, 'K50011', 1, 501, 'Paneer Butter Masala', 3, 220, 'Mild'), (1, 'K50011', 2, 504, 'Tandoori Roti', 5, 25, ''),
                (2, 'K50012', 1, 501, 'Paneer Butter Masala', 1, 220, 'Mild'), (2, 'K50012', 2, 504, 'Tandoori Roti', 2, 25, '')) v(p, o, s, i, d, q, r, m);
 INSERT INTO pos_variant_trn (dt, property_id, posid, order_no, itemid, s_no, variant_code, variant_qty) VALUES
@@ -140,7 +136,6 @@ INSERT INTO pos_variant_trn (dt, property_id, posid, order_no, itemid, s_no, var
   ((date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, 1, 'K50011', 501, 1, 52, 1),
   ((date_trunc('month', CURRENT_DATE) - interval '12 days')::date, 1, 2, 'K50012', 501, 1, 51, 1);
 
--- issue 6
 -- Billing: two kitchens with a printer each, GST 5% (CGST 2.5 + SGST 2.5 on value), four
 -- items, variants, stewards, and each outlet's order series (its bill series is above).
 UPDATE pos_config SET tax1 = 'CGST', tax2 = 'SGST', tax3 = 'VAT', tax4 = 'SC', round_dbl = true, round_by = 'B';
@@ -159,7 +154,6 @@ INSERT INTO pos_emp_mst (userid, name) VALUES ('S01', 'Ravi'), ('S02', 'Anita');
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('KITPRN', 'K', 1, 'POS1', 1), ('BEVPRN', 'K', 2, 'POS1', 1);
 INSERT INTO pos_orderbill (posid, grpid, ord, reset_daily, series_type) VALUES (1, 0, '00001', true, 'O'), (2, 0, '00001', true, 'O');
 
--- issue 7
 -- Day end: pending checks on, report e-mail on (the SMTP stand-in on this machine), a recipient.
 UPDATE pos_config SET dc_pob = true, de_po = false, fbk = false, act_email = true, act_emaildayend = true, smtp_server = '127.0.0.1',
   port = '2525', email = 'pos@restaurant.example', password = 'pos', card_pay_refno = 'P00001', def_store = 'S01';
@@ -168,11 +162,9 @@ INSERT INTO pos_online_mst (description, flag, status) VALUES ('manager@restaura
 INSERT INTO pos_card_type_mst (code, type, type_option, period, description) VALUES (71, 'S', 'D', 0, 'Day card');
 INSERT INTO pos_card_master (card_no, type, balance, guest, session, last_use, dt) VALUES ('C7001', 71, 150, 'Walk-in', 1, CURRENT_DATE, CURRENT_DATE);
 INSERT INTO pos_time_slot VALUES ('Morning', '06:00', '11:59'), ('Afternoon', '12:00', '17:59'), ('Evening', '18:00', '23:59');
-INSERT INTO pos_group_mst VALUES (71, 'FD', 'Food'), (72, 'BV', 'Beverage');
-INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 71), (72, 'MC', 'Main Course', 71), (73, 'DR', 'Drinks', 72);
+INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 1);
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
-  (701, 'PT', 'Paneer Tikka', 71, 71, 1, 5, 250, 1), (702, 'VB', 'Veg Biryani', 72, 71, 1, 5, 300, 1), (703, 'LS', 'Lime Soda', 73, 72, 2, 5, 90, 1);
-INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype) VALUES (71, 'CG', 'CGST', '0'), (72, 'SG', 'SGST', '1');
+  (701, 'PT', 'Paneer Tikka', 71, 1, 1, 5, 250, 1), (702, 'VB', 'Veg Biryani', 1, 1, 1, 5, 300, 1), (703, 'LS', 'Lime Soda', 2, 2, 2, 5, 90, 1);
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (71, 'Cash', 'C'), (72, 'Card', 'R');
 -- Bills on the Bar (POS 2): today's in the live tables, the three days before in _HIS. One line per
 -- row: day offset, bill, order, time, pax, item, qty, rate, line discount %, status, settlement.
@@ -196,7 +188,7 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, 
   FROM s7 GROUP BY d, bill, pax, sts, tm;
 UPDATE pos_bill_trn SET tender = total WHERE property_id = 1 AND posid = 2;
 INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
-  SELECT dt, 1, 2, bill_no, t.id, taxable, tax1, 2.5 FROM pos_bill_trn, pos_taxcode t WHERE posid = 2 AND sts = 'P' AND t.id IN (71, 72);
+  SELECT dt, 1, 2, bill_no, t.id, taxable, tax1, 2.5 FROM pos_bill_trn, pos_taxcode t WHERE posid = 2 AND sts = 'P' AND t.id IN (1, 2);
 INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time, sett_typ)
   SELECT DISTINCT b.dt, 1, 2, b.bill_no, s7.sett, b.total, 'ADMIN', b.time, 'B' FROM pos_bill_trn b JOIN s7 ON b.dt = CURRENT_DATE + s7.d AND b.bill_no = s7.bill
   WHERE b.posid = 2 AND b.sts = 'P';
@@ -229,7 +221,6 @@ INSERT INTO pos_inv_item_trn (dt, property_id, s_code, ref_no, trn_type, code, q
   (CURRENT_DATE - 3, 1, 'S02', 'T0001', 'TR', 'I02', 4, 50, '', 3), (CURRENT_DATE - 2, 1, 'S01', 'W0001', 'SW', 'I03', 2, 30, 'spoilt', 1),
   (CURRENT_DATE - 1, 1, 'S01', 'I0001', 'IE', 'I02', 5, 50, '', 3);
 
--- issue 8
 -- Manager screens: two items, two vendors, a guest and a company with a due, the receipt series,
 -- and the business date's sale in the Bar: bill 8001 settled, 8002 unsettled, 8003 cancelled, order 8004 open.
 INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (1, 'Cash', 'C'), (2, 'Card', 'R') ON CONFLICT (id) DO NOTHING;
@@ -253,24 +244,16 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, 
   (CURRENT_DATE, 1, 2, '8003', 'T3', 1, 20, 0.5, 0.5, 21, 0, 'C', 'ADMIN', '12:35', 'Wrong table');
 INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45');
 
--- issue 9
 -- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
--- the other blocks. An item stores the masters' IDs (the print code joins them there); kitchen
--- codes equal ids as the printers' kit_code holds them.
-INSERT INTO pos_group_mst (id, grp_code, grp_desc) VALUES (91, 'G91', 'Food'), (92, 'G92', 'Beverages');
-INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (91, 'C91', 'Starters', 91), (92, 'C92', 'Soft Drinks', 92);
+-- the other blocks; the items take the groups, Starters and GST 5% made above. An item stores the
+-- masters' IDs (the print code joins them there); kitchen codes equal ids as the printers' kit_code holds them.
+INSERT INTO pos_cat_mst (id, cat_code, cat_desc, grpid) VALUES (92, 'C92', 'Soft Drinks', 2);
 INSERT INTO pos_kit_mst (id, kit_code, kit_desc) VALUES (91, '91', 'Hot Kitchen'), (92, '92', 'Cold Kitchen');
 INSERT INTO pos_printer (printer, flag, kit_code, machinename, pos_code) VALUES ('HOTKITCHEN', 'K', 91, 'POS1', 1), ('COLDKITCHEN', 'K', 92, 'POS1', 1);
-INSERT INTO pos_taxcode (id, taxcode, taxname, taxtype, prnord)
-  SELECT 90 + n, t, t, (n - 1)::text, n FROM (VALUES (1, 'CGST'), (2, 'SGST')) v(n, t) WHERE NOT EXISTS (SELECT 1 FROM pos_taxcode WHERE taxname = t);
-INSERT INTO pos_taxstru (id, taxstruname, modules) VALUES (91, 'GST 5%', 'P');
-INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, factor, taxon, taxno)
-  SELECT 91, n, t, (SELECT min(id) FROM pos_taxcode WHERE taxname = t), 'P', 2.5, 'Val', '0' FROM (VALUES (1, 'CGST'), (2, 'SGST')) v(n, t);
-UPDATE pos_config SET tax1 = 'CGST', tax2 = 'SGST', tax3 = 'VAT', tax4 = 'SC' WHERE tax1 IS NULL;
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
-  (901, '901', 'Paneer Tikka', 91, 91, 91, 5, 180, 91),
-  (902, '902', 'Tomato Soup', 91, 91, 91, 5, 120, 91),
-  (903, '903', 'Lime Soda', 92, 92, 92, 5, 60, 91);
+  (901, '901', 'Paneer Tikka', 71, 1, 91, 5, 180, 1),
+  (902, '902', 'Tomato Soup', 71, 1, 91, 5, 120, 1),
+  (903, '903', 'Lime Soda', 92, 2, 92, 5, 60, 1);
 -- Today, outlet 1: running orders on tables 21 and 22 (item transfer), a complimentary (NC)
 -- running order on table 23 (NC KOT modify), and an NC bill of table 24 (NC bill modify).
 INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, comp_guest, bill_no, sts) VALUES
@@ -279,14 +262,14 @@ INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid,
   (CURRENT_DATE, 1, 1, '903', '23', '', 1, 'ADMIN', '12:40:00', 'Owner', NULL, 'O'),
   (CURRENT_DATE, 1, 1, '904', '24', '', 2, 'ADMIN', '12:45:00', 'Owner', 'B00901', 'Q');
 INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, grpid, item_qty, item_rate, order_rate, taxid, item_tax1, item_tax2) VALUES
-  (CURRENT_DATE, 1, 1, '901', 1, 901, 91, 2, 180, 180, 91, 9, 9),
-  (CURRENT_DATE, 1, 1, '901', 2, 902, 91, 1, 120, 120, 91, 3, 3),
-  (CURRENT_DATE, 1, 1, '901', 3, 903, 92, 2, 60, 60, 91, 3, 3),
-  (CURRENT_DATE, 1, 1, '902', 1, 903, 92, 1, 60, 60, 91, 1.5, 1.5),
-  (CURRENT_DATE, 1, 1, '903', 1, 901, 91, 1, 180, 180, 91, 4.5, 4.5),
-  (CURRENT_DATE, 1, 1, '903', 2, 903, 92, 2, 60, 60, 91, 3, 3),
-  (CURRENT_DATE, 1, 1, '904', 1, 901, 91, 2, 180, 180, 91, 9, 9),
-  (CURRENT_DATE, 1, 1, '904', 2, 903, 92, 1, 60, 60, 91, 1.5, 1.5);
+  (CURRENT_DATE, 1, 1, '901', 1, 901, 1, 2, 180, 180, 1, 9, 9),
+  (CURRENT_DATE, 1, 1, '901', 2, 902, 1, 1, 120, 120, 1, 3, 3),
+  (CURRENT_DATE, 1, 1, '901', 3, 903, 2, 2, 60, 60, 1, 3, 3),
+  (CURRENT_DATE, 1, 1, '902', 1, 903, 2, 1, 60, 60, 1, 1.5, 1.5),
+  (CURRENT_DATE, 1, 1, '903', 1, 901, 1, 1, 180, 180, 1, 4.5, 4.5),
+  (CURRENT_DATE, 1, 1, '903', 2, 903, 2, 2, 60, 60, 1, 3, 3),
+  (CURRENT_DATE, 1, 1, '904', 1, 901, 1, 2, 180, 180, 1, 9, 9),
+  (CURRENT_DATE, 1, 1, '904', 2, 903, 2, 1, 60, 60, 1, 1.5, 1.5);
 INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, tax1, tax2, total, sts, uid, time, reason) VALUES
   (CURRENT_DATE, 1, 1, 'B00901', '24', 2, 420, 10.5, 10.5, 441, 'Q', 'ADMIN', '13:00:00', 'Owner');
 INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
@@ -299,11 +282,6 @@ INSERT INTO pos_table_booking (guest, phone, dt, time, covers, tbl) VALUES
 INSERT INTO pos_agg_order (dt, posid, bill_no, sorder_no, flag) VALUES
   (CURRENT_DATE, 1, 'B00905', 'Z1001', 'Z'),
   (CURRENT_DATE, 1, 'B00906', 'S2002', 'S');
-
--- issue 10
-
--- issue 11
-
 
 -- Every sample order line carries its item's group and tax structure, as an order saved by
 -- billing does (bill printing reads both).

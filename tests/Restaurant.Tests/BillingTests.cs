@@ -116,6 +116,22 @@ namespace Restaurant.Tests
         }
 
         [Fact]
+        public void BillOfTwoTaxStructuresHoldsEachTaxCodeOnce()
+        {
+            TestDb.Reset();
+            frmposBilling frm = new frmposBilling();
+            frm.Show();
+            frm.txtTable.Text = "A7";
+            AddItem(frm, 401, "2"); // Masala Dosa 120 and Butter Naan 40: GST 5% after discount (codes 41, 42)
+            AddItem(frm, 503, "3");
+            AddItem(frm, 3, "2"); // Masala Tea 48: GST 5% (codes 1, 2)
+            SaveOrder(frm);
+            Assert.Equal("B00001", MakeBill(frm));
+            Assert.Equal("1 96 2.4|2 96 2.4|41 360 9|42 360 9", Join(TestDb.Rows("select taxid, taxonamt, taxamt from POS_TAX_TRN where posid=1 and bill_no='B00001' order by taxid")));
+            frm.Close();
+        }
+
+        [Fact]
         public void BillModificationKeepsTheOldVersionAndRebills()
         {
             TestDb.Reset();

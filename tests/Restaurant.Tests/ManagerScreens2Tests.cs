@@ -44,7 +44,7 @@ namespace Restaurant.Tests
             Ctl<TextBox>(frm, "txtItemCode").Text = "SR1";
             Ctl<TextBox>(frm, "txtItemDesc").Text = desc;
             Ctl<ComboBox>(frm, "cboCategory").Text = category;
-            Ctl<ComboBox>(frm, "cboGroup").Text = "Beverages";
+            Ctl<ComboBox>(frm, "cboGroup").Text = "Beverage";
             Ctl<ComboBox>(frm, "cboKitchen").Text = "Hot Kitchen";
             Ctl<ComboBox>(frm, "cboUOM").Text = "PCS";
             Ctl<TextBox>(frm, "txtRate").Text = "150";
@@ -59,23 +59,22 @@ namespace Restaurant.Tests
             int next = Convert.ToInt32(TestDb.Scalar("select max(ID) from POS_ITEM_MST")) + 1;
             frmItemMasterDetail frm = new frmItemMasterDetail();
             frm.Show();
-            FillItem(frm, "Masala Soda", "Soft Drinks"); // descriptions no other block's master repeats
+            FillItem(frm, "Masala Soda", "Soft Drinks");
             Assert.Empty(Click(frm, "btnSave_Click"));
             DataRow r = TestDb.Rows("select * from POS_ITEM_MST where Item_Desc='Masala Soda'").Rows[0];
-            Assert.Equal(new object[] { next, "SR1", 92, 92, 91, 150m }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["rate"] });
-            Assert.Equal("GST 5%", TestDb.Scalar("select TaxStruName from POS_Taxstru where ID=" + r["taxid"])); // other blocks repeat the name
+            Assert.Equal(new object[] { next, "SR1", 92, 2, 91, 150m, 1 }, new object[] { r["id"], r["item_code"], r["catid"], r["grpid"], r["kitid"], r["rate"], r["taxid"] });
             Assert.Equal(TestDb.Scalar("select ID from POS_UOM_MST where UOM_DESC='PCS'"), r["item_uom"]);
 
             DataGridView grd = Ctl<DataGridView>(frm, "grdItems");
             int row = grd.Rows.Cast<DataGridViewRow>().First(g => g.Cells["ID"].Value.ToString() == "903").Index;
             TestDb.Call(frm, "grdItems_CellClick", grd, new DataGridViewCellEventArgs(0, row));
-            Assert.Equal(new[] { "Lime Soda", "Soft Drinks", "Beverages", "Cold Kitchen", "PCS", "GST 5%" },
+            Assert.Equal(new[] { "Lime Soda", "Soft Drinks", "Beverage", "Cold Kitchen", "PCS", "GST 5%" },
                 new[] { "txtItemDesc", "cboCategory", "cboGroup", "cboKitchen", "cboUOM", "cboTaxStru" }.Select(n => Ctl<Control>(frm, n).Text));
             Ctl<ComboBox>(frm, "cboKitchen").Text = "Hot Kitchen";
             Ctl<TextBox>(frm, "txtRate").Text = "65";
             Assert.Empty(Click(frm, "btnSave_Click"));
             r = TestDb.Rows("select * from POS_ITEM_MST where ID=903").Rows[0];
-            Assert.Equal(new object[] { "Lime Soda", 92, 91, 65m }, new object[] { r["item_desc"], r["catid"], r["kitid"], r["rate"] });
+            Assert.Equal(new object[] { "Lime Soda", 92, 2, 91, 65m, 1 }, new object[] { r["item_desc"], r["catid"], r["grpid"], r["kitid"], r["rate"], r["taxid"] });
             TestDb.Exec("update POS_ITEM_MST set Item_UOM=null where ID=902"); // an item with no unit: its empty id reads as 0
             TestDb.Call(frm, "grdItems_CellClick", grd, new DataGridViewCellEventArgs(0, row - 1));
             Assert.Equal(new[] { "Tomato Soup", "" }, new[] { "txtItemDesc", "cboUOM" }.Select(n => Ctl<Control>(frm, n).Text));
