@@ -277,13 +277,13 @@ namespace Restaurant
             txtcode.Text = "";
             txtDescription.Text = "";
             cboSettBillNo.Text = "";
-            cboSettMode.Text = "";
+            cboSettMode.SelectedIndex = -1;
             txtSettAmt.Text = "";
             txtSettBalAmt.Text = "";
             txtccNo.Text = "";
             txtSettRemark.Text = "";
             txtTipAmt.Text = "";
-            cboSettModeTip.Text = "";
+            cboSettModeTip.SelectedIndex = -1;
             txtCCNoTip.Text = "";
             txtRemarkTip.Text = "";
             txtSettTable.Text = "";
@@ -294,8 +294,8 @@ namespace Restaurant
                 cboSettPOS.Text = global.objmain.Get_strPosName();
             cboSettBillNo.Focus();
             // Focusing the bill box runs its Enter handler, which rebinds the list and can select
-            // a bill, so the text is blanked again afterwards.
-            cboSettBillNo.Text = "";
+            // a bill, so the selection is cleared again afterwards.
+            cboSettBillNo.SelectedIndex = -1;
         }
 
         private void btnclearcancel_Click(object sender, EventArgs e)

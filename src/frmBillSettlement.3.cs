@@ -235,10 +235,11 @@ namespace Restaurant
         private void tabPage3_Enter(object sender, System.EventArgs e)
         {
 
-            // Mono raises a tab page's Enter on every focus move inside it as well: only focus
-            // coming from outside the page loads the outlets, so the chosen one stays (so on
-            // the other tabs).
-            if (tabPage3.ContainsFocus)
+            // Mono raises a tab page's Enter on every focus move inside it as well, and on the
+            // Focus() after a message box closes: the outlets load only when the active control
+            // is outside the page (the tabs, on a change of tab), so the chosen outlet and bill
+            // stay (so on the other tabs).
+            if (tabPage3.Contains(ActiveControl))
                 return;
             if (@global.objmain.GetUserAdmin() == "VELRITOR")
             {
@@ -257,7 +258,7 @@ namespace Restaurant
 
         private void tabPage4_Enter(object sender, System.EventArgs e)
         {
-            if (tabPage4.ContainsFocus)
+            if (tabPage4.Contains(ActiveControl))
                 return;
             fillUndoPos();
         }
@@ -333,6 +334,9 @@ namespace Restaurant
             lblBalance.Visible = false;
             label14.Text = "CC/Cheque No";
             lblBal.Visible = false;
+            // Cleared (no mode chosen): only the reset above.
+            if (cboSettMode.SelectedIndex == -1)
+                return;
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand();
             cmd.CommandText = "select SETT_TYP from POS_SETTLEMENT_MST where ID=@ID";
             cmd.Parameters.AddWithValue("@ID", cboSettMode.SelectedValue.ToString());
@@ -627,7 +631,7 @@ namespace Restaurant
 
         private void tabPage5_Enter(object sender, System.EventArgs e)
         {
-            if (tabPage5.ContainsFocus)
+            if (tabPage5.Contains(ActiveControl))
                 return;
             undosettpos();
             // Lists every settled bill in the live table across all outlets, with no date filter.

@@ -353,9 +353,10 @@ namespace Restaurant
                 // The tip combo is bound to a copy of the modes, so each combo keeps its own
                 // selection.
                 cboSettModeTip.DataSource = dasettmode.Copy(); cboSettModeTip.DisplayMember = "SETT_DESC";cboSettModeTip.ValueMember = "ID";
-                // Binding selects the first row; clearing Text leaves both combos showing no mode
-                // until the user picks one.
-                cboSettMode.Text = "";cboSettModeTip.Text = "";
+                // Binding selects the first row; clearing the selection leaves both combos showing
+                // no mode until the user picks one (under Mono, clearing only the text left the
+                // first mode selected, so picking it with the mouse showed nothing).
+                cboSettMode.SelectedIndex = -1;cboSettModeTip.SelectedIndex = -1;
                 fillsettPos();
                 // For operation types O, G and T, the table and covers fields on every tab are
                 // hidden, along with the tip group and the complimentary option.

@@ -80,7 +80,8 @@ namespace Restaurant.Tests
             PickSettBill("B301");
             Assert.Equal("300.00", C<TextBox>("txtSettBalAmt").Text);
             Assert.Equal("14:05:09", C<TextBox>("txtSettTime").Text);
-            C<ComboBox>("cboSettMode").Text = "Cash";
+            // Cash, the list's first mode, picked as a click on it does
+            C<ComboBox>("cboSettMode").SelectedIndex = 0;
             C<TextBox>("txtSettAmt").Text = "100";
             Assert.Empty(Call("btnOK_Click"));
             Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B301'"));
@@ -148,7 +149,9 @@ namespace Restaurant.Tests
             C<ComboBox>("cboCancelBillNo").SelectedValue = "B302";
             DataGridViewRow line = C<DataGridView>("grdcancel").Rows[0];
             Assert.Equal("Veg Soup 2 160.00 less salt", line.Cells[2].Value + " " + Convert.ToDouble(line.Cells[4].Value) + " " + line.Cells[6].Value + " " + line.Cells[7].Value);
-            Focus("txtReason");
+            Focus("btnokCancel");
+            // OK with no reason: after the message the outlet and bill chosen stay
+            Assert.Equal(new[] { "Reason: Reason Can't be Blank" }, Call("btnokCancel_Click"));
             C<TextBox>("txtReason").Text = "wrong table";
             Focus("btnokCancel");
             Assert.Empty(Call("btnokCancel_Click"));
