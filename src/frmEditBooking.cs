@@ -41,8 +41,12 @@ namespace Restaurant
 
         private void cboBooking_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // No reservation chosen (FillBookings clears the one binding picked): no guest shown.
             if (cboBooking.SelectedIndex < 0)
+            {
+                txtGuest.Text = ""; txtPhone.Text = ""; txtTable.Text = ""; nudCovers.Value = 0;
                 return;
+            }
             SqlDataAdapter da = new SqlDataAdapter("select * from POS_TABLE_BOOKING where ID=@ID", global.conn);
             da.SelectCommand.Parameters.AddWithValue("@ID", cboBooking.SelectedValue.ToString());
             DataTable dt = new DataTable();
@@ -76,7 +80,7 @@ namespace Restaurant
             cmd.Parameters.AddWithValue("@Phone", txtPhone.Text.Trim());
             cmd.Parameters.AddWithValue("@DT", dtpBookDate.Value.ToString("yyyy/MM/dd"));
             cmd.Parameters.AddWithValue("@Time", dtpTime.Value.ToString("HH:mm"));
-            cmd.Parameters.AddWithValue("@Covers", Convert.ToInt32(nudCovers.Text));
+            cmd.Parameters.AddWithValue("@Covers", nudCovers.Text == "" ? Convert.ToInt32(nudCovers.Value) : Convert.ToInt32(nudCovers.Text));
             cmd.Parameters.AddWithValue("@Tbl", txtTable.Text.Trim());
             cmd.Parameters.AddWithValue("@Status", status);
             cmd.Parameters.AddWithValue("@ID", cboBooking.SelectedValue.ToString());

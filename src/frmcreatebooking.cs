@@ -32,8 +32,9 @@ namespace Restaurant
             cmd.Parameters.AddWithValue("@Phone", txtPhone.Text.Trim());
             cmd.Parameters.AddWithValue("@DT", dtpDate.Value.ToString("yyyy/MM/dd"));
             cmd.Parameters.AddWithValue("@Time", dtpTime.Value.ToString("HH:mm"));
-            // Under Mono the number box's Value can miss a typed number: the text shown is saved.
-            cmd.Parameters.AddWithValue("@Covers", Convert.ToInt32(nudCovers.Text));
+            // Under Mono the number box's Value can miss a typed number: the text shown is saved
+            // (an emptied box saves its Value, as the box does on Windows).
+            cmd.Parameters.AddWithValue("@Covers", nudCovers.Text == "" ? Convert.ToInt32(nudCovers.Value) : Convert.ToInt32(nudCovers.Text));
             cmd.Parameters.AddWithValue("@Tbl", txtTable.Text.Trim());
             cmd.ExecuteNonQuery();
             MessageBox.Show("Reservation saved", "Table Reservation");

@@ -210,13 +210,14 @@ namespace Restaurant.Tests
             frmcreatebooking frm = new frmcreatebooking();
             frm.Show();
             DateTime day = global.objmain.Get_SYSDATE().AddDays(2);
-            foreach (string[] g in new[] { new[] { "Suresh Nair", "21:15", "5", "24" }, new[] { "Lata Menon", "12:45", "2", "26" }, new[] { "", "13:00", "2", "27" } })
+            foreach (string[] g in new[] { new[] { "Suresh Nair", "21:15", "5", "24" }, new[] { "Lata Menon", "12:45", "", "26" }, new[] { "", "13:00", "2", "27" } })
             {
                 Ctl<TextBox>(frm, "txtGuest").Text = g[0];
                 Ctl<TextBox>(frm, "txtPhone").Text = "98000";
                 Ctl<DateTimePicker>(frm, "dtpDate").Value = day;
                 Ctl<DateTimePicker>(frm, "dtpTime").Value = day + TimeSpan.Parse(g[1]);
-                Ctl<NumericUpDown>(frm, "nudCovers").Text = g[2]; // typed, as the box's text
+                Ctl<NumericUpDown>(frm, "nudCovers").Value = 2;
+                Ctl<NumericUpDown>(frm, "nudCovers").Controls.OfType<TextBox>().Single().Text = g[2]; // typed into the box (emptied: its value)
                 Ctl<TextBox>(frm, "txtTable").Text = g[3];
                 Assert.Equal(new[] { g[0] == "" ? "Table Reservation: Enter the guest name" : "Table Reservation: Reservation saved" }, Click(frm, "btnSave_Click"));
             }
@@ -247,6 +248,7 @@ namespace Restaurant.Tests
             frmEditBooking frm = new frmEditBooking();
             frm.Show();
             ComboBox cbo = Ctl<ComboBox>(frm, "cboBooking");
+            Assert.Equal("", cbo.Text + Ctl<TextBox>(frm, "txtGuest").Text); // no booking chosen, none shown
             Assert.Equal(new[] { "Edit Reservation: Select the reservation" }, Click(frm, "btnSave_Click"));
             Assert.Equal(2, cbo.Items.Count);
             cbo.SelectedIndex = 1;
