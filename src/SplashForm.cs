@@ -16,7 +16,7 @@ namespace Restaurant
         {
             progressBar1.Value = percent;
             lblStatus.Text = text;
-            Refresh();
+            Application.DoEvents();
         }
     }
 }
