@@ -273,7 +273,7 @@ INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, grpid,
 INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, tax1, tax2, total, sts, uid, time, reason) VALUES
   (CURRENT_DATE, 1, 1, 'B00901', '24', 2, 420, 10.5, 10.5, 441, 'Q', 'ADMIN', '13:00:00', 'Owner');
 INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
-  SELECT CURRENT_DATE, 1, 1, 'B00901', min(id), 420, 10.5, 2.5 FROM pos_taxcode WHERE taxname IN ('CGST', 'SGST') GROUP BY taxname;
+  VALUES (CURRENT_DATE, 1, 1, 'B00901', 1, 420, 10.5, 2.5), (CURRENT_DATE, 1, 1, 'B00901', 2, 420, 10.5, 2.5);
 -- Reservations: two today, one tomorrow. Outside orders of outlet 1 today.
 INSERT INTO pos_table_booking (guest, phone, dt, time, covers, tbl) VALUES
   ('Ravi Kumar', '9800000001', CURRENT_DATE, '19:30', 4, '21'),
