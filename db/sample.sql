@@ -2,8 +2,9 @@
 -- Every item has a rate, unit, group, category, kitchen and tax structure; unit 5 is PCS, one of
 -- the units the start (frmWelcome) makes in an empty POS_UOM_MST. Items of a block without such
 -- masters take the billing block's: group 1 Food / 2 Beverage, category 1 / 2, kitchen 1 / 2, GST 5% (1).
--- Each category, group, tax structure and tax code name stands once (the item master and the bill's
--- taxes find them by name); a block that needs one already made points at its id.
+-- Each category, group, tax structure, tax code and settlement mode name stands once (the item master
+-- and the bill's taxes find them by name, the mode lists show them); a block that needs one already
+-- made points at its id. Bill receipts are SETT_TYP 'B', as the settlement screen writes them.
 INSERT INTO pos_comp (comp_code, comp_name, add1, add2, add3, remark1) VALUES ('restaurant', 'Sample Restaurant', '1 Main Road', 'City', 'Phone 000', 'Thank you');
 INSERT INTO pos_config (sys_date, property_id, no_shift, series_on, act_shift, auto_datechange, expense_entry, stock_online)
   VALUES (CURRENT_DATE, 1, 2, 'P', false, false, true, true);
@@ -65,7 +66,7 @@ INSERT INTO pos_taxstrutrn (taxstruid, taxsrno, taxstrucode, taxcode, calctype, 
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid, hsn_code) VALUES
   (401, '401', 'Masala Dosa', 41, 41, 1, 5, 120, 41, '996331'), (402, '402', 'Filter Coffee', 41, 41, 1, 5, 40, 41, '996331'), (403, '403', 'Gulab Jamun', 41, 41, 1, 5, 60, 41, '996331');
 INSERT INTO pos_variant (variant_code, variant_name, variant_rate, itemid) VALUES (41, 'Extra Sugar', 0, 402);
-INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (41, 'Cash', 'C'), (42, 'Card', 'R');
+INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (42, 'Card', 'R');
 INSERT INTO pos_emp_mst (userid, name) VALUES ('S41', 'Meena');
 INSERT INTO pos_guest (id, guestname, address_line1, address_line2, phone) VALUES (401, 'Asha Rao', '12 Lake View', 'Bengaluru', '9000000401');
 INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, bill_no, sts) VALUES
@@ -80,8 +81,8 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, stw, pax, sub_to
   (CURRENT_DATE, 1, 1, 'B401', 'T4', 'S41', 3, 520, 12, 12.70, 12.70, -0.40, 533, 0, 'P', 'D', 'ADMIN', '13:05:00', '');
 INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per) VALUES
   (CURRENT_DATE, 1, 1, 'B401', 41, 508, 12.70, 2.5), (CURRENT_DATE, 1, 1, 'B401', 42, 508, 12.70, 2.5);
-INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES
-  (CURRENT_DATE, 1, 1, 'B401', 41, 300, 'ADMIN', '13:10:00'), (CURRENT_DATE, 1, 1, 'B401', 42, 233, 'ADMIN', '13:10:00');
+INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time, sett_typ) VALUES
+  (CURRENT_DATE, 1, 1, 'B401', 1, 300, 'ADMIN', '13:10:00', 'B'), (CURRENT_DATE, 1, 1, 'B401', 42, 233, 'ADMIN', '13:10:00', 'B');
 INSERT INTO pos_bill_extra (posid, dt, bill_no, extra1, extra3) VALUES (1, CURRENT_DATE, 'B401', 'By Road', 'PO-41');
 INSERT INTO pos_order_trn_his (dt, property_id, posid, order_no, tbl, stw, pax, uid, time, bill_no, sts) VALUES
   (CURRENT_DATE - 1, 1, 1, '4003', 'T2', 'S41', 2, 'ADMIN', '20:10:00', 'B402', 'B');
@@ -92,9 +93,9 @@ INSERT INTO pos_bill_trn_his (dt, property_id, posid, bill_no, tbl, stw, pax, su
   (CURRENT_DATE - 1, 1, 1, 'B402', 'T2', 'S41', 2, 200, 0, 5, 5, 0, 0, 0, 210, 500, 'P', 'D', '401', 'CASHIER', '20:30:00', '');
 INSERT INTO pos_tax_trn_his (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per) VALUES
   (CURRENT_DATE - 1, 1, 1, 'B402', 41, 200, 5, 2.5), (CURRENT_DATE - 1, 1, 1, 'B402', 42, 200, 5, 2.5);
-INSERT INTO pos_rec_trn_his (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE - 1, 1, 1, 'B402', 41, 210, 'CASHIER', '20:35:00');
+INSERT INTO pos_rec_trn_his (dt, property_id, posid, bill_no, settid, amount, uid, time, sett_typ) VALUES (CURRENT_DATE - 1, 1, 1, 'B402', 1, 210, 'CASHIER', '20:35:00', 'B');
 -- A guest's advance receipt and a stock receipt of today.
-INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, recamount, payamount, settid, uid, payment_remark) VALUES ('R401', CURRENT_DATE, now(), '401', 500, 0, 41, 'ADMIN', 'Advance');
+INSERT INTO pos_buyer_vendor_trn (ref_no, dt, time, guestid, recamount, payamount, settid, uid, payment_remark) VALUES ('R401', CURRENT_DATE, now(), '401', 500, 0, 1, 'ADMIN', 'Advance');
 INSERT INTO pos_stock_operation (dt, itemid, rec, iss, rate, vendor, trn_type) VALUES (CURRENT_DATE, 403, 10, 0, 25, '', 'R');
 
 -- KOT printing: items taxed GST 5% after discount (41), two kitchens with a printer
@@ -165,16 +166,15 @@ INSERT INTO pos_time_slot VALUES ('Morning', '06:00', '11:59'), ('Afternoon', '1
 INSERT INTO pos_cat_mst VALUES (71, 'ST', 'Starters', 1);
 INSERT INTO pos_item_mst (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) VALUES
   (701, 'PT', 'Paneer Tikka', 71, 1, 1, 5, 250, 1), (702, 'VB', 'Veg Biryani', 1, 1, 1, 5, 300, 1), (703, 'LS', 'Lime Soda', 2, 2, 2, 5, 90, 1);
-INSERT INTO pos_settlement_mst (id, sett_desc, sett_typ) VALUES (71, 'Cash', 'C'), (72, 'Card', 'R');
 -- Bills on the Bar (POS 2): today's in the live tables, the three days before in _HIS. One line per
 -- row: day offset, bill, order, time, pax, item, qty, rate, line discount %, status, settlement.
 CREATE TEMP TABLE s7 (d int, bill varchar(20), ord varchar(20), tm varchar(10), pax int, item int, qty numeric, rate numeric, dp numeric, sts char(1), sett int);
 INSERT INTO s7 VALUES
-  (0, 'B00001', 'K00001', '13:05', 2, 701, 2, 250, 0, 'P', 71), (0, 'B00002', 'K00002', '14:00', 3, 702, 1, 300, 10, 'P', 72),
-  (0, 'B00002', 'K00002', '14:00', 3, 703, 2, 90, 10, 'P', 72), (0, 'B00003', 'K00003', '20:30', 1, 703, 1, 90, 0, 'C', 71),
-  (-1, 'B00001', 'K00001', '09:15', 2, 701, 1, 250, 0, 'P', 71), (-1, 'B00002', 'K00002', '13:00', 4, 702, 2, 300, 0, 'P', 71),
-  (-1, 'B00003', 'K00003', '19:45', 2, 703, 3, 90, 0, 'P', 72), (-2, 'B00001', 'K00001', '12:30', 2, 702, 1, 300, 0, 'P', 71),
-  (-2, 'B00001', 'K00001', '12:30', 2, 703, 1, 90, 0, 'P', 71), (-3, 'B00001', 'K00001', '21:10', 3, 701, 3, 250, 0, 'P', 72);
+  (0, 'B00001', 'K00001', '13:05', 2, 701, 2, 250, 0, 'P', 1), (0, 'B00002', 'K00002', '14:00', 3, 702, 1, 300, 10, 'P', 42),
+  (0, 'B00002', 'K00002', '14:00', 3, 703, 2, 90, 10, 'P', 42), (0, 'B00003', 'K00003', '20:30', 1, 703, 1, 90, 0, 'C', 1),
+  (-1, 'B00001', 'K00001', '09:15', 2, 701, 1, 250, 0, 'P', 1), (-1, 'B00002', 'K00002', '13:00', 4, 702, 2, 300, 0, 'P', 1),
+  (-1, 'B00003', 'K00003', '19:45', 2, 703, 3, 90, 0, 'P', 42), (-2, 'B00001', 'K00001', '12:30', 2, 702, 1, 300, 0, 'P', 1),
+  (-2, 'B00001', 'K00001', '12:30', 2, 703, 1, 90, 0, 'P', 1), (-3, 'B00001', 'K00001', '21:10', 3, 701, 3, 250, 0, 'P', 42);
 INSERT INTO pos_order_trn (dt, property_id, posid, order_no, tbl, pax, uid, time, bill_no, sts)
   SELECT DISTINCT CURRENT_DATE + d, 1, 2, ord, 'T1', pax, 'ADMIN', tm, bill, CASE sts WHEN 'P' THEN 'B' ELSE sts END FROM s7;
 INSERT INTO pos_item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, item_disc, bill_no)
@@ -242,7 +242,10 @@ INSERT INTO pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, 
   (CURRENT_DATE, 1, 2, '8001', 'T1', 2, 100, 2.5, 2.5, 105, 105, 'P', 'ADMIN', '12:40', NULL),
   (CURRENT_DATE, 1, 2, '8002', 'T2', 3, 120, 3, 3, 126, 0, 'B', 'ADMIN', '12:50', NULL),
   (CURRENT_DATE, 1, 2, '8003', 'T3', 1, 20, 0.5, 0.5, 21, 0, 'C', 'ADMIN', '12:35', 'Wrong table');
-INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45');
+INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per) VALUES
+  (CURRENT_DATE, 1, 2, '8001', 1, 100, 2.5, 2.5), (CURRENT_DATE, 1, 2, '8001', 2, 100, 2.5, 2.5),
+  (CURRENT_DATE, 1, 2, '8002', 1, 120, 3, 2.5), (CURRENT_DATE, 1, 2, '8002', 2, 120, 3, 2.5);
+INSERT INTO pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, uid, time, sett_typ) VALUES (CURRENT_DATE, 1, 2, '8001', 1, 105, 'ADMIN', '12:45', 'B');
 
 -- Masters for the item master and the orders below. Ids from 91 (items from 901) keep clear of
 -- the other blocks; the items take the groups, Starters and GST 5% made above. An item stores the
@@ -284,6 +287,15 @@ INSERT INTO pos_agg_order (dt, posid, bill_no, sorder_no, flag) VALUES
   (CURRENT_DATE, 1, 'B00906', 'S2002', 'S');
 
 -- Every sample order line carries its item's group and tax structure, as an order saved by
--- billing does (bill printing reads both).
+-- billing does (bill printing reads both); every bill its Taxable and NonTaxable, as billing
+-- works them out (the amount after discount of the items that bear tax, of those that bear none).
 UPDATE pos_item_trn t SET grpid = coalesce(t.grpid, m.grpid), taxid = coalesce(t.taxid, m.taxid) FROM pos_item_mst m WHERE m.id = t.itemid AND (t.grpid IS NULL OR t.taxid IS NULL);
 UPDATE pos_item_trn_his t SET grpid = coalesce(t.grpid, m.grpid), taxid = coalesce(t.taxid, m.taxid) FROM pos_item_mst m WHERE m.id = t.itemid AND (t.grpid IS NULL OR t.taxid IS NULL);
+DO $$ DECLARE t text; BEGIN
+  FOREACH t IN ARRAY ARRAY['pos_bill_trn', 'pos_bill_trn_his'] LOOP
+    EXECUTE format('UPDATE %I b SET taxable = s.tx, nontaxable = s.ntx FROM (SELECT a.posid, a.dt, a.bill_no,
+        coalesce(sum(i.item_qty * i.item_rate * (1 - i.item_disc / 100)) FILTER (WHERE EXISTS (SELECT 1 FROM pos_taxstrutrn x WHERE x.taxstruid = i.taxid)), 0) tx,
+        coalesce(sum(i.item_qty * i.item_rate * (1 - i.item_disc / 100)) FILTER (WHERE NOT EXISTS (SELECT 1 FROM pos_taxstrutrn x WHERE x.taxstruid = i.taxid)), 0) ntx
+      FROM pos_order_trn_data a JOIN pos_item_trn_data i ON i.posid = a.posid AND i.dt = a.dt AND i.order_no = a.order_no GROUP BY a.posid, a.dt, a.bill_no) s
+      WHERE s.posid = b.posid AND s.dt = b.dt AND s.bill_no = b.bill_no', t);
+  END LOOP; END $$;

@@ -253,7 +253,9 @@ $$ LANGUAGE sql;
 
 -- A bill's tax rows from @tmptax (global.TaxTrn(), one row per tax name; its code is the one of that
 -- name in the items' tax structures) and its items' taxes
--- from @tmpitem's Tax1..Tax4 (an item's taxes in its tax structure's order), summed on the bill.
+-- from @tmpitem's Tax1..Tax4 (an item's taxes in its tax structure's order), summed on the bill;
+-- its Taxable and NonTaxable the amounts after discount of the items that bear tax (their tax
+-- structure has tax rows) and of the others.
 CREATE FUNCTION pos_bill_taxes(p_property int, p_pos int, p_dt date, p_bill text, p_items json, p_taxes json) RETURNS void AS $$
   DELETE FROM pos_tax_trn x WHERE x.posid = p_pos AND x.dt = p_dt AND x.bill_no = p_bill;
   INSERT INTO pos_tax_trn (dt, property_id, posid, bill_no, taxid, taxonamt, taxamt, tax_per)
@@ -263,9 +265,12 @@ CREATE FUNCTION pos_bill_taxes(p_property int, p_pos int, p_dt date, p_bill text
   UPDATE pos_item_trn i SET item_tax1 = t.tax1, item_tax2 = t.tax2, item_tax3 = t.tax3, item_tax4 = t.tax4, bill_no = p_bill
     FROM json_to_recordset(p_items) AS t(ord_no text, sn int, tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric)
     WHERE i.posid = p_pos AND i.dt = p_dt AND i.order_no = t.ord_no AND i.s_no = t.sn;
-  UPDATE pos_bill_trn b SET tax1 = s.t1, tax2 = s.t2, tax3 = s.t3, tax4 = s.t4
-    FROM (SELECT coalesce(sum(t.tax1), 0) t1, coalesce(sum(t.tax2), 0) t2, coalesce(sum(t.tax3), 0) t3, coalesce(sum(t.tax4), 0) t4
-          FROM json_to_recordset(p_items) AS t(tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric)) s
+  UPDATE pos_bill_trn b SET tax1 = s.t1, tax2 = s.t2, tax3 = s.t3, tax4 = s.t4, taxable = s.tx, nontaxable = s.ntx
+    FROM (SELECT coalesce(sum(t.tax1), 0) t1, coalesce(sum(t.tax2), 0) t2, coalesce(sum(t.tax3), 0) t3, coalesce(sum(t.tax4), 0) t4,
+            coalesce(sum(t.amt) FILTER (WHERE t.taxed), 0) tx, coalesce(sum(t.amt) FILTER (WHERE NOT t.taxed), 0) ntx
+          FROM (SELECT j.*, j.item_qty * j.item_rate * (1 - coalesce(j.disc, 0) / 100) amt,
+                  EXISTS (SELECT 1 FROM pos_taxstrutrn x WHERE x.taxstruid = j.taxid) taxed
+                FROM json_to_recordset(p_items) AS j(tax1 numeric, tax2 numeric, tax3 numeric, tax4 numeric, item_qty numeric, item_rate numeric, disc numeric, taxid int)) t) s
     WHERE b.posid = p_pos AND b.dt = p_dt AND b.bill_no = p_bill;
 $$ LANGUAGE sql;
 

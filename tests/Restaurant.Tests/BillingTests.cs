@@ -132,6 +132,23 @@ namespace Restaurant.Tests
         }
 
         [Fact]
+        public void BillHoldsItsTaxableAmount()
+        {
+            TestDb.Reset();
+            frmposBilling frm = new frmposBilling();
+            frm.Show();
+            frm.txtTable.Text = "A7";
+            AddItem(frm, 503, "3"); // Butter Naan 40, Masala Dosa 120, Paneer Butter Masala 220: GST 5% after discount
+            AddItem(frm, 401, "2");
+            AddItem(frm, 301, "2"); // Veg Soup 80: GST 5%
+            AddItem(frm, 501, "1");
+            SaveOrder(frm);
+            Assert.Equal("B00001", MakeBill(frm));
+            Assert.Equal("740 0", Join(TestDb.Rows("select taxable, nontaxable from POS_BILL_TRN where posid=1 and bill_no='B00001'")));
+            frm.Close();
+        }
+
+        [Fact]
         public void BillModificationKeepsTheOldVersionAndRebills()
         {
             TestDb.Reset();
