@@ -277,13 +277,12 @@ namespace Restaurant
             txtcode.Text = "";
             txtDescription.Text = "";
             cboSettBillNo.Text = "";
-            cboSettMode.SelectedIndex = -1;
+            global.ClearCombo(cboSettMode, cboSettModeTip);
             txtSettAmt.Text = "";
             txtSettBalAmt.Text = "";
             txtccNo.Text = "";
             txtSettRemark.Text = "";
             txtTipAmt.Text = "";
-            cboSettModeTip.SelectedIndex = -1;
             txtCCNoTip.Text = "";
             txtRemarkTip.Text = "";
             txtSettTable.Text = "";

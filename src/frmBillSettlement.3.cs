@@ -43,7 +43,7 @@ namespace Restaurant
 
         private void btnclearunocancel_Click(object sender, System.EventArgs e)
         {
-            cboposundo.Text = "";
+            global.ClearCombo(cboposundo);
             cbobillnoundo.Text = "";
             txttableundo.Text = "";
             txttimeundo.Text = "";
@@ -584,7 +584,7 @@ namespace Restaurant
 
         private void btnclearundosettlement_Click(object sender, System.EventArgs e)
         {
-            cboundosettlementpos.Text = "";
+            global.ClearCombo(cboundosettlementpos);
             cboundosettleBill.Text = "";
             txtundosettbillamt.Text = "";
             txttableundosettle.Text = "";

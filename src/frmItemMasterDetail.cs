@@ -119,12 +119,8 @@ namespace Restaurant
             itemID = "";
             txtItemCode.Text = "";
             txtItemDesc.Text = "";
-            cboCategory.Text = "";
-            cboGroup.Text = "";
-            cboKitchen.Text = "";
-            cboUOM.Text = "";
+            global.ClearCombo(cboCategory, cboGroup, cboKitchen, cboUOM, cboTaxStru);
             txtRate.Text = "";
-            cboTaxStru.Text = "";
         }
 
         private void btnClose_Click(object sender, EventArgs e)

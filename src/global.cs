@@ -3263,6 +3263,15 @@ namespace Restaurant {
             return uomdesc;
         }
         /// <summary>
+        /// Empties the boxes with no entry selected. Under Mono, Text = "" keeps the entry selected
+        /// underneath, and on a bound box -1 moves to the first entry when another is selected (a
+        /// second -1 clears it); either way picking that entry with the mouse was no change.
+        /// </summary>
+        public static void ClearCombo(params ComboBox[] boxes)
+        {
+            foreach (ComboBox c in boxes) { c.SelectedIndex = -1; c.SelectedIndex = -1; c.Text = ""; }
+        }
+        /// <summary>
         /// The property's outlets in the combo (POS_DESC shown, ID the value), the session's
         /// outlet chosen.
         /// </summary>

@@ -85,9 +85,9 @@ namespace Restaurant.Reports
             cbopos.DataSource = dt;
             cbopos.DisplayMember = "POS_DESC";
             cbopos.ValueMember = "ID";
-            // Binding the DataSource selects the first outlet. Clearing Text afterwards makes the
+            // Binding the DataSource selects the first outlet. Clearing it afterwards makes the
             // dialog start on all outlets, which the cbopos.Text checks in btnok_Click rely on.
-            cbopos.Text = "";
+            global.ClearCombo(cbopos);
             #endregion
 
             #region Date

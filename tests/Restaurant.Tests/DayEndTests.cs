@@ -283,11 +283,12 @@ namespace Restaurant.Tests
             frm.Close();
         }
 
-        static string HourlyReport(bool timeSlot, string option)
+        // The outlet (0 Restaurant, 1 Bar) picked as a click on it does.
+        static string HourlyReport(bool timeSlot, string option, int outlet = 1)
         {
             frmhorlysalereport frm = new frmhorlysalereport();
             TestDb.Call(frm, "frmhorlysalereport_Load", frm, EventArgs.Empty);
-            TestDb.Field<ComboBox>(frm, "cbopos").Text = "Bar";
+            TestDb.Field<ComboBox>(frm, "cbopos").SelectedIndex = outlet;
             TestDb.Field<DateTimePicker>(frm, "dateTimePicker1").Value = DateTime.Today.AddDays(-3);
             TestDb.Field<DateTimePicker>(frm, "dateTimePicker2").Value = DateTime.Today.AddDays(-1);
             TestDb.Field<RadioButton>(frm, timeSlot ? "opttimeslot" : "opthourly").Checked = true;
@@ -311,6 +312,15 @@ namespace Restaurant.Tests
             frmhorlysalereport frm = new frmhorlysalereport();
             TestDb.Call(frm, "frmhorlysalereport_Load", frm, EventArgs.Empty);
             Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), TestDb.Field<DateTimePicker>(frm, "dateTimePicker1").Value.Date);
+        }
+
+        [Fact]
+        public void HourlyReportOfTheFirstOutletHasItsBillsAlone()
+        {
+            Reset();
+            string text = HourlyReport(true, "optdetail", 0);
+            Assert.Contains("B306", text);
+            Assert.DoesNotContain("B0000", text);
         }
 
         [Fact]

@@ -100,6 +100,9 @@ namespace Restaurant.Tests
             Assert.Equal("1:100.00:B|3:200.00:B", Sql("select string_agg(settid || ':' || amount || ':' || sett_typ, '|' order by settid) from pos_rec_trn where bill_no='B301'"));
             Assert.Equal("800.00", Sql("select balance from pos_card_master where card_no='C301'"));
             Assert.Equal("200.00", Sql("select pay from pos_card_trn where trn_refno='B301' and c_no='C301'"));
+            // the next bill with Mode untouched: the card mode was cleared, and no other is taken
+            PickSettBill("B302");
+            Assert.Equal(new[] { "Settlement Mode: Settlement Mode Can't be Blank" }, Call("btnOK_Click"));
             Close();
         }
 
