@@ -51,12 +51,15 @@ make_db() {
 }
 
 # Printers for PrintDocument: CUPS, with a cups-pdf queue (PDF in ~/PDF) for each printer name
-# of POS_Printer in database $1.
+# of POS_Printer in database $1, the machine's bill printer the default.
 pgrep -x cupsd >/dev/null || /usr/sbin/cupsd
 make_queues() {
   for q in $(psql -h 127.0.0.1 -p $PGPORT -U pos -d "$1" -Atc "select distinct printer from pos_printer"); do
     lpstat -p "$q" >/dev/null 2>&1 || lpadmin -p "$q" -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_noopt.ppd 2>/dev/null
   done
+  # The default printer is the machine's bill printer: the 'B' row of App.config's MachineName.
+  local m=$(sed -n 's/.*"MachineName" value="\([^"]*\)".*/\1/p' "$ROOT/src/App.config")
+  lpadmin -d "$(psql -h 127.0.0.1 -p $PGPORT -U pos -d "$1" -Atc "select printer from pos_printer where flag='B' and machinename='$m'")"
 }
 
 if [ -z "$DISPLAY" ]; then

@@ -111,8 +111,15 @@ namespace Restaurant
             /// </summary>
             /// <param name="Name">Printer Name</param>
             /// <returns>Bool Value</returns>
-            [DllImport("winspool.drv", CharSet = CharSet.Auto, SetLastError = true)]
-            public static extern bool SetDefaultPrinter(string Name);
+            [DllImport("winspool.drv", EntryPoint = "SetDefaultPrinter", CharSet = CharSet.Auto, SetLastError = true)]
+            private static extern bool SetDefault(string Name);
+            public static bool SetDefaultPrinter(string Name)
+            {
+                bool ok = SetDefault(Name);
+                // Mono reads the default printer once and again only when the printers are listed.
+                PrinterSettings.InstalledPrinters.GetEnumerator();
+                return ok;
+            }
         }
         #endregion Static Calss for Default Printer
     }

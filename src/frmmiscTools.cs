@@ -122,28 +122,33 @@ namespace Restaurant
             // ShowDialog so the dialog has it when it starts.
             frm.Flag = "B";
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void btnRepostBillDateWise_Click(object sender, EventArgs e)
         {
             frmRecalculateBill frm = new frmRecalculateBill();
             frm.Flag = "D";
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void btnChangeBillDate_Click(object sender, EventArgs e)
         {
             frmChangeBillDate frm = new frmChangeBillDate();
             frm.ShowDialog();
+            frm.Dispose();
         }
         private void btnCopyRate_Click(object sender, EventArgs e)
         {
             frmCopyRatetoAnotherPOS frm = new frmCopyRatetoAnotherPOS();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnChangeTaxStructure_Click(object sender, EventArgs e)
         {
             frmChangeTaxStructure frm = new frmChangeTaxStructure();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnCompOrderModify_Click(object sender, EventArgs e)
@@ -179,6 +184,7 @@ namespace Restaurant
             // ShowDialog blocks this toolbar until the posting form closes, while Show (as in the
             // NC modify handlers) returns at once.
             ObjCall.ShowDialog();
+            ObjCall.Dispose();
         }
 
         private void btnratechange_Click(object sender, EventArgs e)
@@ -186,12 +192,14 @@ namespace Restaurant
            
             frmitemRatePos  ObjCall = new frmitemRatePos();
             ObjCall.ShowDialog();
+            ObjCall.Dispose();
         }
 
         private void btnImportData_Click(object sender, EventArgs e)
         {
             frmImportTrnData ObjCall = new frmImportTrnData();
             ObjCall.ShowDialog();
+            ObjCall.Dispose();
         }
 
         private void panel1_Paint(object sender, PaintEventArgs e)
@@ -288,6 +296,7 @@ namespace Restaurant
         {
             FrmResetBill f = new FrmResetBill();
             f.ShowDialog();
+            f.Dispose();
         }
 
         private void btnResetBill_Paint(object sender, PaintEventArgs e)

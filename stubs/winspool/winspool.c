@@ -18,8 +18,11 @@
  * document that is still open. Failures return FALSE and set errno to the Windows error code
  * (ERROR_INVALID_HANDLE, ERROR_INVALID_PRINTER_NAME, ...), which Mono hands to
  * Marshal.GetLastWin32Error for SetLastError=true declarations.
- * SetDefaultPrinter only records the name in this process; GetDefaultPrinter returns it
- * (or fails with ERROR_FILE_NOT_FOUND when none was set).
+ * SetDefaultPrinter records the name in this process; GetDefaultPrinter returns it (or fails
+ * with ERROR_FILE_NOT_FOUND when none was set). It also sets LPDEST to it (unsets it for an
+ * empty name), which CUPS takes as the default destination, so what the process prints
+ * afterwards through CUPS (Mono's PrintDocument) goes to that printer, as on Windows; other
+ * processes keep CUPS's default.
  *
  * Build: gcc -shared -fPIC -O2 -o libwinspool.so winspool.c
  */
@@ -291,6 +294,7 @@ static BOOL set_default(char *name_owned)
 
 EXPORT BOOL SetDefaultPrinter(const char *pszPrinter)
 {
+    if (pszPrinter && *pszPrinter) setenv("LPDEST", pszPrinter, 1); else unsetenv("LPDEST");
     return set_default(pszPrinter ? strdup(pszPrinter) : NULL);
 }
 

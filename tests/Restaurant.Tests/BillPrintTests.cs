@@ -134,9 +134,12 @@ namespace Restaurant.Tests
             string logo = Path.Combine(Application.StartupPath, "Images", "InvPic.jpg");
             Directory.CreateDirectory(Path.GetDirectoryName(logo));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "InvPic.jpg"), logo, true);
+            string[] jobs = TestDb.Run("lpstat", "-W all -o").Split('\n');
             string pdf;
             try { pdf = Pdf("B401", () => Assert.Empty(Reprint(Today, "B401"))); }
             finally { File.Delete(logo); }
+            // The job is in the bill printer's queue: the CUPS job list ("QUEUE-id ...") names it.
+            Assert.Contains(TestDb.Run("lpstat", "-W all -o").Split('\n').Except(jobs), j => j.StartsWith("BILLPRN-"));
             Assert.Contains(" image ", TestDb.Run("pdfimages", "-list \"" + LastPdf + "\""));
             foreach (string t in new[] { "Masala Dosa", "Filter Coffee", "Gulab Jamun", "CGST 2.5%", "508.00", "12.70", "533.00" })
                 Assert.Contains(t, pdf);
