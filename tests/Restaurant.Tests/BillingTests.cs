@@ -128,23 +128,8 @@ namespace Restaurant.Tests
             SaveOrder(frm);
             Assert.Equal("B00001", MakeBill(frm));
             Assert.Equal("1 96 2.4|2 96 2.4|41 360 9|42 360 9", Join(TestDb.Rows("select taxid, taxonamt, taxamt from POS_TAX_TRN where posid=1 and bill_no='B00001' order by taxid")));
-            frm.Close();
-        }
-
-        [Fact]
-        public void BillHoldsItsTaxableAmount()
-        {
-            TestDb.Reset();
-            frmposBilling frm = new frmposBilling();
-            frm.Show();
-            frm.txtTable.Text = "A7";
-            AddItem(frm, 503, "3"); // Butter Naan 40, Masala Dosa 120, Paneer Butter Masala 220: GST 5% after discount
-            AddItem(frm, 401, "2");
-            AddItem(frm, 301, "2"); // Veg Soup 80: GST 5%
-            AddItem(frm, 501, "1");
-            SaveOrder(frm);
-            Assert.Equal("B00001", MakeBill(frm));
-            Assert.Equal("740 0", Join(TestDb.Rows("select taxable, nontaxable from POS_BILL_TRN where posid=1 and bill_no='B00001'")));
+            // Taxable: the items bearing tax after discount (240 + 120 + 96), NonTaxable the others
+            Assert.Equal("456 0", Join(TestDb.Rows("select taxable, nontaxable from POS_BILL_TRN where posid=1 and bill_no='B00001'")));
             frm.Close();
         }
 
