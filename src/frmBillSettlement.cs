@@ -353,10 +353,9 @@ namespace Restaurant
                 // The tip combo is bound to a copy of the modes, so each combo keeps its own
                 // selection.
                 cboSettModeTip.DataSource = dasettmode.Copy(); cboSettModeTip.DisplayMember = "SETT_DESC";cboSettModeTip.ValueMember = "ID";
-                // Binding selects the first row; clearing the selection leaves both combos showing
-                // no mode until the user picks one (under Mono, clearing only the text left the
-                // first mode selected, so picking it with the mouse showed nothing).
-                cboSettMode.SelectedIndex = -1;cboSettModeTip.SelectedIndex = -1;
+                // Binding selects the first row; clearing it leaves both combos showing no mode
+                // until the user picks one.
+                global.ClearCombo(cboSettMode, cboSettModeTip);
                 fillsettPos();
                 // For operation types O, G and T, the table and covers fields on every tab are
                 // hidden, along with the tip group and the complimentary option.
