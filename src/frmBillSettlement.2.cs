@@ -300,7 +300,7 @@ namespace Restaurant
         private void btnclearcancel_Click(object sender, EventArgs e)
         {
             cboCancelBillNo.Text = "";
-            cboCancelPos.Text = "";
+            global.ClearCombo(cboCancelPos);
             txtTableCancel.Text = "";
             txtTimeCancel.Text = "";
             txtReason.Text = "";
