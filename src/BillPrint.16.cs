@@ -157,33 +157,33 @@ namespace Restaurant
                     string[] Lines = Footer.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     Footer = "";
                     foreach (string LoopLine in Lines)
-                        Footer = Footer + LoopLine + @"'+ chr(010) +'";
+                        Footer = Footer + EscapeFormulaText(LoopLine) + @"'+ chr(010) +'";
                     Lines = Header.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     Header = "";
                     foreach (string LoopLine in Lines)
-                        Header = Header + LoopLine + @"'+ chr(010) +'";
+                        Header = Header + EscapeFormulaText(LoopLine) + @"'+ chr(010) +'";
 
                     withBlock.DataDefinition.FormulaFields["header"].Text = "'" + Header + "'";
                     withBlock.DataDefinition.FormulaFields["footer"].Text = "'" + Footer + "'";
-                    withBlock.DataDefinition.FormulaFields["billno"].Text = "'" + BillNo + "'";
+                    withBlock.DataDefinition.FormulaFields["billno"].Text = "'" + EscapeFormulaText(BillNo) + "'";
                     // "0.00" keeps two decimals, so 1234.5 becomes '1234.50'. The decimal
                     // separator follows the current culture.
                     withBlock.DataDefinition.FormulaFields["billamount"].Text = "'" + BillAmt.ToString("0.00") + "'";
                     // '/' here is also the culture's date separator.
                     withBlock.DataDefinition.FormulaFields["billdate"].Text = "'" + dt.ToString("dd/MM/yyyy") + "' ";
-                    withBlock.DataDefinition.FormulaFields["buyersname"].Text = "'" + GuestName + "' ";
+                    withBlock.DataDefinition.FormulaFields["buyersname"].Text = "'" + EscapeFormulaText(GuestName) + "' ";
                     // Both address lines are joined with one space. A missing second line leaves a
                     // trailing space.
                     string add = GuestAddress1 + " " + GuestAddress2;
-                    withBlock.DataDefinition.FormulaFields["address"].Text = "'" + add + "'";
-                    withBlock.DataDefinition.FormulaFields["gstin"].Text = "'" + gstin + "' ";
-                    withBlock.DataDefinition.FormulaFields["state"].Text = "'" + statename + "' ";
-                    withBlock.DataDefinition.FormulaFields["statecode"].Text = "'" + state + "' ";
-                    withBlock.DataDefinition.FormulaFields["pono"].Text = "'" + a + "' ";
-                    withBlock.DataDefinition.FormulaFields["transportmode"].Text = "'" + b + "' ";
-                    withBlock.DataDefinition.FormulaFields["vehicleno"].Text = "'" + c + "' ";
-                    withBlock.DataDefinition.FormulaFields["refno"].Text = "'" + e + "' ";
-                    withBlock.DataDefinition.FormulaFields["remark"].Text = "'" + billremark + "' ";
+                    withBlock.DataDefinition.FormulaFields["address"].Text = "'" + EscapeFormulaText(add) + "'";
+                    withBlock.DataDefinition.FormulaFields["gstin"].Text = "'" + EscapeFormulaText(gstin) + "' ";
+                    withBlock.DataDefinition.FormulaFields["state"].Text = "'" + EscapeFormulaText(statename) + "' ";
+                    withBlock.DataDefinition.FormulaFields["statecode"].Text = "'" + EscapeFormulaText(state) + "' ";
+                    withBlock.DataDefinition.FormulaFields["pono"].Text = "'" + EscapeFormulaText(a) + "' ";
+                    withBlock.DataDefinition.FormulaFields["transportmode"].Text = "'" + EscapeFormulaText(b) + "' ";
+                    withBlock.DataDefinition.FormulaFields["vehicleno"].Text = "'" + EscapeFormulaText(c) + "' ";
+                    withBlock.DataDefinition.FormulaFields["refno"].Text = "'" + EscapeFormulaText(e) + "' ";
+                    withBlock.DataDefinition.FormulaFields["remark"].Text = "'" + EscapeFormulaText(billremark) + "' ";
 
                     // The shipping address uses double-quoted literals with CR LF breaks. Null or
                     // empty input gives "".
@@ -231,6 +231,11 @@ namespace Restaurant
             result = result.Replace("~n~", "\" + Chr(13) + Chr(10) + \"");
             
             return "\"" + result + "\"";
+        }
+
+        private static string EscapeFormulaText(string text)
+        {
+            return (text ?? "").Replace("'", "''");
         }
 
 
@@ -358,6 +363,8 @@ namespace Restaurant
                     else
                     {
                         objrpt.PrintToPrinter(1, true, 0, 0);
+                        objrpt.Close();
+                        objrpt.Dispose();
                     }
                 }
                 return true;

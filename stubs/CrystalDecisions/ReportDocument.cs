@@ -175,6 +175,20 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             ReportOutput.Print(Name, ToTextLines(), _printOptions.PrinterName, nCopies, collated, startPageN, endPageN);
         }
+
+        /// <summary>Releases the layout, the data and each subreport's data.</summary>
+        public void Close()
+        {
+            _fileName = null;
+            _data = null;
+            foreach (ReportDocument sub in _subreports)
+                sub.Close();
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
     }
 
     /// <summary>Subreports of a report, created on first use by index.</summary>
