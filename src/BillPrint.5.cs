@@ -230,16 +230,21 @@ namespace Restaurant
                     COM_Printer.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     COM_Printer.Connection = @global.conn;
                     SqlDataReader dr_Printer = COM_Printer.ExecuteReader();
-
-                    while (dr_Printer.Read())
+                    try
                     {
-                        // Each POS_Printer row with Flag 'B' for this machine gets the same bytes.
-                        // If no row matches, nothing is sent and the method still returns true.
-                        // ToArray works here because a MemoryStream still returns its contents
-                        // after the writer's disposal has closed it.
-                        Print(dr_Printer["Printer"].ToString(), m.ToArray());
+                        while (dr_Printer.Read())
+                        {
+                            // Each POS_Printer row with Flag 'B' for this machine gets the same bytes.
+                            // If no row matches, nothing is sent and the method still returns true.
+                            // ToArray works here because a MemoryStream still returns its contents
+                            // after the writer's disposal has closed it.
+                            Print(dr_Printer["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    dr_Printer.Dispose();
+                    finally
+                    {
+                        dr_Printer.Dispose();
+                    }
                     COM_Printer.Dispose();
                 }
                 else
@@ -522,14 +527,19 @@ namespace Restaurant
                     COM_Printer.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     COM_Printer.Connection = @global.conn;
                     SqlDataReader dr_Printer = COM_Printer.ExecuteReader();
-
-                    while (dr_Printer.Read())
+                    try
                     {
-                        // Same printer lookup as the other format: every matching 'B' printer gets
-                        // the same bytes.
-                        Print(dr_Printer["Printer"].ToString(), m.ToArray());
+                        while (dr_Printer.Read())
+                        {
+                            // Same printer lookup as the other format: every matching 'B' printer gets
+                            // the same bytes.
+                            Print(dr_Printer["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    dr_Printer.Dispose();
+                    finally
+                    {
+                        dr_Printer.Dispose();
+                    }
                     COM_Printer.Dispose();
                 }
                 else
