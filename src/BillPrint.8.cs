@@ -322,13 +322,19 @@ namespace Restaurant
                     cmd1.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     cmd1.Connection = @global.conn;
                     SqlDataReader sdr1 = cmd1.ExecuteReader();
-                    while (sdr1.Read())
+                    try
                     {
-                        // One copy goes to every bill printer (Flag 'B') set for this machine.
-                        // With no matching row nothing is sent, yet the method still returns true.
-                        Print(sdr1["Printer"].ToString(), m.ToArray());
+                        while (sdr1.Read())
+                        {
+                            // One copy goes to every bill printer (Flag 'B') set for this machine.
+                            // With no matching row nothing is sent, yet the method still returns true.
+                            Print(sdr1["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    sdr1.Dispose();
+                    finally
+                    {
+                        sdr1.Dispose();
+                    }
                     cmd1.Dispose();
                 }
                 else
@@ -591,11 +597,17 @@ namespace Restaurant
                     cmd1.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     cmd1.Connection = @global.conn;
                     SqlDataReader sdr1 = cmd1.ExecuteReader();
-                    while (sdr1.Read())
+                    try
                     {
-                        Print(sdr1["Printer"].ToString(), m.ToArray());
+                        while (sdr1.Read())
+                        {
+                            Print(sdr1["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    sdr1.Dispose();
+                    finally
+                    {
+                        sdr1.Dispose();
+                    }
                     cmd1.Dispose();
                 }
                 else
