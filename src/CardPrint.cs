@@ -173,13 +173,19 @@ namespace Restaurant
                     cmd1.Connection = global.conn;
                     // ExecuteReader needs global.conn to be open already.
                     SqlDataReader dr1 = cmd1.ExecuteReader();
-                    while (dr1.Read())
+                    try
                     {
-                        // If one printer fails, the exception ends the loop, so the printers after
-                        // it in the result get nothing.
-                        Print(dr1["Printer"].ToString(), printed.ToArray());
+                        while (dr1.Read())
+                        {
+                            // If one printer fails, the exception ends the loop, so the printers after
+                            // it in the result get nothing.
+                            Print(dr1["Printer"].ToString(), printed.ToArray());
+                        }
                     }
-                    dr1.Dispose();
+                    finally
+                    {
+                        dr1.Dispose();
+                    }
                     cmd1.Dispose();
                 }
                 else
@@ -289,11 +295,17 @@ namespace Restaurant
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
                     SqlDataReader dr1 = cmd1.ExecuteReader();
-                    while (dr1.Read())
+                    try
                     {
-                        Print(dr1["Printer"].ToString(), printed.ToArray());
+                        while (dr1.Read())
+                        {
+                            Print(dr1["Printer"].ToString(), printed.ToArray());
+                        }
                     }
-                    dr1.Dispose();
+                    finally
+                    {
+                        dr1.Dispose();
+                    }
                     cmd1.Dispose();
                 }
                 else
@@ -373,11 +385,17 @@ namespace Restaurant
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
                     SqlDataReader dr1 = cmd1.ExecuteReader();
-                    while (dr1.Read())
+                    try
                     {
-                        Print(dr1["Printer"].ToString(), printed.ToArray());
+                        while (dr1.Read())
+                        {
+                            Print(dr1["Printer"].ToString(), printed.ToArray());
+                        }
                     }
-                    dr1.Dispose();
+                    finally
+                    {
+                        dr1.Dispose();
+                    }
                     cmd1.Dispose();
                 }
                 else
