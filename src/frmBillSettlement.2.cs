@@ -696,8 +696,9 @@ namespace Restaurant
                     btnclearcancel_Click(this, new EventArgs());
                     fillCancelPos();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message.ToString(), "Bill Cancel");
                 }
             }
         }
