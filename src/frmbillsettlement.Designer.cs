@@ -282,6 +282,7 @@ namespace Restaurant
 
         private void txtroomNo_TextChanged(object sender, System.EventArgs e)
         {
+            lblRoomGuest.Text = "";
             System.Data.DataSet ds = global.GetDataset("Select GuestName from FO_Checkin_Detail b,POS_Guest c  where   b.Status='I' and b.GuestID=c.ID and c.Flag='F' and Room_No='" + txtroomNo.Text.Replace("'", "''") + "'", "tvl");
             foreach (System.Data.DataRow row in ds.Tables[0].Rows)
             {
