@@ -202,18 +202,19 @@ namespace Restaurant
                     cmd2.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd2.Connection = global.conn;
 
-                    System.Data.SqlClient.SqlDataReader dr2 = cmd2.ExecuteReader();
-                    // If one printer throws, the printers already sent to have printed, and the
-                    // catch still reports failure.
-                    while (dr2.Read())
+                    using (System.Data.SqlClient.SqlDataReader dr2 = cmd2.ExecuteReader())
                     {
-                        // Every bill printer set up for this machine gets the same bytes. If no
-                        // row matches, nothing prints, yet the method still returns true.
-                        // MemoryStream.ToArray still works after the using block has closed the
-                        // stream.
-                        Print(dr2["Printer"].ToString(), m.ToArray());
+                        // If one printer throws, the printers already sent to have printed, and the
+                        // catch still reports failure.
+                        while (dr2.Read())
+                        {
+                            // Every bill printer set up for this machine gets the same bytes. If no
+                            // row matches, nothing prints, yet the method still returns true.
+                            // MemoryStream.ToArray still works after the using block has closed the
+                            // stream.
+                            Print(dr2["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    dr2.Dispose();
                     cmd2.Dispose();
                     cmd2 = null;
                 }
@@ -557,14 +558,15 @@ namespace Restaurant
                     cmd2.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd2.Connection = global.conn;
 
-                    System.Data.SqlClient.SqlDataReader dr2 = cmd2.ExecuteReader();
-                    while (dr2.Read())
+                    using (System.Data.SqlClient.SqlDataReader dr2 = cmd2.ExecuteReader())
                     {
-                            // Every bill printer set up for this machine gets the same bytes. If
-                            // no row matches, nothing prints, but the method still returns true.
-                            Print(dr2["Printer"].ToString(), m.ToArray());
-                        }
-                    dr2.Dispose();
+                        while (dr2.Read())
+                        {
+                                // Every bill printer set up for this machine gets the same bytes. If
+                                // no row matches, nothing prints, but the method still returns true.
+                                Print(dr2["Printer"].ToString(), m.ToArray());
+                            }
+                    }
                     cmd2.Dispose();
                     cmd2 = null;
                 }

@@ -294,17 +294,18 @@ namespace Restaurant
                     // row, so nothing is printed and the method still returns true.
                     cmd1.Parameters.AddWithValue("@MachineName", (object)global.objmain.Get_MachineName() ?? DBNull.Value);
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    // Each POS_Printer row with Flag 'B' for this machine gets one copy. With no
-                    // rows the bill is built but not printed.
-                    while (dr1.Read())
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
-                        // BOS is read here, after the using block has disposed the writer and
-                        // closed the stream. MemoryStream.ToArray still returns the contents of a
-                        // closed stream. Every matching printer receives the same bytes.
-                        Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        // Each POS_Printer row with Flag 'B' for this machine gets one copy. With no
+                        // rows the bill is built but not printed.
+                        while (dr1.Read())
+                        {
+                            // BOS is read here, after the using block has disposed the writer and
+                            // closed the stream. MemoryStream.ToArray still returns the contents of a
+                            // closed stream. Every matching printer receives the same bytes.
+                            Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        }
                     }
-                    dr1.Dispose();
                     cmd1.Dispose();
                 }
                 else
@@ -544,14 +545,15 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", (object)global.objmain.Get_MachineName() ?? DBNull.Value);
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    // This sends one copy per Flag 'B' printer for this machine. With no matching
-                    // row, nothing is printed.
-                    while (dr1.Read())
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
-                        Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        // This sends one copy per Flag 'B' printer for this machine. With no matching
+                        // row, nothing is printed.
+                        while (dr1.Read())
+                        {
+                            Print(dr1["Printer"].ToString(), BOS.ToArray());
+                        }
                     }
-                    dr1.Dispose();
                     cmd1.Dispose();
                 }
                 else

@@ -383,14 +383,15 @@ namespace Restaurant
                     cmd3.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd3.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd3.Connection = global.conn;
-                    SqlDataReader dr3 = cmd3.ExecuteReader();
-                    while (dr3.Read())
-                    {
-                        Print(dr3["Printer"].ToString(), PrinterData.ToArray());
-                    }
                     // SqlClient allows only one open reader per connection unless MARS is on, so
                     // the reader is disposed before global.conn is used again.
-                    dr3.Dispose();
+                    using (SqlDataReader dr3 = cmd3.ExecuteReader())
+                    {
+                        while (dr3.Read())
+                        {
+                            Print(dr3["Printer"].ToString(), PrinterData.ToArray());
+                        }
+                    }
                     cmd3.Dispose();
 
                 }
@@ -709,12 +710,13 @@ namespace Restaurant
                         cmd4.Connection = global.conn;
                         // As in layout 25, a copy goes to every B-flagged printer for this
                         // machine.
-                        dr3 = cmd4.ExecuteReader();
-                        while (dr3.Read())
+                        using (dr3 = cmd4.ExecuteReader())
                         {
-                            Print(dr3["Printer"].ToString(), PrinterData.ToArray());
+                            while (dr3.Read())
+                            {
+                                Print(dr3["Printer"].ToString(), PrinterData.ToArray());
+                            }
                         }
-                        dr3.Dispose();
                         cmd4.Dispose();
                     
 

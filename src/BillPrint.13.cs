@@ -296,12 +296,13 @@ namespace Restaurant
                     cmd.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd.Connection = global.conn;
-                    SqlDataReader dr = cmd.ExecuteReader();
-                    while (dr.Read())
+                    using (SqlDataReader dr = cmd.ExecuteReader())
                     {
-                        Print(dr["Printer"].ToString(), msBill.ToArray());
+                        while (dr.Read())
+                        {
+                            Print(dr["Printer"].ToString(), msBill.ToArray());
+                        }
                     }
-                    dr.Dispose();
                     cmd.Dispose();
                 }
                 else
@@ -567,12 +568,13 @@ namespace Restaurant
                     cmd.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd.Connection = global.conn;
-                    SqlDataReader dr = cmd.ExecuteReader();
-                    while (dr.Read())
+                    using (SqlDataReader dr = cmd.ExecuteReader())
                     {
-                        Print(dr["Printer"].ToString(), msBill.ToArray());
+                        while (dr.Read())
+                        {
+                            Print(dr["Printer"].ToString(), msBill.ToArray());
+                        }
                     }
-                    dr.Dispose();
                     cmd.Dispose();
                 }
                 else

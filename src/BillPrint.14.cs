@@ -248,12 +248,13 @@ namespace Restaurant
                     cmd.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd.Connection = global.conn;
 
-                    SqlDataReader dr = cmd.ExecuteReader();
-                    while (dr.Read())
+                    using (SqlDataReader dr = cmd.ExecuteReader())
                     {
-                        Print(dr["Printer"].ToString(), stream.ToArray());
+                        while (dr.Read())
+                        {
+                            Print(dr["Printer"].ToString(), stream.ToArray());
+                        }
                     }
-                    dr.Dispose();
                     cmd.Dispose();
                 }
                 else
@@ -488,12 +489,13 @@ namespace Restaurant
                     cmd.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd.Connection = global.conn;
 
-                    SqlDataReader dr = cmd.ExecuteReader();
-                    while (dr.Read())
+                    using (SqlDataReader dr = cmd.ExecuteReader())
                     {
-                        Print(dr["Printer"].ToString(), stream.ToArray());
+                        while (dr.Read())
+                        {
+                            Print(dr["Printer"].ToString(), stream.ToArray());
+                        }
                     }
-                    dr.Dispose();
                     cmd.Dispose();
                 }
                 else

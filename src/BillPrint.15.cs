@@ -335,12 +335,13 @@ namespace Restaurant
                     cmdTemp2.Connection = global.conn;
                     // Each matching printer row receives the same byte array. If no bill printer
                     // is set for this machine, nothing prints, yet the method still returns true.
-                    SqlDataReader dr1 = cmdTemp2.ExecuteReader();
-                    while (dr1.Read())
+                    using (SqlDataReader dr1 = cmdTemp2.ExecuteReader())
                     {
-                        Print(dr1["Printer"].ToString(), stream.ToArray());
+                        while (dr1.Read())
+                        {
+                            Print(dr1["Printer"].ToString(), stream.ToArray());
+                        }
                     }
-                    dr1.Dispose();
                     cmdTemp2.Dispose();
                 }
                 else

@@ -237,14 +237,15 @@ namespace Restaurant
                     cmd3.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                     cmd3.Connection = global.conn;
                     SqlDataReader dr3;
-                    dr3 = cmd3.ExecuteReader();
 
-                    while (dr3.Read())
+                    using (dr3 = cmd3.ExecuteReader())
                     {
-                        Print(dr3["Printer"].ToString(), m.ToArray());
+                        while (dr3.Read())
+                        {
+                            Print(dr3["Printer"].ToString(), m.ToArray());
 
+                        }
                     }
-                    dr3.Dispose();
                     cmd3.Dispose();
                 }
 

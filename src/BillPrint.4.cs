@@ -751,14 +751,15 @@ namespace Restaurant
                 cmd.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@machine";
                 cmd.Parameters.AddWithValue("@machine", global.objmain.Get_MachineName() ?? "");
                 cmd.Connection = global.conn;
-                SqlDataReader r1 = cmd.ExecuteReader();
-                while (r1.Read())
+                using (SqlDataReader r1 = cmd.ExecuteReader())
                 {
-                    // The using block has closed ms, but ToArray still works on a closed
-                    // MemoryStream. Each printer gets the same bytes.
-                    Print(r1["Printer"].ToString(), ms.ToArray());
+                    while (r1.Read())
+                    {
+                        // The using block has closed ms, but ToArray still works on a closed
+                        // MemoryStream. Each printer gets the same bytes.
+                        Print(r1["Printer"].ToString(), ms.ToArray());
+                    }
                 }
-                r1.Dispose();
                 cmd.Dispose();
                 return true;
             }

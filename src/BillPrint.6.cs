@@ -299,16 +299,16 @@ namespace Restaurant
                     objCommand2.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     objCommand2.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName());
                     objCommand2.Connection = @global.conn;
-                    SqlDataReader dr2 = objCommand2.ExecuteReader();
 
-                    // Every POS_Printer row flagged 'B' for this machine gets its own copy. With
-                    // no such row, nothing prints.
-                    while (dr2.Read())
+                    using (SqlDataReader dr2 = objCommand2.ExecuteReader())
                     {
-                        Print(dr2["Printer"].ToString(), ms.ToArray());
+                        // Every POS_Printer row flagged 'B' for this machine gets its own copy. With
+                        // no such row, nothing prints.
+                        while (dr2.Read())
+                        {
+                            Print(dr2["Printer"].ToString(), ms.ToArray());
+                        }
                     }
-
-                    dr2.Dispose();
                     objCommand2.Dispose();
 
                 }
@@ -613,14 +613,14 @@ namespace Restaurant
                     objCommand2.Parameters.Clear();
                     objCommand2.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName());
                     objCommand2.Connection = @global.conn;
-                    SqlDataReader dr4 = objCommand2.ExecuteReader();
 
-                    while (dr4.Read())
+                    using (SqlDataReader dr4 = objCommand2.ExecuteReader())
                     {
-                        Print(dr4["Printer"].ToString(), ms.ToArray());
+                        while (dr4.Read())
+                        {
+                            Print(dr4["Printer"].ToString(), ms.ToArray());
+                        }
                     }
-
-                    dr4.Dispose();
                     objCommand2.Dispose();
                 }
                 else

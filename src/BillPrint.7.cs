@@ -281,15 +281,16 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    while (dr1.Read())
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
-                        // One full copy of the bill goes to each matching printer row. If the
-                        // machine has no row, nothing is printed and the method still returns
-                        // true. If a later printer throws, the earlier ones have already printed.
-                        Print(dr1["Printer"].ToString(), ms.ToArray()); //passing bytes to print  
+                        while (dr1.Read())
+                        {
+                            // One full copy of the bill goes to each matching printer row. If the
+                            // machine has no row, nothing is printed and the method still returns
+                            // true. If a later printer throws, the earlier ones have already printed.
+                            Print(dr1["Printer"].ToString(), ms.ToArray()); //passing bytes to print  
+                        }
                     }
-                    dr1.Dispose();
                     cmd1.Dispose();
                 }
                 else
@@ -535,12 +536,13 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    while (dr1.Read())
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
-                        Print(dr1["Printer"].ToString(), ms.ToArray()); //passing bytes to print  
+                        while (dr1.Read())
+                        {
+                            Print(dr1["Printer"].ToString(), ms.ToArray()); //passing bytes to print  
+                        }
                     }
-                    dr1.Dispose();
                     cmd1.Dispose();
                 }
                 else

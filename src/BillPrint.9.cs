@@ -350,12 +350,13 @@ namespace Restaurant
                     cmdn.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmdn.Connection = global.conn;
 
-                    SqlDataReader drn = cmdn.ExecuteReader();
-                    while (drn.Read())
+                    using (SqlDataReader drn = cmdn.ExecuteReader())
                     {
-                        Print(drn["Printer"].ToString(), m.ToArray());
+                        while (drn.Read())
+                        {
+                            Print(drn["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    drn.Dispose();
                     cmdn.Dispose();
                 }
                 else
@@ -658,12 +659,13 @@ namespace Restaurant
                     cmdn.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmdn.Connection = global.conn;
 
-                    SqlDataReader drn = cmdn.ExecuteReader();
-                    while (drn.Read())
+                    using (SqlDataReader drn = cmdn.ExecuteReader())
                     {
-                        Print(drn["Printer"].ToString(), m.ToArray());
+                        while (drn.Read())
+                        {
+                            Print(drn["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    drn.Dispose();
                     cmdn.Dispose();
                 }
                 else
@@ -969,12 +971,13 @@ namespace Restaurant
                     cmdn.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmdn.Connection = global.conn;
 
-                    SqlDataReader drn = cmdn.ExecuteReader();
-                    while (drn.Read())
+                    using (SqlDataReader drn = cmdn.ExecuteReader())
                     {
-                        Print(drn["Printer"].ToString(), m.ToArray());
+                        while (drn.Read())
+                        {
+                            Print(drn["Printer"].ToString(), m.ToArray());
+                        }
                     }
-                    drn.Dispose();
                     cmdn.Dispose();
                 }
                 else

@@ -658,14 +658,15 @@ namespace Restaurant
                     com.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@machinename";
                     com.Parameters.AddWithValue("@machinename", @global.objmain.Get_MachineName() ?? "");
                     com.Connection = @global.conn;
-                    SqlDataReader dr = com.ExecuteReader();
-                    // Every printer row flagged 'B' for this machine gets the same bytes. With no
-                    // matching row nothing is printed, and the method still returns true.
-                    while (dr.Read())
+                    using (SqlDataReader dr = com.ExecuteReader())
                     {
-                        Print(dr["Printer"].ToString(), buff.ToArray());
+                        // Every printer row flagged 'B' for this machine gets the same bytes. With no
+                        // matching row nothing is printed, and the method still returns true.
+                        while (dr.Read())
+                        {
+                            Print(dr["Printer"].ToString(), buff.ToArray());
+                        }
                     }
-                    dr.Dispose();
                     com.Dispose();
                 }
                 else

@@ -1731,15 +1731,16 @@ namespace Restaurant
                 cmd.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@machinename";
                 cmd.Parameters.AddWithValue("@machinename", global.objmain.Get_MachineName());
                 cmd.Connection = global.conn;
-                SqlDataReader dr = cmd.ExecuteReader();
-                while (dr.Read())
+                using (SqlDataReader dr = cmd.ExecuteReader())
                 {
-                    // The same bytes go to every printer with Flag 'B' for this machine name. With
-                    // no such row nothing is printed. The empty catch keeps print errors from
-                    // reaching NextDate.
-                    Print(dr["Printer"].ToString(), stream.ToArray());
+                    while (dr.Read())
+                    {
+                        // The same bytes go to every printer with Flag 'B' for this machine name. With
+                        // no such row nothing is printed. The empty catch keeps print errors from
+                        // reaching NextDate.
+                        Print(dr["Printer"].ToString(), stream.ToArray());
+                    }
                 }
-                dr.Dispose();
                 cmd.Dispose();
             }
             catch
