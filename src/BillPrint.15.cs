@@ -574,29 +574,29 @@ namespace Restaurant
                 Footer = "";
                 foreach (string temp in str)
                 {
-                    Footer = Footer + temp + "'+ chr(010) +'";
+                    Footer = Footer + EscapeFormulaText(temp) + "'+ chr(010) +'";
                 }
 
                 string[] str1 = Header.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 Header = "";
                 foreach (string temp in str1)
                 {
-                    Header = Header + temp + "'+ chr(010) +'";
+                    Header = Header + EscapeFormulaText(temp) + "'+ chr(010) +'";
                 }
 
                 // Formula text is a report-language string literal, so each value is wrapped in
                 // single quotes.
                 _Doc.DataDefinition.FormulaFields["header"].Text = "'" + Header + "'";
                 _Doc.DataDefinition.FormulaFields["footer"].Text = "'" + Footer + "'";
-                _Doc.DataDefinition.FormulaFields["billno"].Text = "'" + BillNo + "'";
+                _Doc.DataDefinition.FormulaFields["billno"].Text = "'" + EscapeFormulaText(BillNo) + "'";
                 _Doc.DataDefinition.FormulaFields["billamount"].Text = "'" + BillAmt.ToString("0.00") + "'";
                 _Doc.DataDefinition.FormulaFields["billdate"].Text = "'" + dt.ToString("dd/MM/yyyy") + "' ";
-                _Doc.DataDefinition.FormulaFields["buyersname"].Text = "'" + GuestName + "' ";
+                _Doc.DataDefinition.FormulaFields["buyersname"].Text = "'" + EscapeFormulaText(GuestName) + "' ";
                 string address = GuestAddress1 + " " + GuestAddress2;
-                _Doc.DataDefinition.FormulaFields["address"].Text = "'" + address + "' ";
-                _Doc.DataDefinition.FormulaFields["gstin"].Text = "'" + gstin + "' ";
-                _Doc.DataDefinition.FormulaFields["state"].Text = "'" + statename + "' ";
-                _Doc.DataDefinition.FormulaFields["statecode"].Text = "'" + state + "' ";
+                _Doc.DataDefinition.FormulaFields["address"].Text = "'" + EscapeFormulaText(address) + "' ";
+                _Doc.DataDefinition.FormulaFields["gstin"].Text = "'" + EscapeFormulaText(gstin) + "' ";
+                _Doc.DataDefinition.FormulaFields["state"].Text = "'" + EscapeFormulaText(statename) + "' ";
+                _Doc.DataDefinition.FormulaFields["statecode"].Text = "'" + EscapeFormulaText(state) + "' ";
                 _Doc.DataDefinition.FormulaFields["table"].Text = "'" + tbl + "' ";
                 _Doc.DataDefinition.FormulaFields["time"].Text = "'" + time + "' ";
 
@@ -609,6 +609,8 @@ namespace Restaurant
                 {
                     // Prints one collated copy. Start and end page 0 mean all pages.
                     _Doc.PrintToPrinter(1, true, 0, 0);
+                    _Doc.Close();
+                    _Doc.Dispose();
                 }
                 return true;
             }
@@ -706,27 +708,27 @@ namespace Restaurant
                 Footer = "";
                 foreach (string temp in str)
                 {
-                    Footer = Footer + temp + "'+ chr(010) +'";
+                    Footer = Footer + EscapeFormulaText(temp) + "'+ chr(010) +'";
                 }
 
                 string[] str1 = Header.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 Header = "";
                 foreach (string temp in str1)
                 {
-                    Header = Header + temp + "'+ chr(010) +'";
+                    Header = Header + EscapeFormulaText(temp) + "'+ chr(010) +'";
                 }
 
                 _Doc.DataDefinition.FormulaFields["header"].Text = "'" + Header + "'";
                 _Doc.DataDefinition.FormulaFields["footer"].Text = "'" + Footer + "'";
-                _Doc.DataDefinition.FormulaFields["billno"].Text = "'" + BillNo + "'";
+                _Doc.DataDefinition.FormulaFields["billno"].Text = "'" + EscapeFormulaText(BillNo) + "'";
                 _Doc.DataDefinition.FormulaFields["billamount"].Text = "'" + BillAmt.ToString("0.00") + "'";
                 _Doc.DataDefinition.FormulaFields["billdate"].Text = "'" + dt.ToString("dd/MM/yyyy") + "' ";
-                _Doc.DataDefinition.FormulaFields["buyersname"].Text = "'" + GuestName + "' ";
+                _Doc.DataDefinition.FormulaFields["buyersname"].Text = "'" + EscapeFormulaText(GuestName) + "' ";
                 string address = GuestAddress1 + " " + GuestAddress2;
-                _Doc.DataDefinition.FormulaFields["address"].Text = "'" + address + "' ";
-                _Doc.DataDefinition.FormulaFields["gstin"].Text = "'" + gstin + "' ";
-                _Doc.DataDefinition.FormulaFields["state"].Text = "'" + statename + "' ";
-                _Doc.DataDefinition.FormulaFields["statecode"].Text = "'" + state + "' ";
+                _Doc.DataDefinition.FormulaFields["address"].Text = "'" + EscapeFormulaText(address) + "' ";
+                _Doc.DataDefinition.FormulaFields["gstin"].Text = "'" + EscapeFormulaText(gstin) + "' ";
+                _Doc.DataDefinition.FormulaFields["state"].Text = "'" + EscapeFormulaText(statename) + "' ";
+                _Doc.DataDefinition.FormulaFields["statecode"].Text = "'" + EscapeFormulaText(state) + "' ";
 
 
                 if (ShowFlag)
@@ -736,6 +738,8 @@ namespace Restaurant
                 else
                 {
                     _Doc.PrintToPrinter(1, true, 0, 0);
+                    _Doc.Close();
+                    _Doc.Dispose();
                 }
                 return true;
             }

@@ -200,6 +200,8 @@ namespace Restaurant
                     {
                         // One copy, collated. Start and end page 0 print every page.
                         withBlock.PrintToPrinter(1, true, 0, 0);
+                        withBlock.Close();
+                        withBlock.Dispose();
                     }
                 }
                 return true;
@@ -338,23 +340,23 @@ namespace Restaurant
                     string[] Lines = Footer.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     Footer = "";
                     foreach (string LoopLine in Lines)
-                        Footer = Footer + LoopLine + @"'+ chr(010) +'";
+                        Footer = Footer + EscapeFormulaText(LoopLine) + @"'+ chr(010) +'";
                     Lines = Header.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                     Header = "";
                     foreach (string LoopLine in Lines)
-                        Header = Header + LoopLine + @"'+ chr(010) +'";
+                        Header = Header + EscapeFormulaText(LoopLine) + @"'+ chr(010) +'";
 
                     objrpt.DataDefinition.FormulaFields["header"].Text = "'" + Header + "'";
                     objrpt.DataDefinition.FormulaFields["footer"].Text = "'" + Footer + "'";
-                    objrpt.DataDefinition.FormulaFields["billno"].Text = "'" + BillNo + "'";
+                    objrpt.DataDefinition.FormulaFields["billno"].Text = "'" + EscapeFormulaText(BillNo) + "'";
                     objrpt.DataDefinition.FormulaFields["billamount"].Text = "'" + BillAmt.ToString("0.00") + "'";
                     objrpt.DataDefinition.FormulaFields["billdate"].Text = "'" + dt.ToString("dd/MM/yyyy") + "' ";
-                    objrpt.DataDefinition.FormulaFields["buyersname"].Text = "'" + GuestName + "' ";
+                    objrpt.DataDefinition.FormulaFields["buyersname"].Text = "'" + EscapeFormulaText(GuestName) + "' ";
                     // Only the first address line is printed in this format.
-                    objrpt.DataDefinition.FormulaFields["address"].Text = "'" + GuestAddress1 + "' ";
-                    objrpt.DataDefinition.FormulaFields["gstin"].Text = "'" + gstin + "' ";
-                    objrpt.DataDefinition.FormulaFields["state"].Text = "'" + statename + "' ";
-                    objrpt.DataDefinition.FormulaFields["statecode"].Text = "'" + state + "' ";
+                    objrpt.DataDefinition.FormulaFields["address"].Text = "'" + EscapeFormulaText(GuestAddress1) + "' ";
+                    objrpt.DataDefinition.FormulaFields["gstin"].Text = "'" + EscapeFormulaText(gstin) + "' ";
+                    objrpt.DataDefinition.FormulaFields["state"].Text = "'" + EscapeFormulaText(statename) + "' ";
+                    objrpt.DataDefinition.FormulaFields["statecode"].Text = "'" + EscapeFormulaText(state) + "' ";
 
                     if (ShowFlag == true)
                     {
