@@ -123,6 +123,13 @@ namespace Restaurant.Tests
             s = Text(Spool(dir));
             foreach (string t in new[] { "B402", "Masala Dosa", "Filter Coffee", "CGST 2.5%", "5.00", "210.00", "Cash", "Asha Rao" })
                 Assert.Contains(t, s);
+
+            // A bill printer with no name can't be opened; the print fails without keeping the
+            // connection's reader open, so the next reprint runs.
+            TestDb.Exec("update POS_Printer set Printer='' where Flag='B' and Printer='BILLPRN'");
+            Assert.Contains(Reprint(Today, "B401"), m => m.StartsWith("Print Error"));
+            TestDb.Exec("update POS_Printer set Printer='BILLPRN' where Flag='B' and Printer=''");
+            Assert.Empty(Reprint(Today, "B401"));
         }
 
         [Fact]
