@@ -103,6 +103,13 @@ namespace Restaurant.Tests
             // the next bill with Mode untouched: the card mode was cleared, and no other is taken
             PickSettBill("B302");
             Assert.Equal(new[] { "Settlement Mode: Settlement Mode Can't be Blank" }, Call("btnOK_Click"));
+            // to a room: one with no guest checked in, typed after one with a guest, is refused
+            TestDb.Exec("insert into pos_guest (guestname, flag) values ('Room Guest', 'F'); insert into fo_checkin_detail values ('101', currval('pos_guest_id_seq'), 'I')");
+            C<ComboBox>("cboSettMode").SelectedValue = 4;
+            C<TextBox>("txtroomNo").Text = "101";
+            Assert.Equal("Room Guest", C<Label>("lblRoomGuest").Text);
+            C<TextBox>("txtroomNo").Text = "102";
+            Assert.Equal(new[] { "Guest Name: Guest Name Can't be Blank" }, Call("btnOK_Click"));
             Close();
         }
 
