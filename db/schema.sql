@@ -101,7 +101,7 @@ CREATE TABLE pos_card_trn (
 
 CREATE FUNCTION getserverdate(OUT serverdate timestamp) AS $$ SELECT now()::timestamp $$ LANGUAGE sql;
 
--- ===== Bill settlement, cancellation (issue 3) =====
+-- ===== Bill settlement, cancellation =====
 CREATE TABLE pos_pos_config (posid int);
 CREATE TABLE pos_card_block (card_no varchar(30));
 CREATE TABLE fo_checkin_detail (room_no varchar(20), guestid int, status char(1));
@@ -189,11 +189,11 @@ BEGIN
     USING undosett.pos, billno, undosett.dt;
 END $$ LANGUAGE plpgsql;
 
--- ===== Bill printing (issue 4) =====
+-- ===== Bill printing =====
 -- Extra details of a bill for format 27.
 CREATE TABLE pos_bill_extra (posid int, dt date, bill_no varchar(20), extra1 varchar(100), extra2 varchar(100), extra3 varchar(100), extra4 varchar(100), extra5 varchar(100));
 
--- ===== KOT printing (issue 5) =====
+-- ===== KOT printing =====
 -- Read by the kitchen tickets: delivery-platform order numbers of a bill, the typed name of an
 -- open item, the table masters (table group = POS_Online_mst row with Flag 'TG'), and the
 -- snapshots an order or bill had when last modified (sn / SNO numbers them). FrmQrOrder lists an
@@ -202,7 +202,7 @@ CREATE TABLE pos_agg_order (dt date, bill_no varchar(20), sorder_no varchar(50),
 CREATE TABLE pos_item_deviation (dt date, posid int, order_no varchar(20), itemid int, s_no int, item_desc varchar(100));
 CREATE TABLE pos_table_mst (table_no varchar(20), posid int, table_group int);
 
--- ===== Billing screen (issue 6) =====
+-- ===== Billing screen =====
 -- Bill modification keeps each replaced version of a bill, its orders and its items here, as
 -- version SNO (SN on the items): OrderPrint's "M" tickets and the day end's modified-bill report
 -- read them. They are not day-end tables: they stay for the report of any date.
@@ -337,7 +337,7 @@ BEGIN
   PERFORM pos_bill_taxes(propertyid, pos, dt, billno, tmpitem, tmptax);
 END $$ LANGUAGE plpgsql;
 
--- ===== Day end and reports (issue 7) =====
+-- ===== Day end and reports =====
 CREATE TABLE pos_email_report (module varchar(5), field1 boolean, field2 boolean, field3 boolean, field4 boolean,
   field5 boolean, field6 boolean, field7 boolean, field8 boolean);
 CREATE TABLE pos_time_slot (s_name varchar(50), from_time varchar(8), to_time varchar(8));
@@ -362,23 +362,23 @@ BEGIN
 END $$ LANGUAGE plpgsql;
 
 
--- ===== Manager screens, part 1 (issue 8) =====
+-- ===== Manager screens, part 1 =====
 -- Cash received (Rec) and paid out (Pay) on a business date; the day end's cash lines sum them.
 CREATE TABLE pos_exp_trn (dt date, rec numeric(18,2) DEFAULT 0, pay numeric(18,2) DEFAULT 0, remark varchar(200));
 -- A guest's or company's ledger: PayAmount what they owe, RecAmount what they paid; dues are
 -- the sum of PayAmount - RecAmount.
 CREATE TABLE pos_buyer_vendor_trn (ref_no varchar(20), dt date, time timestamp, guestid varchar(20), recamount numeric(18,2) DEFAULT 0, payamount numeric(18,2) DEFAULT 0, settid int, uid varchar(20), payment_remark varchar(200));
 
--- ===== Manager screens, part 2 (issue 9) =====
+-- ===== Manager screens, part 2 =====
 -- Table reservations (frmcreatebooking, frmBookingExplorer, frmEditBooking): Status 'B' booked,
 -- 'C' cancelled.
 CREATE TABLE pos_table_booking (id serial PRIMARY KEY, guest varchar(100), phone varchar(30), dt date, time varchar(10), covers int DEFAULT 0, tbl varchar(20), status char(1) DEFAULT 'B');
 
--- ===== Tools (issue 10) =====
+-- ===== Tools =====
 -- Item rates by outlet (frmitemRatePos, frmCopyRatetoAnotherPOS).
 CREATE TABLE pos_item_rate (posid int, itemid int, item_rate numeric(18,2));
 
--- ===== global.cs helpers (issue 11) =====
+-- ===== global.cs helpers =====
 -- The last reference number of each store and stock document type (GetNextRefNo).
 CREATE TABLE pos_inv_ref (s_code varchar(20), trn_type varchar(5), ref_no varchar(20));
 

@@ -569,7 +569,7 @@ namespace Restaurant
 
                 // Each non-empty line becomes a quoted piece, joined by a line-feed character in
                 // the report formula language. For example, "A\nB" becomes 'A'+ chr(010) +'B'+
-                // chr(010) +'', and the wrapping quotes at 509 close the outer pieces.
+                // chr(010) +'', and the quotes put around it at the formula fields close the outer pieces.
                 string[] str = Footer.Split(new string[] { "\n", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 Footer = "";
                 foreach (string temp in str)

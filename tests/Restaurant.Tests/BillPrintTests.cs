@@ -25,7 +25,7 @@ namespace Restaurant.Tests
         static string StartSpool()
         {
             TestDb.Reset();
-            string dir = Path.Combine(Path.GetTempPath(), "i4spool" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "spool" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("POS_SPOOL_DIR", dir);
             return dir;
         }

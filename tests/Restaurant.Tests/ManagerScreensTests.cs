@@ -8,8 +8,8 @@ using Xunit;
 namespace Restaurant.Tests
 {
     /// <summary>
-    /// The manager's screens of issue 8 on the sample data. Printing through BillPrint is issue
-    /// 4's: the tests stop at the bytes built or the rows written.
+    /// The manager's screens on the sample data. Printing through BillPrint is BillPrintTests':
+    /// these tests stop at the bytes built or the rows written.
     /// </summary>
     public class ManagerScreensTests
     {

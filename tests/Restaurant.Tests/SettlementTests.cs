@@ -8,7 +8,7 @@ namespace Restaurant.Tests
 {
     /// <summary>
     /// Manager → Sett./Cancel: settle, void, complimentary, undo cancellation, undo settlement,
-    /// on the sample bills of issue 3 (B301-B304 today, B306 yesterday in the archive).
+    /// on the sample bills (B301-B304 today, B306 yesterday in the archive).
     /// </summary>
     public class SettlementTests
     {
