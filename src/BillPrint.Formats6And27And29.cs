@@ -23,11 +23,11 @@ namespace Restaurant
         {
             try
             {
-                string a = "";
-                string b = "";
-                string c = "";
+                string poNo = "";
+                string transportMode = "";
+                string vehicleNo = "";
                 string d = "";
-                string e = "";
+                string refNo = "";
                 ReportDocument objrpt = new ReportDocument();
                 DataRow dr;
 
@@ -53,11 +53,11 @@ namespace Restaurant
                 // five fields stay empty strings.
                 foreach (DataRow drdetails in dtdetails.Tables[0].Rows)
                 {
-                    a = drdetails["extra3"].ToString();
-                    b = drdetails["extra1"].ToString();
-                    c = drdetails["extra2"].ToString();
+                    poNo = drdetails["extra3"].ToString();
+                    transportMode = drdetails["extra1"].ToString();
+                    vehicleNo = drdetails["extra2"].ToString();
                     d = drdetails["extra4"].ToString();
-                    e = drdetails["extra5"].ToString();
+                    refNo = drdetails["extra5"].ToString();
                 }
                 // strtaxdesc drives the loop. dbltaxable and dbltax must have at least as many
                 // entries, or indexing throws and the method returns false.
@@ -179,10 +179,10 @@ namespace Restaurant
                     withBlock.DataDefinition.FormulaFields["gstin"].Text = "'" + EscapeFormulaText(gstin) + "' ";
                     withBlock.DataDefinition.FormulaFields["state"].Text = "'" + EscapeFormulaText(statename) + "' ";
                     withBlock.DataDefinition.FormulaFields["statecode"].Text = "'" + EscapeFormulaText(state) + "' ";
-                    withBlock.DataDefinition.FormulaFields["pono"].Text = "'" + EscapeFormulaText(a) + "' ";
-                    withBlock.DataDefinition.FormulaFields["transportmode"].Text = "'" + EscapeFormulaText(b) + "' ";
-                    withBlock.DataDefinition.FormulaFields["vehicleno"].Text = "'" + EscapeFormulaText(c) + "' ";
-                    withBlock.DataDefinition.FormulaFields["refno"].Text = "'" + EscapeFormulaText(e) + "' ";
+                    withBlock.DataDefinition.FormulaFields["pono"].Text = "'" + EscapeFormulaText(poNo) + "' ";
+                    withBlock.DataDefinition.FormulaFields["transportmode"].Text = "'" + EscapeFormulaText(transportMode) + "' ";
+                    withBlock.DataDefinition.FormulaFields["vehicleno"].Text = "'" + EscapeFormulaText(vehicleNo) + "' ";
+                    withBlock.DataDefinition.FormulaFields["refno"].Text = "'" + EscapeFormulaText(refNo) + "' ";
                     withBlock.DataDefinition.FormulaFields["remark"].Text = "'" + EscapeFormulaText(billremark) + "' ";
 
                     // The shipping address uses double-quoted literals with CR LF breaks. Null or
