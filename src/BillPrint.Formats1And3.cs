@@ -401,18 +401,18 @@ namespace Restaurant
                         else
                             bill += Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                     }
-                    // test records whether any payment row was printed, so the closing rule
+                    // paymentPrinted records whether any payment row was printed, so the closing rule
                     // appears only under a payment list.
-                    bool test = false;
+                    bool paymentPrinted = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
-                        test = true;
+                        paymentPrinted = true;
                         bill += arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
                     if (RoomNo != "")
                         bill += "Room No: " + RoomNo.PadRight(31) + "\n";
 
-                    if (test)
+                    if (paymentPrinted)
                         bill += "------------------------------------------\n";
                     if (gstin == "" && GuestName != "")
                     {

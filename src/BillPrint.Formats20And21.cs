@@ -148,15 +148,15 @@ namespace Restaurant
                     dataBytes = dataBytes + "\n";
                     if (ShowFlag) dataBytes = dataBytes + "------------------------------------------" + "\n"; else dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------" + "\n";
                     dataBytes = dataBytes + "\n";
-                    var loop = false;
-                    // loop records whether any payment line was printed, so the rule below follows
+                    var paymentPrinted = false;
+                    // paymentPrinted records whether any payment line was printed, so the rule below follows
                     // only a non-empty payment list.
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
-                        loop = true;
+                        paymentPrinted = true;
                         dataBytes = dataBytes + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
-                    if (loop) dataBytes = dataBytes + "------------------------------------------" + "\n";
+                    if (paymentPrinted) dataBytes = dataBytes + "------------------------------------------" + "\n";
                     if (RoomNo != "") dataBytes = dataBytes + "Room No: " + RoomNo.PadRight(31) + "\n";
                     // NC and cancelled bills both print the reason after "Comp. Guest".
                     if (billstatus == "Q" || billstatus == "C")
@@ -371,13 +371,13 @@ namespace Restaurant
                     else dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x21) + Convert.ToChar(32) + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n"; 
                     if (ShowFlag) dataBytes = dataBytes + "------------------------------------------" + "\n"; 
                     else dataBytes = dataBytes + Convert.ToChar(0x1b) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------" + "\n";
-                    var loop = false;
+                    var paymentPrinted = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
-                        loop = true;
+                        paymentPrinted = true;
                         dataBytes = dataBytes + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
-                    if (loop) dataBytes = dataBytes + "------------------------------------------" + "\n";
+                    if (paymentPrinted) dataBytes = dataBytes + "------------------------------------------" + "\n";
                     if (RoomNo != "") dataBytes = dataBytes + "Room No: " + RoomNo.PadRight(31) + "\n";
                     // Without a GSTIN, all four guest lines print, even when the address or phone
                     // is empty.

@@ -149,13 +149,13 @@ namespace Restaurant
                         // 30 + 10 columns.
                         if (ShowFlag) prtStr = prtStr + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n"; else prtStr = prtStr + System.Convert.ToChar(27) + "!" + System.Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                     }
-                    bool aa = false;
+                    bool paymentPrinted = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
-                        aa = true;
+                        paymentPrinted = true;
                         prtStr = prtStr + arpaymode[i].ToString().PadRight(30) + System.Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
-                    if (aa) prtStr = prtStr + "------------------------------------------" + "\n";
+                    if (paymentPrinted) prtStr = prtStr + "------------------------------------------" + "\n";
 
                     if (RoomNo != "") prtStr = prtStr + "Room No: " + RoomNo.PadRight(31) + "\n";
                     // billstatus "Q" (NC bill) and "C" (cancelled) both print the reason. Only "Q"
@@ -427,13 +427,13 @@ namespace Restaurant
                     {
                         if (ShowFlag) prtStr = prtStr + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n"; else prtStr = prtStr + System.Convert.ToChar(27) + "!" + System.Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                     }
-                    bool aa = false;
+                    bool paymentPrinted = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
-                        aa = true;
+                        paymentPrinted = true;
                         prtStr = prtStr + arpaymode[i].ToString().PadRight(30) + System.Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
-                    if (aa) prtStr = prtStr + "------------------------------------------" + "\n";
+                    if (paymentPrinted) prtStr = prtStr + "------------------------------------------" + "\n";
 
                     if (RoomNo != "") prtStr = prtStr + "Room No: " + RoomNo.PadRight(31) + "\n";
                     // This block is used when there is no GSTIN but a guest name is set. All four

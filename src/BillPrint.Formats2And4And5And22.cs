@@ -180,14 +180,14 @@ namespace Restaurant
                             ptr = ptr + Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Total of Bills".PadRight(30) + (totalbillamount).ToString("0.00").PadLeft(10) + "\n";
                     }
                     //end of multibill
-                    bool f1 = false;
+                    bool paymentPrinted = false;
                     for (int j = 0; j <= arpaymode.Count - 1; j++)
                     {
-                        f1 = true;
+                        paymentPrinted = true;
                         ptr = ptr + arpaymode[j].ToString().PadRight(30) + Convert.ToDouble(arpayamt[j]).ToString("0.00").PadLeft(10) + "\n";
                     }
                     // The closing rule is drawn only when at least one payment line was printed.
-                    if (f1)
+                    if (paymentPrinted)
                         ptr = ptr + "------------------------------------------" + "\n";
                     if (RoomNo != "")
                         ptr = ptr + "Room No: " + RoomNo.PadRight(31) + "\n";
