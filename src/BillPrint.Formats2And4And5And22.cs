@@ -141,15 +141,15 @@ namespace Restaurant
                     else
                         ptr = ptr + Convert.ToChar(27) + "!" + Convert.ToChar(8) + "Sub Total           " + TotQty.ToString("0").PadLeft(3) + gtotal.ToString("0.00").PadLeft(19) + "\n";
 
-                    string x2 = "";
+                    string discname = "";
                     for (int i = 0; i <= strdiscount.Count - 1; i++)
                     {
                         // Zero discounts and zero taxes are left off the receipt, while nonzero
                         // ones take one 32 + 10 column line each.
                         if (Convert.ToDouble(dbldiscount[i]) != 0)
                         {
-                            x2 = strdiscount[i].ToString();
-                            ptr = ptr + x2.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
+                            discname = strdiscount[i].ToString();
+                            ptr = ptr + discname.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
                     for (int i = 0; i <= strtaxdesc.Count - 1; i++)
@@ -275,21 +275,21 @@ namespace Restaurant
                     str1 = ptr;
                     writer.Write(ptr.ToCharArray());
 
-                    var x = "";
-                    var y = "";
+                    var merchantName = "";
+                    var upiId = "";
                     if (!ShowFlag)
                     {
                         DataSet ds3 = global.GetDataset("select Merchant_Name,UPI_ID from POS_Config", "tbl");
                         foreach (DataRow dr in ds3.Tables[0].Rows)
                         {
-                            x = dr["Merchant_Name"].ToString();
-                            y = dr["UPI_ID"].ToString();
+                            merchantName = dr["Merchant_Name"].ToString();
+                            upiId = dr["UPI_ID"].ToString();
                         }
                         // The payment QR is produced only when both merchant name and payment id
                         // are configured. It carries the bill amount to two decimals in INR.
-                        if (y != "" && x != "")
+                        if (upiId != "" && merchantName != "")
                         {
-                            string CopyLogoPath = @"upi://pay?pa=" + y + "&pn=" + x + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            string CopyLogoPath = @"upi://pay?pa=" + upiId + "&pn=" + merchantName + "&am=" + billamt.ToString("0.00") + "&cu=INR";
                             printqrpayment(CopyLogoPath);
                             RenderQR(writer);
                         }
@@ -302,11 +302,11 @@ namespace Restaurant
                         DataSet ds3 = global.GetDataset("select FURL from POS_Config", "tbl");
                         foreach (DataRow dr in ds3.Tables[0].Rows)
                         {
-                            x = dr["FURL"].ToString();
+                            merchantName = dr["FURL"].ToString();
                         }
-                        if (x != "")
+                        if (merchantName != "")
                         {
-                            string CopyLogoPath = x;
+                            string CopyLogoPath = merchantName;
                             printqrpayment(CopyLogoPath);
                             RenderQR(writer);
                         }
