@@ -252,8 +252,8 @@ namespace Restaurant
                         // are set. Its amount is billamt with two decimals, in INR.
                         if (merchentUPI != "" && merchent != "")
                         {
-                            string client = "upi://pay?pa=" + merchentUPI + "&pn=" + merchent + "&am=" + billamt.ToString("0.00") + "&cu=INR";
-                            printqrpayment(client);
+                            string qrstring = "upi://pay?pa=" + merchentUPI + "&pn=" + merchent + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            printqrpayment(qrstring);
                             // RenderQR writes after the bill text, so the QR prints below the
                             // footer.
                             RenderQR(pr);
@@ -270,8 +270,8 @@ namespace Restaurant
                         // payment QR.
                         if (merchent != "")
                         {
-                            string client = merchent;
-                            printqrpayment(client);
+                            string qrstring = merchent;
+                            printqrpayment(qrstring);
                             RenderQR(pr);
                         }
                     }
@@ -530,8 +530,8 @@ namespace Restaurant
                         // billamt in INR.
                         if (merchentUPI != "" && merchent != "")
                         {
-                            string client = "upi://pay?pa=" + merchentUPI + "&pn=" + merchent + "&am=" + billamt.ToString("0.00") + "&cu=INR";
-                            printqrpayment(client);
+                            string qrstring = "upi://pay?pa=" + merchentUPI + "&pn=" + merchent + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            printqrpayment(qrstring);
                             RenderQR(pr);
                         }
                     }
@@ -544,8 +544,8 @@ namespace Restaurant
                         }
                         if (merchent != "")
                         {
-                            string client = merchent;
-                            printqrpayment(client);
+                            string qrstring = merchent;
+                            printqrpayment(qrstring);
                             RenderQR(pr);
                         }
                     }

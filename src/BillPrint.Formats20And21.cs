@@ -203,10 +203,10 @@ namespace Restaurant
                         // are set. The amount is billamt with two decimals, in INR.
                         if (upiid != "" && mname != "")
                         {
-                            string billamountstring = "upi://pay?pa=" + upiid + "&pn=" + mname + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            string qrstring = "upi://pay?pa=" + upiid + "&pn=" + mname + "&am=" + billamt.ToString("0.00") + "&cu=INR";
                             // printqrpayment gets the payload before RenderQR writes to the
                             // stream. The same pair is used again for the feedback link.
-                            printqrpayment(billamountstring);
+                            printqrpayment(qrstring);
                             RenderQR(PrintBill);
                         }
                     }
@@ -221,8 +221,8 @@ namespace Restaurant
                         }
                         if (mname != "")
                         {
-                            string billamountstring = mname;
-                            printqrpayment(billamountstring);
+                            string qrstring = mname;
+                            printqrpayment(qrstring);
                             RenderQR(PrintBill);
                         }
                     }
@@ -453,8 +453,8 @@ namespace Restaurant
                         }
                         if (upiid != "" && mname != "")
                         {
-                            string billamountstring = "upi://pay?pa=" + upiid + "&pn=" + mname + "&am=" + billamt.ToString("0.00") + "&cu=INR";
-                            printqrpayment(billamountstring);
+                            string qrstring = "upi://pay?pa=" + upiid + "&pn=" + mname + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            printqrpayment(qrstring);
                             RenderQR(PrintBill);
                         }
                     }
@@ -467,8 +467,8 @@ namespace Restaurant
                         }
                         if (mname != "")
                         {
-                            string billamountstring = mname;
-                            printqrpayment(billamountstring);
+                            string qrstring = mname;
+                            printqrpayment(qrstring);
                             RenderQR(PrintBill);
                         }
                     }

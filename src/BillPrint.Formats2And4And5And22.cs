@@ -289,8 +289,8 @@ namespace Restaurant
                         // are configured. It carries the bill amount to two decimals in INR.
                         if (upiId != "" && merchantName != "")
                         {
-                            string CopyLogoPath = @"upi://pay?pa=" + upiId + "&pn=" + merchantName + "&am=" + billamt.ToString("0.00") + "&cu=INR";
-                            printqrpayment(CopyLogoPath);
+                            string qrstring = @"upi://pay?pa=" + upiId + "&pn=" + merchantName + "&am=" + billamt.ToString("0.00") + "&cu=INR";
+                            printqrpayment(qrstring);
                             RenderQR(writer);
                         }
                     }
@@ -306,8 +306,8 @@ namespace Restaurant
                         }
                         if (merchantName != "")
                         {
-                            string CopyLogoPath = merchantName;
-                            printqrpayment(CopyLogoPath);
+                            string qrstring = merchantName;
+                            printqrpayment(qrstring);
                             RenderQR(writer);
                         }
                     }

@@ -251,8 +251,8 @@ namespace Restaurant
                             // bill amount with two decimals (am) and INR as currency (cu).
                             // printqrpayment runs before RenderQR, which writes into bw after the
                             // bill text.
-                            string BitcoinAddress = "upi://pay" + "?" + "pa=" + upiid + "&" + "pn=" + mername + "&" + "am=" + billamt.ToString("0.00") + "&" + "cu=INR";
-                            printqrpayment(BitcoinAddress);
+                            string qrstring = "upi://pay" + "?" + "pa=" + upiid + "&" + "pn=" + mername + "&" + "am=" + billamt.ToString("0.00") + "&" + "cu=INR";
+                            printqrpayment(qrstring);
                             RenderQR(bw);
                         }
 
@@ -270,8 +270,8 @@ namespace Restaurant
                         }
                         if (feedbackURL != "")
                         {
-                            string BitcoinAddress = feedbackURL;
-                            printqrpayment(BitcoinAddress);
+                            string qrstring = feedbackURL;
+                            printqrpayment(qrstring);
                             RenderQR(bw);
                         }
                     }
@@ -542,8 +542,8 @@ namespace Restaurant
                         }
                         if (upiid != "" && mername != "")
                         {
-                            string BitcoinAddress = "upi://pay" + "?" + "pa=" + upiid + "&" + "pn=" + mername + "&" + "am=" + billamt.ToString("0.00") + "&" + "cu=INR";
-                            printqrpayment(BitcoinAddress);
+                            string qrstring = "upi://pay" + "?" + "pa=" + upiid + "&" + "pn=" + mername + "&" + "am=" + billamt.ToString("0.00") + "&" + "cu=INR";
+                            printqrpayment(qrstring);
                             RenderQR(bw);
                         }
 
@@ -558,8 +558,8 @@ namespace Restaurant
                         }
                         if (feedbackURL != "")
                         {
-                            string BitcoinAddress = feedbackURL;
-                            printqrpayment(BitcoinAddress);
+                            string qrstring = feedbackURL;
+                            printqrpayment(qrstring);
                             RenderQR(bw);
                         }
                     }
