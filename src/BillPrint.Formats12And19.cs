@@ -458,8 +458,8 @@ namespace Restaurant
                         // "(HSN/SAC:1234)" padded to 40.
                         if (itemhsn[i].ToString() != "")
                         {
-                            string Hindu = "(HSN/SAC:" + itemhsn[i].ToString() + ")";
-                            st = st + Hindu.PadRight(40) + "\n";
+                            string hsnLine = "(HSN/SAC:" + itemhsn[i].ToString() + ")";
+                            st = st + hsnLine.PadRight(40) + "\n";
                         }
                         itemtotal = itemtotal + (Convert.ToDouble(itemqty[i]) * Convert.ToDouble(itemRate[i]));
                     }

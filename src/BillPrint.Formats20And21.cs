@@ -410,8 +410,8 @@ namespace Restaurant
                         dataBytes = dataBytes + "                    Auth. Signature\n";
                     }
                     bool loyality = false;
-                    DataSet dr = global.GetDataset("Select * from POS_Config", "tbl");
-                    foreach (DataRow drr in dr.Tables[0].Rows)
+                    DataSet dsconfig = global.GetDataset("Select * from POS_Config", "tbl");
+                    foreach (DataRow drr in dsconfig.Tables[0].Rows)
                     {
                         // An empty Loyality_Active leaves loyalty off. Any other value must
                         // convert to a Boolean, or the outer catch stops the bill.

@@ -50,7 +50,7 @@ namespace Restaurant
                 string reason = "";
                 double refundProcess = 0;
                 int itemgrpid = 0;
-                int td = 0;
+                int taxCodeCount = 0;
                 // Set first, so the field holds the requested number even if loading fails below.
                 StrBillNo = BillNo;
 
@@ -61,7 +61,7 @@ namespace Restaurant
                 SqlDataReader busy3 = cmdt1.ExecuteReader();
                 if (busy3.Read())
                 {
-                    td = Convert.ToInt32(busy3[0].ToString());
+                    taxCodeCount = Convert.ToInt32(busy3[0].ToString());
                 }
                 // SqlConnection allows only one open data reader at a time unless multiple active
                 // result sets are enabled. This reader must be disposed before the next command
@@ -447,10 +447,10 @@ namespace Restaurant
                                 {
                                     string[] taxunion2 = taxunion1[tax].Split(Convert.ToChar(1));
 
-                                    // td is the number of active tax codes. With none, this loop
+                                    // taxCodeCount is the number of active tax codes. With none, this loop
                                     // never runs and no rate or GST amount is recorded for the
                                     // item.
-                                    for (int inx = 0; inx <= td - 1; inx++)
+                                    for (int inx = 0; inx <= taxCodeCount - 1; inx++)
                                     {
                                         if (taxunion2[0] != null)
                                         {
@@ -500,7 +500,7 @@ namespace Restaurant
                                 {
                                     string[] taxunion2 = taxunion1[tax].Split(Convert.ToChar(1));
 
-                                    for (int inx = 0; inx <= td - 1; inx++)
+                                    for (int inx = 0; inx <= taxCodeCount - 1; inx++)
                                     {
                                         if (taxunion2[0] != null)
                                         {

@@ -81,8 +81,8 @@ namespace Restaurant
                     if (_postype == "0" || _postype == "3")
                     {
 
-                        string x1 = (_postype == "0" ? "Table" : "Room");
-                        DrawWrapped(g, x1 + " : " + Safe(_tbl) + "    Pax : " + Safe(_pax) + "    Stw : " + Safe(_stw), bold, left, width, ref y, leftAlign);
+                        string placeLabel = (_postype == "0" ? "Table" : "Room");
+                        DrawWrapped(g, placeLabel + " : " + Safe(_tbl) + "    Pax : " + Safe(_pax) + "    Stw : " + Safe(_stw), bold, left, width, ref y, leftAlign);
                     }
 
                     // The guest block with GSTIN prints here only when a GSTIN is present. Without
@@ -481,8 +481,8 @@ namespace Restaurant
                     if (_postype == "0" || _postype == "3")
                     {
 
-                        string x1 = (_postype == "0" ? "Table" : "Room");
-                        DrawWrapped(g, x1 + " : " + Safe(_tbl) + "    Pax : " + Safe(_pax) + "    Stw : " + Safe(_stw), bold, left, width, ref y, leftAlign);
+                        string placeLabel = (_postype == "0" ? "Table" : "Room");
+                        DrawWrapped(g, placeLabel + " : " + Safe(_tbl) + "    Pax : " + Safe(_pax) + "    Stw : " + Safe(_stw), bold, left, width, ref y, leftAlign);
                     }
 
                     if (!string.IsNullOrWhiteSpace(_gstin))

@@ -517,12 +517,12 @@ namespace Restaurant
 
         private string finditemName(int itemid, string posid, string orderno, string sno)
         {
-            string paymode = "";
+            string itemDesc = "";
             DataSet ds = GetParamDataset("select * from POS_ITEM_MST where ID=@id", "tbl",
                 new SqlParameter("@id", itemid.ToString()));
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                paymode = dr["Item_Desc"].ToString();
+                itemDesc = dr["Item_Desc"].ToString();
                 // A null Item_Open makes Convert.ToBoolean throw.
                 if (Convert.ToBoolean(dr["Item_Open"]))
                 {
@@ -535,11 +535,11 @@ namespace Restaurant
                         new SqlParameter("@sno", sno ?? ""));
                     foreach (DataRow dr1 in ds1.Tables[0].Rows)
                     {
-                        paymode = dr1["Item_Desc"].ToString();
+                        itemDesc = dr1["Item_Desc"].ToString();
                     }
                 }
             }
-            return paymode;
+            return itemDesc;
         }
 
         /// <summary>
