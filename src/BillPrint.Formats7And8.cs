@@ -65,7 +65,7 @@ namespace Restaurant
                     strlines = strlines + "Bill No: " + BillNo.PadRight(10) + " UID: " + uid.PadRight(7) + "\n";
                     // In a custom date format "/" is replaced by the current culture's date
                     // separator.
-                    strlines = strlines + "Date   : " + Convert.ToDateTime(dt).ToString("dd/MM/yyyy") + " Time: " + time.PadRight(6) + "\n";
+                    strlines = strlines + "Date   : " + dt.ToString("dd/MM/yyyy") + " Time: " + time.PadRight(6) + "\n";
 
                     if (postype == "0")
                         strlines = strlines + "Table  : " + tbl.PadRight(10) + " Stw: " + stw.PadRight(7) + "\n"; 
@@ -100,9 +100,9 @@ namespace Restaurant
 
                     strlines += "--------------------------------\n";
                         if (ShowFlag)
-                        strlines = strlines + "Sub Total             " + Convert.ToDouble(subtotal).ToString("0.00").PadLeft(10) + "\n";
+                        strlines = strlines + "Sub Total             " + subtotal.ToString("0.00").PadLeft(10) + "\n";
                         else
-                        strlines = strlines + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Sub Total             " + Convert.ToDouble(subtotal).ToString("0.00").PadLeft(10) + "\n";
+                        strlines = strlines + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Sub Total             " + subtotal.ToString("0.00").PadLeft(10) + "\n";
 
                     string strdis = "";
                     for (int i = 0; i <= (strdiscount.Count - 1); i++)
@@ -128,9 +128,9 @@ namespace Restaurant
 
                     strlines += "--------------------------------\n";
                     if (ShowFlag)
-                        strlines = strlines + "Gross Amount".PadRight(22) + Convert.ToDouble(billamt).ToString("0.00").PadLeft(10) + "\n";
+                        strlines = strlines + "Gross Amount".PadRight(22) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     else
-                        strlines = strlines + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Gross Amount".PadRight(22) + Convert.ToDouble(billamt).ToString("0.00").PadLeft(10) + "\n";
+                        strlines = strlines + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Gross Amount".PadRight(22) + billamt.ToString("0.00").PadLeft(10) + "\n";
 
                     strlines += "--------------------------------\n";
 
@@ -365,9 +365,9 @@ namespace Restaurant
 
                     strlines2 += "------------------------------------------\n";
                     if (ShowFlag)
-                        strlines2 = strlines2 + "Gross Amount".PadRight(32) + Convert.ToDouble(billamt).ToString("0.00").PadLeft(10) + "\n";
+                        strlines2 = strlines2 + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     else
-                        strlines2 = strlines2 + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Gross Amount".PadRight(12) + Convert.ToDouble(billamt).ToString("0.00").PadLeft(9) + "\n";
+                        strlines2 = strlines2 + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
                         if (ShowFlag)
                         strlines2 += "------------------------------------------\n";
                     else

@@ -33,8 +33,8 @@ namespace Restaurant
                     // reset reaches the printer first.
                     if (ShowFlag == false)
                     {
-                        writer.Write((char)('\x1B'));
-                        writer.Write((char)('\x40'));
+                        writer.Write('\x1B');
+                        writer.Write('\x40');
                         // ESC a 1 centres the lines that follow.
                         pho += ESC.ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1) + "\n";
                     }

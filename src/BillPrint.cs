@@ -377,7 +377,7 @@ namespace Restaurant
                 return new BitmapData()
                 {
                     Dots = dots,
-                    Height = (int)(bitmap.Height),
+                    Height = bitmap.Height,
                     Width = bitmap.Width
                 };
             }
