@@ -41,7 +41,7 @@ namespace Restaurant
             // absent.
             try
             {
-                string receiptToPrintInJson = "";
+                string previewText = "";
                 string strPrintnewch = "";
                 double gtotal = 0;
 
@@ -278,7 +278,7 @@ namespace Restaurant
                "!" + Convert.ToChar(8) + Footer + "\n";
                     // This is captured before the QR codes and the trailing feed, so the preview
                     // text never contains them.
-                    receiptToPrintInJson = strPrintnewch;
+                    previewText = strPrintnewch;
 
                     //For QR CODE Printing
                     br.Write(strPrintnewch.ToCharArray());
@@ -363,7 +363,7 @@ namespace Restaurant
                 {
                     // In preview mode the receipt text is returned through the main object instead
                     // of being printed.
-                    global.objmain.Set_ReturnValue(receiptToPrintInJson);
+                    global.objmain.Set_ReturnValue(previewText);
                 }
                 return true;
             }
@@ -394,7 +394,7 @@ namespace Restaurant
             // plain text. Any exception shows "Print Error" and returns false.
             try
             {
-                string receiptToPrintInJson = "";
+                string previewText = "";
                 string strPrintnewch = "";
                 double gtotal = 0;
 
@@ -595,7 +595,7 @@ namespace Restaurant
                "!" + Convert.ToChar(8) + Footer + "\n";
                     // Taken before the QR codes and the feed, so the preview holds only receipt
                     // text.
-                    receiptToPrintInJson = strPrintnewch;
+                    previewText = strPrintnewch;
 
                     //For QR CODE Printing
                     br.Write(strPrintnewch.ToCharArray());
@@ -670,7 +670,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    global.objmain.Set_ReturnValue(receiptToPrintInJson);
+                    global.objmain.Set_ReturnValue(previewText);
                 }
                 return true;
             }
@@ -702,7 +702,7 @@ namespace Restaurant
             // returns the plain text. Any exception shows "Print Error" and returns false.
             try
             {
-                string receiptToPrintInJson = "";
+                string previewText = "";
                 string strPrintnewch = "";
                 double gtotal = 0;
 
@@ -906,7 +906,7 @@ namespace Restaurant
                "!" + Convert.ToChar(8) + Footer + "\n";
                     // Taken before the QR codes and the feed, so the preview holds only receipt
                     // text.
-                    receiptToPrintInJson = strPrintnewch;
+                    previewText = strPrintnewch;
 
                     //For QR CODE Printing
                     br.Write(strPrintnewch.ToCharArray());
@@ -982,7 +982,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    global.objmain.Set_ReturnValue(receiptToPrintInJson);
+                    global.objmain.Set_ReturnValue(previewText);
                 }
                 return true;
             }

@@ -26,7 +26,7 @@ namespace Restaurant
         {
             try
             {
-                string test = "";
+                string previewText = "";
                 string bill1 = "";
                 double TotalAmt = 0;
                 MemoryStream msBill = new MemoryStream();
@@ -235,7 +235,7 @@ namespace Restaurant
                         bill1 = bill1 + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
                     // The preview text is captured here, so it never holds the QR codes, trailing
                     // feed or cut.
-                    test = bill1;
+                    previewText = bill1;
                     pr.Write(bill1.ToCharArray());
                     string merchent = "";
                     string merchentUPI = "";
@@ -309,7 +309,7 @@ namespace Restaurant
                 {
                     // In preview mode the text goes back through Set_ReturnValue, and the database
                     // is not read.
-                    global.objmain.Set_ReturnValue(test);
+                    global.objmain.Set_ReturnValue(previewText);
                 }
                 return true;
             }
@@ -335,7 +335,7 @@ namespace Restaurant
         {
             try
             {
-                string test = "";
+                string previewText = "";
                 string bill1 = "";
                 double TotalAmt = 0;
                 MemoryStream msBill = new MemoryStream();
@@ -513,7 +513,7 @@ namespace Restaurant
                     else
                         bill1 = bill1 + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
                     // The preview text is captured before any QR codes or the cut are added.
-                    test = bill1;
+                    previewText = bill1;
                     pr.Write(bill1.ToCharArray());
 
                     string merchent = "";
@@ -579,7 +579,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    global.objmain.Set_ReturnValue(test);
+                    global.objmain.Set_ReturnValue(previewText);
                 }
                 return true;
             }
