@@ -24,7 +24,7 @@ namespace Restaurant
             try
             {
                 string ret = "";
-                string Title = "";
+                string billText = "";
                 double subtot = 0;
                 MemoryStream PrinterData = new MemoryStream();
                 using (BinaryWriter bw = new BinaryWriter(PrinterData))
@@ -35,21 +35,21 @@ namespace Restaurant
                         {
                             // ESC @ resets the printer to its default modes so styles from an
                             // earlier job do not carry into this bill.
-                            Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x40);
+                            billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x40);
                         }
                     }
 
                     for (int i = 0; i <= billBefore; i++)
                     {
-                        Title = Title + "\n";
+                        billText = billText + "\n";
                     }
 
                     // ESC a 1 centers the text that follows. It is added in preview mode as well,
                     // so the preview string also carries these control characters.
-                    Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x61) + Convert.ToChar(1);
+                    billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x61) + Convert.ToChar(1);
 
-                    // RenderLogo writes straight to bw while Title is still only a string. Its
-                    // output therefore lands in the stream ahead of everything Title has collected
+                    // RenderLogo writes straight to bw while billText is still only a string. Its
+                    // output therefore lands in the stream ahead of everything billText has collected
                     // so far, including the ESC @ reset. It is also called in preview mode.
                     RenderLogo(bw);
 
@@ -57,75 +57,75 @@ namespace Restaurant
                     // space. "C" marks a cancelled bill, which adds the reason only.
                     if (billstatus == "Q")
                     {
-                        Title = Title + "***** NC Bill *****\n";
+                        billText = billText + "***** NC Bill *****\n";
                     }
                     if (billstatus == "C")
                     {
-                        Title = Title + "***** Cancelled Bill *****\n";
+                        billText = billText + "***** Cancelled Bill *****\n";
                     }
                     if (ShowFlag == true)
                     {
-                        Title = Title + global.objmain.getCompName() + "\n";
+                        billText = billText + global.objmain.getCompName() + "\n";
                     }
                     else
                     {
                         // ESC ! 16 selects double height for the company name, and ESC ! 8 below
                         // selects emphasized text. Each ESC ! replaces the previous mode rather
                         // than adding to it.
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + global.objmain.getCompName() + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + global.objmain.getCompName() + "\n";
                     }
 
                     if (ShowFlag == true)
                     {
-                        Title = Title + Header + "\n";
+                        billText = billText + Header + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Header + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Header + "\n";
                     }
-                    Title = Title + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
-                    Title = Title + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
+                    billText = billText + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
+                    billText = billText + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
                     // postype "0" prints table details and "3" prints the same fields as a room.
                     // Other types print neither line.
-                    if (postype == "0") Title = Title + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
-                    if (postype == "3") Title = Title + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                    if (postype == "0") billText = billText + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                    if (postype == "3") billText = billText + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
                     // With a GSTIN the guest block goes in the header and skips empty company,
                     // address, phone and state lines.
                     if (gstin != "")
                     {
-                        Title = Title + "Name : " + GuestName.PadRight(33) + "\n";
-                        if (companyname != "") Title = Title + "Company : " + companyname.PadRight(30) + "\n";
-                        if (GuestAddress1 != "") Title = Title + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        if (GuestAddress2 != "") Title = Title + GuestAddress2.PadRight(40) + "\n";
-                        if (guestPhone != "") Title = Title + "Phone : " + guestPhone.PadRight(32) + "\n";
-                        Title = Title + "GSTIN : " + gstin.PadRight(32) + "\n";
-                        if (statename != "") Title = Title + "State : " + statename.PadRight(32) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
+                        if (companyname != "") billText = billText + "Company : " + companyname.PadRight(30) + "\n";
+                        if (GuestAddress1 != "") billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        if (GuestAddress2 != "") billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        if (guestPhone != "") billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "GSTIN : " + gstin.PadRight(32) + "\n";
+                        if (statename != "") billText = billText + "State : " + statename.PadRight(32) + "\n";
                     }
 
 
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
                     double qty = 0;
                     // Every row is 42 columns wide, matching the dashed rules. An item row is 20
                     // name + 3 qty + 1 + 7 rate + 1 + 10 amount.
-                    Title = Title + "Item Name           Qty    Rate     Amount\n";
-                    if (ShowFlag) Title = Title + "------------------------------------------\n";
-                    else Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
+                    billText = billText + "Item Name           Qty    Rate     Amount\n";
+                    if (ShowFlag) billText = billText + "------------------------------------------\n";
+                    else billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
                     for (int i = 0; i <= itemname.Count - 1; i++)
                     {
                         // Names over 20 characters print their first 20 on the item row and the
                         // rest on a line of their own, so the number columns stay aligned.
                         if (itemname[i].ToString().Length > 20)
                         {
-                            Title = Title + itemname[i].ToString().Substring(0, 20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
-                            Title = Title + itemname[i].ToString().Substring(20).PadRight(40) + "\n";
+                            billText = billText + itemname[i].ToString().Substring(0, 20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[i].ToString().Substring(20).PadRight(40) + "\n";
                         }
                         else
-                            Title = Title + itemname[i].ToString().PadRight(20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[i].ToString().PadRight(20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
 
                         qty = qty + Convert.ToDouble(itemqty[i]);
                         // variants must hold an entry for every item index, just like itemqty and
                         // itemRate. An empty string adds no line.
-                        if (variants[i].ToString() != "") Title = Title + variants[i].ToString().PadRight(40) + "\n";
+                        if (variants[i].ToString() != "") billText = billText + variants[i].ToString().PadRight(40) + "\n";
                         // The subtotal is recomputed here from quantity times rate, e.g. 2 ×
                         // 150.00 + 1 × 80.00 = 380.00. It is not taken from billamt.
                         subtot = subtot + Convert.ToDouble(itemqty[i]) * Convert.ToDouble(itemRate[i]);
@@ -133,16 +133,16 @@ namespace Restaurant
 
                     }
 
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
                     if (ShowFlag == true)
                     {
                         // "Sub Total" padded to 20, the quantity in 3 and the amount in 19 make 42
                         // columns. The quantity uses format "0", so 2.5 items shows as 3.
-                        Title = Title + "Sub Total           " + qty.ToString("0").PadLeft(3) + subtot.ToString("0.00").PadLeft(19) + "\n";
+                        billText = billText + "Sub Total           " + qty.ToString("0").PadLeft(3) + subtot.ToString("0.00").PadLeft(19) + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + "Sub Total           " + qty.ToString("0").PadLeft(3) + subtot.ToString("0.00").PadLeft(19) + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + "Sub Total           " + qty.ToString("0").PadLeft(3) + subtot.ToString("0.00").PadLeft(19) + "\n";
                     }
 
 
@@ -156,87 +156,87 @@ namespace Restaurant
                         if (Convert.ToDouble(dbldiscount[i]) != 0)
                         {
                             strdesc = strdiscount[i].ToString();
-                            Title = Title + strdesc.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + strdesc.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
                         }
 
                     }
 
 
 
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
 
                     // One line per category, with catName and catAmt read in parallel. For
                     // example, "Food" with 380 prints "Food Taxable" and 380.00.
                     for (int i = 0; i <= catName.Count - 1; i++)
                     {
                         strdesc = catName[i].ToString() + " Taxable";
-                        Title = Title + strdesc.PadRight(32) + Convert.ToDouble(catAmt[i]).ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + strdesc.PadRight(32) + Convert.ToDouble(catAmt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
 
                     for (int i = 0; i <= strtaxdesc.Count - 1; i++)
                     {
                         // Zero-amount taxes are skipped. Label 30 + amount 12 = 42 columns.
                         if (Convert.ToDouble(dbltax[i]) != 0)
-                            Title = Title + strtaxdesc[i].ToString().PadRight(30) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(12) + "\n";
+                            billText = billText + strtaxdesc[i].ToString().PadRight(30) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(12) + "\n";
                     }
 
 
 
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
                     if (ShowFlag)
                     {
-                        Title = Title + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     }
                     else
                     {
                         // At ESC ! 32 every character is double width, so 12 + 9 = 21 characters
                         // fill the same 42 columns that the preview gets from 32 + 10.
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(32) + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(32) + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
                     }
                     if (ShowFlag)
-                        Title = Title + "------------------------------------------\n";
+                        billText = billText + "------------------------------------------\n";
                     else
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
 
                     if (totalbillamount != 0)
                     {
                         if (ShowFlag)
                         {
-                            Title = Title + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         }
                         else
                         {
                             // This is double height only, so the normal 30 + 10 width still fits.
-                            Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
                     bool binpay = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
                         binpay = true;
-                        Title = Title + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
                     // The rule under the payments prints only when at least one payment row was
                     // printed.
-                    if (binpay) Title = Title + "------------------------------------------\n";
+                    if (binpay) billText = billText + "------------------------------------------\n";
 
-                    if (RoomNo != "") Title = Title + "Room No: " + RoomNo.PadRight(31) + "\n";
+                    if (RoomNo != "") billText = billText + "Room No: " + RoomNo.PadRight(31) + "\n";
 
                     // Without a GSTIN the guest block moves below the totals and prints every
                     // line, even empty ones.
                     if (gstin == "" && GuestName != "")
                     {
-                        Title = Title + "Name : " + GuestName.PadRight(33) + "\n";
-                        Title = Title + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        Title = Title + GuestAddress2.PadRight(40) + "\n";
-                        Title = Title + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
+                        billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
                     }
                     if (billstatus == "Q" || billstatus == "C")
                     {
-                        Title = Title + "Comp. Guest: " + billreason + "\n";
+                        billText = billText + "Comp. Guest: " + billreason + "\n";
                     }
 
-                    if (billremark != "") Title = Title + billremark + "\n";
+                    if (billremark != "") billText = billText + billremark + "\n";
 
                     if (cardno != "")
                     {
@@ -245,21 +245,21 @@ namespace Restaurant
                             // If cardbalance does not parse, the exception is swallowed after the
                             // Card No and Refundable lines are already added, so only the Balance
                             // line is lost.
-                            Title = Title + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
-                            Title = Title + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
+                            billText = billText + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
+                            billText = billText + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
 
                             // The balance shown is the card balance less the refundable deposit,
                             // e.g. 500.00 − 100.00 = 400.00.
-                            Title = Title + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
+                            billText = billText + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
                         }
                         catch { }
                     }
 
                     if (billstatus == "Q")
                     {
-                        Title = Title + "\n";
-                        Title = Title + "\n";
-                        Title = Title + "                    Auth. Signature\n";
+                        billText = billText + "\n";
+                        billText = billText + "\n";
+                        billText = billText + "                    Auth. Signature\n";
                     }
 
                     //Loyal Balance
@@ -294,23 +294,23 @@ namespace Restaurant
                     // whole section.
                     if (dbpoint != 0)
                     {
-                        Title = Title + "------------------------------------------\n";
-                        Title = Title + "Loyalty Balance Point:" + dbpoint.ToString() + "\n";
-                        Title = Title + "------------------------------------------\n";
+                        billText = billText + "------------------------------------------\n";
+                        billText = billText + "Loyalty Balance Point:" + dbpoint.ToString() + "\n";
+                        billText = billText + "------------------------------------------\n";
                     }
 
                     //End Of Loyal
 
 
                     if (ShowFlag)
-                        Title = Title + Footer + "\n";
+                        billText = billText + Footer + "\n";
                     else
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
                     // The preview text stops here, so the QR codes and trailing feed added below
                     // are printer-only.
-                    ret = Title;
-                    // Nothing built into Title reaches the stream until this write.
-                    bw.Write(Title.ToCharArray());
+                    ret = billText;
+                    // Nothing built into billText reaches the stream until this write.
+                    bw.Write(billText.ToCharArray());
 
                     //Print QR
 
@@ -357,20 +357,20 @@ namespace Restaurant
                         }
                     }
 
-                    Title = "";
+                    billText = "";
                     // The loop is inclusive, so billAfter + 1 feeds are written, e.g. 3 gives
                     // four. billBefore above works the same way.
                     for (int i = 0; i <= billAfter; i++)
                     {
-                        Title = Title + "\n";
+                        billText = billText + "\n";
                     }
 
                     // ESC i is the paper cut command. It follows the feeds so the cut comes after
                     // the last printed line.
                     if (!ShowFlag)
-                        Title = Title + Convert.ToChar(0x1B) + "i";
+                        billText = billText + Convert.ToChar(0x1B) + "i";
 
-                    bw.Write(Title.ToCharArray());
+                    bw.Write(billText.ToCharArray());
 
                     bw.Flush();
                 }
@@ -425,7 +425,7 @@ namespace Restaurant
             try
             {
                 string ret = "";
-                string Title = "";
+                string billText = "";
                 double subtot = 0;
                 MemoryStream PrinterData = new MemoryStream();
                 using (BinaryWriter bw = new BinaryWriter(PrinterData))
@@ -434,87 +434,87 @@ namespace Restaurant
                     {
                         if (ShowFlag == false)
                         {
-                            Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x40);
+                            billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x40);
                         }
                     }
 
                     for (int i = 0; i <= billBefore; i++)
                     {
-                        Title = Title + "\n";
+                        billText = billText + "\n";
                     }
 
-                    Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x61) + Convert.ToChar(1);
+                    billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x61) + Convert.ToChar(1);
 
                     RenderLogo(bw);
 
                     if (billstatus == "Q")
                     {
-                        Title = Title + "***** NC Bill *****\n";
+                        billText = billText + "***** NC Bill *****\n";
                     }
                     if (billstatus == "C")
                     {
-                        Title = Title + "***** Cancelled Bill *****\n";
+                        billText = billText + "***** Cancelled Bill *****\n";
                     }
                     if (ShowFlag == true)
                     {
-                        Title = Title + global.objmain.getCompName() + "\n";
+                        billText = billText + global.objmain.getCompName() + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + global.objmain.getCompName() + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + global.objmain.getCompName() + "\n";
                     }
 
                     if (ShowFlag == true)
                     {
-                        Title = Title + Header + "\n";
+                        billText = billText + Header + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Header + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Header + "\n";
                     }
-                    Title = Title + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
-                    Title = Title + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
-                    if (postype == "0") Title = Title + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
-                    if (postype == "3") Title = Title + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                    billText = billText + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
+                    billText = billText + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
+                    if (postype == "0") billText = billText + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                    if (postype == "3") billText = billText + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
                     if (gstin != "")
                     {
-                        Title = Title + "Name : " + GuestName.PadRight(33) + "\n";
-                        if (companyname != "") Title = Title + "Company : " + companyname.PadRight(30) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
+                        if (companyname != "") billText = billText + "Company : " + companyname.PadRight(30) + "\n";
                         // Unlike layout 25, every guest line prints here even when empty.
-                        Title = Title + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        Title = Title + GuestAddress2.PadRight(40) + "\n";
-                        Title = Title + "Phone : " + guestPhone.PadRight(32) + "\n";
-                        Title = Title + "GSTIN : " + gstin.PadRight(32) + "\n";
-                        Title = Title + "State : " + statename.PadRight(32) + "\n";
+                        billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "GSTIN : " + gstin.PadRight(32) + "\n";
+                        billText = billText + "State : " + statename.PadRight(32) + "\n";
                     }
 
 
-                    Title = Title + "------------------------------------------\n";
-                    Title = Title + "Item Name           Qty    Rate     Amount\n";
-                    if (ShowFlag) Title = Title + "------------------------------------------\n";
-                    else Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
+                    billText = billText + "Item Name           Qty    Rate     Amount\n";
+                    if (ShowFlag) billText = billText + "------------------------------------------\n";
+                    else billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
                     for (int i = 0; i <= itemname.Count - 1; i++)
                     {
                         if (itemname[i].ToString().Length > 20)
                         {
-                            Title = Title + itemname[i].ToString().Substring(0, 20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
-                            Title = Title + itemname[i].ToString().Substring(20).PadRight(40) + "\n";
+                            billText = billText + itemname[i].ToString().Substring(0, 20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[i].ToString().Substring(20).PadRight(40) + "\n";
                         }
                         else
-                            Title = Title + itemname[i].ToString().PadRight(20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
-                        if (variants[i].ToString() != "") Title = Title + variants[i].ToString().PadRight(40) + "\n";
+                            billText = billText + itemname[i].ToString().PadRight(20) + itemqty[i].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[i]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[i]) * Convert.ToDouble(itemqty[i])).ToString("0.00").PadLeft(10) + "\n";
+                        if (variants[i].ToString() != "") billText = billText + variants[i].ToString().PadRight(40) + "\n";
                         subtot = subtot + Convert.ToDouble(itemqty[i]) * Convert.ToDouble(itemRate[i]);
 
 
                     }
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
                     if (ShowFlag == true)
                     {
-                        Title = Title + "Sub Total                       " + subtot.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Sub Total                       " + subtot.ToString("0.00").PadLeft(10) + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + "Sub Total                       " + subtot.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + "Sub Total                       " + subtot.ToString("0.00").PadLeft(10) + "\n";
                     }
 
 
@@ -528,99 +528,99 @@ namespace Restaurant
                             // The label treats strdiscount as a rate, e.g. "10" prints "Discount
                             // 10%".
                             strdesc = "Discount " + strdiscount[i].ToString() + "%";
-                            Title = Title + strdesc.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + strdesc.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
 
                     for (int i = 0; i <= strtaxdesc.Count - 1; i++)
                     {
                         if (Convert.ToDouble(dbltax[i]) != 0)
-                            Title = Title + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
 
 
-                    Title = Title + "------------------------------------------\n";
+                    billText = billText + "------------------------------------------\n";
                     if (ShowFlag)
                     {
-                        Title = Title + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     }
                     else
                     {
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(32) + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(32) + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
                     }
                     if (ShowFlag)
-                        Title = Title + "------------------------------------------\n";
+                        billText = billText + "------------------------------------------\n";
                     else
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(0) + "------------------------------------------\n";
                     if (totalbillamount != 0)
                     {
                         if (ShowFlag)
                         {
-                            Title = Title + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         }
                         else
                         {
-                            Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(16) + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
                     // Change is tender less bill, e.g. 500.00 − 432.50 = 67.50. It is skipped for
                     // card bills and when no tender was entered.
                     if (tender != 0 && cardno == "")
                     {
-                        Title = Title + "Paid Amount".PadRight(30) + tender.ToString("0.00").PadLeft(10) + "\n";
-                        Title = Title + "Return Amount".PadRight(30) + (tender - billamt).ToString("0.00").PadLeft(10) + "\n";
-                        Title = Title + "------------------------------------------\n";
+                        billText = billText + "Paid Amount".PadRight(30) + tender.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Return Amount".PadRight(30) + (tender - billamt).ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "------------------------------------------\n";
                     }
                     bool binpay = false;
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
                         binpay = true;
-                        Title = Title + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
                     // The room number prints above the payment rule here, but below it in layout
                     // 25.
-                    if (RoomNo != "") Title = Title + "Room No: " + RoomNo.PadRight(31) + "\n";
-                    if (binpay) Title = Title + "------------------------------------------\n";
+                    if (RoomNo != "") billText = billText + "Room No: " + RoomNo.PadRight(31) + "\n";
+                    if (binpay) billText = billText + "------------------------------------------\n";
 
                     if (gstin == "" && GuestName != "")
                     {
-                        Title = Title + "Name : " + GuestName.PadRight(33) + "\n";
-                        Title = Title + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        Title = Title + GuestAddress2.PadRight(40) + "\n";
-                        Title = Title + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
+                        billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
                     }
                     if (billstatus == "Q" || billstatus == "C")
                     {
-                        Title = Title + "Comp. Guest: " + billreason + "\n";
+                        billText = billText + "Comp. Guest: " + billreason + "\n";
                     }
                     
-                    if (billremark != "") Title = Title + billremark + "\n";
+                    if (billremark != "") billText = billText + billremark + "\n";
 
                     if (cardno != "")
                     {
                         try
                         {
-                            Title = Title + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
-                            Title = Title + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
+                            billText = billText + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
+                            billText = billText + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
 
-                            Title = Title + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
+                            billText = billText + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
                         }
                         catch { }
                     }
 
                     if (billstatus == "Q")
                     {
-                        Title = Title + "\n";
-                        Title = Title + "\n";
-                        Title = Title + "                    Auth. Signature\n";
+                        billText = billText + "\n";
+                        billText = billText + "\n";
+                        billText = billText + "                    Auth. Signature\n";
                     }
 
                     if (ShowFlag)
-                        Title = Title + Footer + "\n";
+                        billText = billText + Footer + "\n";
                     else
-                        Title = Title + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
-                    ret = Title;
-                    bw.Write(Title.ToCharArray());
+                        billText = billText + Convert.ToChar(0x1B) + Convert.ToChar(0x21) + Convert.ToChar(8) + Footer + "\n";
+                    ret = billText;
+                    bw.Write(billText.ToCharArray());
 
 
                     //Print QR
@@ -659,16 +659,16 @@ namespace Restaurant
                         }
                     }
 
-                    Title = "";
+                    billText = "";
                     for (int i = 0; i <= billAfter; i++)
                     {
-                        Title = Title + "\n";
+                        billText = billText + "\n";
                     }
 
                     if (!ShowFlag)
-                        Title = Title + Convert.ToChar(0x1B) + "i";
+                        billText = billText + Convert.ToChar(0x1B) + "i";
 
-                    bw.Write(Title.ToCharArray());
+                    bw.Write(billText.ToCharArray());
                     bw.Flush();
                 }
 

@@ -30,7 +30,7 @@ namespace Restaurant
             {
 
                 string StringToPrint = "";
-                string FormFeed = "";
+                string billText = "";
                 double subtotal = 0;
                 MemoryStream ms = new MemoryStream();
                 using (BinaryWriter bw = new BinaryWriter(ms))
@@ -43,75 +43,75 @@ namespace Restaurant
                     // this bill.
                     if (!ShowFlag)
                         if (!ShowFlag)
-                            FormFeed = FormFeed + Convert.ToChar(27).ToString() + Convert.ToChar(64).ToString();
+                            billText = billText + Convert.ToChar(27).ToString() + Convert.ToChar(64).ToString();
                   
                     // The loop is inclusive, so billBefore = 2 feeds three blank lines.
                     for (int i = 0; i <= billBefore; i++)
-                        FormFeed = FormFeed + "\n";
+                        billText = billText + "\n";
                     // ESC a 1 centres everything that follows. This layout never switches back to
                     // left alignment.
-                    FormFeed = FormFeed + Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString();
+                    billText = billText + Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString();
 
 
                     if (billstatus == "Q")
                     {
                         
                         
-                        FormFeed += "***** NC Bill *****\n";
+                        billText += "***** NC Bill *****\n";
                     }
                     if (billstatus == "C")
                     {
                         
-                        FormFeed += "***** Cancelled Bill *****\n";
+                        billText += "***** Cancelled Bill *****\n";
                     }
 
                     // ESC ! 16 selects double height for the company name. Every styled line below
                     // has a plain twin for preview, which keeps the preview text free of control
                     // codes.
                     if (ShowFlag)
-                        FormFeed = FormFeed + @global.objmain.getCompName() + "\n";
+                        billText = billText + @global.objmain.getCompName() + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + @global.objmain.getCompName() + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + @global.objmain.getCompName() + "\n";
 
                     if (ShowFlag)
-                        FormFeed = FormFeed + Header + "\n";
+                        billText = billText + Header + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Header + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Header + "\n";
 
                     // The guest block appears only when a name is given. The address, phone and
                     // GSTIN lines are each skipped when blank.
                     if (GuestName != "")
                     {
-                        FormFeed += "------------------------------------------\n";
-                        FormFeed = FormFeed + "Name : " + GuestName.PadRight(33) + "\n";
+                        billText += "------------------------------------------\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
                         if(companyname!="")
-                        FormFeed = FormFeed + "Company : " + companyname.PadRight(30) + "\n";
+                        billText = billText + "Company : " + companyname.PadRight(30) + "\n";
 
                         if (GuestAddress1.Trim() != "")
-                            FormFeed = FormFeed + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                            billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
                         if (GuestAddress2.Trim() != "")
-                            FormFeed = FormFeed + GuestAddress2.PadRight(40) + "\n";
+                            billText = billText + GuestAddress2.PadRight(40) + "\n";
                         if (guestPhone.Trim() != "")
-                            FormFeed = FormFeed + "Phone : " + guestPhone.PadRight(32) + "\n";
+                            billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
                         if (gstin.Trim() != "")
-                            FormFeed = FormFeed + "GSTIN : " + gstin.PadRight(32) + "\n";
-                        FormFeed += "------------------------------------------\n";
+                            billText = billText + "GSTIN : " + gstin.PadRight(32) + "\n";
+                        billText += "------------------------------------------\n";
                     }
 
-                    FormFeed += "------------------------------------------\n";                    
+                    billText += "------------------------------------------\n";                    
                     // The date always uses dd/MM/yyyy, whatever the machine culture.
-                    FormFeed = FormFeed + "Date    : " + dt.ToString("dd/MM/yyyy") + " " + posName.PadRight(12) + " " + tbl.PadRight(8) + "\n";
-                    FormFeed = FormFeed + "Time    : " + time.PadRight(30) + "\n";
-                    FormFeed = FormFeed + "Cashier: " + uid.PadRight(11) + "Bill No : " + BillNo.PadRight(10) + "\n";
-                    FormFeed += "------------------------------------------\n";
+                    billText = billText + "Date    : " + dt.ToString("dd/MM/yyyy") + " " + posName.PadRight(12) + " " + tbl.PadRight(8) + "\n";
+                    billText = billText + "Time    : " + time.PadRight(30) + "\n";
+                    billText = billText + "Cashier: " + uid.PadRight(11) + "Bill No : " + BillNo.PadRight(10) + "\n";
+                    billText += "------------------------------------------\n";
 
 
 
-                    FormFeed += "Item Name           Qty.    Price   Amount\n";
+                    billText += "Item Name           Qty.    Price   Amount\n";
                     if (ShowFlag)
-                        FormFeed += "------------------------------------------\n";
+                        billText += "------------------------------------------\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
                     double totqty = 0;
                     // Each row is 20 + 3 + 1 + 7 + 1 + 10 = 42 characters, the same width as the
                     // dashed rules. A quantity above 999, a rate above 7 characters or an amount
@@ -122,28 +122,28 @@ namespace Restaurant
                         // own line below, so a 26-character name uses two lines.
                         if (itemname[j].ToString().Length > 20)
                         {
-                            FormFeed = FormFeed + itemname[j].ToString().Substring(0, 20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
-                            FormFeed = FormFeed + itemname[j].ToString().Substring(20).PadRight(40) + "\n";
+                            billText = billText + itemname[j].ToString().Substring(0, 20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[j].ToString().Substring(20).PadRight(40) + "\n";
                         }
                         else
-                            FormFeed = FormFeed + itemname[j].ToString().PadRight(20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[j].ToString().PadRight(20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
 
                         totqty += Convert.ToDouble(itemqty[j]);
 
                         if (variants[j].ToString() != "")
-                            FormFeed = FormFeed + variants[j].ToString().PadRight(40) + "\n";
+                            billText = billText + variants[j].ToString().PadRight(40) + "\n";
 
                         // subtotal is qty × rate before discounts and tax; for example, 3 × 12.50
                         // adds 37.50. It is computed here and never compared with billamt.
                         subtotal += (Convert.ToDouble(itemqty[j]) * Convert.ToDouble(itemRate[j]));
                     }
 
-                    FormFeed += "------------------------------------------\n";
+                    billText += "------------------------------------------\n";
 
                     if (ShowFlag)
-                        FormFeed = FormFeed + "Total Qty: " + totqty.ToString().PadRight(8) + "Sub Total: " + subtotal.ToString("0.00").PadLeft(12) + "\n";
+                        billText = billText + "Total Qty: " + totqty.ToString().PadRight(8) + "Sub Total: " + subtotal.ToString("0.00").PadLeft(12) + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Total Qty: " + totqty.ToString().PadRight(8) + "Sub Total: " + subtotal.ToString("0.00").PadLeft(12) + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Total Qty: " + totqty.ToString().PadRight(8) + "Sub Total: " + subtotal.ToString("0.00").PadLeft(12) + "\n";
 
                     string temp;
                     for (int i = 0; i <= strdiscount.Count - 1; i++)
@@ -153,49 +153,49 @@ namespace Restaurant
                         if (Convert.ToDouble(dbldiscount[i]) != 0)
                         {
                             temp = "Discount " + Convert.ToDouble(strdiscount[i].ToString()).ToString("0.00") + "%";
-                            FormFeed = FormFeed + temp.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + temp.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
                     for (int i = 0; i <= strtaxdesc.Count - 1; i++)
                     {
                         if (Convert.ToDouble(dbltax[i]) != 0)
-                            FormFeed = FormFeed + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
 
-                    FormFeed += "------------------------------------------\n";
-                    FormFeed = FormFeed + "Round Off".PadRight(30) + roundoff.ToString("0.00").PadLeft(12) + "\n";
+                    billText += "------------------------------------------\n";
+                    billText = billText + "Round Off".PadRight(30) + roundoff.ToString("0.00").PadLeft(12) + "\n";
                     // ESC ! 32 doubles the character width, which halves the line to 21 columns.
                     // "Grand Total" stays 11 characters (PadRight(10) does not shorten it), and
                     // with the 10-character amount it fills exactly 21. The preview uses 18 + 10
                     // instead.
                     if(ShowFlag)
-                    FormFeed = FormFeed + "Grand Total:".PadRight(18) + billamt.ToString("0.00").PadLeft(10) + "\n";
+                    billText = billText + "Grand Total:".PadRight(18) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Grand Total".PadRight(10) + billamt.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Grand Total".PadRight(10) + billamt.ToString("0.00").PadLeft(10) + "\n";
 
                     if (ShowFlag)
-                        FormFeed += "------------------------------------------\n";
+                        billText += "------------------------------------------\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
                     // A zero totalbillamount leaves out the "Total of Bills" line.
                     if (totalbillamount != 0)
                     {
                         if (ShowFlag)                        
-                            FormFeed = FormFeed + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         else
-                            FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                     }
                     if (RoomNo != "")
-                        FormFeed = FormFeed + "Room No: " + RoomNo.PadRight(31) + "\n";
+                        billText = billText + "Room No: " + RoomNo.PadRight(31) + "\n";
 
                     // NC and cancelled bills both carry the reason line.
                     if (billstatus == "Q" || billstatus == "C")
                     {
-                        FormFeed = FormFeed + "Comp. Guest: " + billreason + "\n";
+                        billText = billText + "Comp. Guest: " + billreason + "\n";
                     }
 
                     if (billremark != "")
-                        FormFeed = FormFeed + billremark + "\n";
+                        billText = billText + billremark + "\n";
 
                     if (cardno != "")
                     {
@@ -204,9 +204,9 @@ namespace Restaurant
                         // the card and refundable lines already added stay on the bill.
                         try
                         {
-                            FormFeed = FormFeed + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
-                            FormFeed = FormFeed + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
-                            FormFeed = FormFeed + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
+                            billText = billText + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
+                            billText = billText + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
+                            billText = billText + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
                         }
                         catch { }
                     }
@@ -215,23 +215,23 @@ namespace Restaurant
                     // sign-off.
                     if (billstatus == "Q")
                     {
-                        FormFeed = FormFeed + "\n";
-                        FormFeed = FormFeed + "\n";
-                        FormFeed = FormFeed + "                    Auth. Signature\n";
+                        billText = billText + "\n";
+                        billText = billText + "\n";
+                        billText = billText + "                    Auth. Signature\n";
                     }
 
                     if (ShowFlag)
-                        FormFeed = FormFeed + Footer + "\n";
+                        billText = billText + Footer + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
 
 
 
 
                     // The preview text is captured here, before the QR codes and end feed, so it
                     // never contains them.
-                    StringToPrint = FormFeed;
-                    bw.Write(FormFeed.ToCharArray());
+                    StringToPrint = billText;
+                    bw.Write(billText.ToCharArray());
 
 
                     string mername = "", upiid = "";
@@ -338,7 +338,7 @@ namespace Restaurant
             {
 
                 string StringToPrint = "";
-                string FormFeed = "";
+                string billText = "";
                 double subtotal = 0;
                 MemoryStream ms = new MemoryStream();
                 using (BinaryWriter bw = new BinaryWriter(ms))
@@ -349,19 +349,19 @@ namespace Restaurant
 
                     if (!ShowFlag)
                         if (!ShowFlag)
-                            FormFeed = FormFeed + Convert.ToChar(27).ToString() + Convert.ToChar(64).ToString();
+                            billText = billText + Convert.ToChar(27).ToString() + Convert.ToChar(64).ToString();
 
                     for (int i = 0; i <= billBefore; i++)
-                        FormFeed = FormFeed + "\n";
-                    // The logo is written to bw straight away, but FormFeed is written only at the
+                        billText = billText + "\n";
+                    // The logo is written to bw straight away, but billText is written only at the
                     // end. The logo bytes therefore come before the reset and the leading blank
-                    // lines held in FormFeed.
+                    // lines held in billText.
                     RenderLogo(bw);
-                    FormFeed = FormFeed + Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString();
+                    billText = billText + Convert.ToChar(27).ToString() + Convert.ToChar(97).ToString() + Convert.ToChar(1).ToString();
                     if (billstatus == "Q")
-                        FormFeed += "***** NC Bill *****\n";
+                        billText += "***** NC Bill *****\n";
                     if (billstatus == "C")
-                        FormFeed += "***** Cancelled Bill *****\n";
+                        billText += "***** Cancelled Bill *****\n";
 
                     string name5 = "";
                     // The company line is Remark1 of the last POS_Comp row, and it is empty when
@@ -372,104 +372,104 @@ namespace Restaurant
                         name5 = dri["Remark1"].ToString();
                     }
                     if (ShowFlag)
-                        FormFeed = FormFeed + name5 + "\n";
+                        billText = billText + name5 + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + name5 + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + name5 + "\n";
                     if (ShowFlag)
-                        FormFeed = FormFeed + Header + "\n";
+                        billText = billText + Header + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Header + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Header + "\n";
 
-                    FormFeed = FormFeed + "Bill No : " + BillNo.PadRight(15) + "UID: " + uid.PadRight(10) + "\n";
-                    FormFeed = FormFeed + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
+                    billText = billText + "Bill No : " + BillNo.PadRight(15) + "UID: " + uid.PadRight(10) + "\n";
+                    billText = billText + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
                     // postype "0" labels tbl as Table and "3" labels it as Room. Any other value
                     // prints no such line.
                     if (postype == "0")
-                        FormFeed = FormFeed + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                        billText = billText + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
                     if (postype == "3")
-                        FormFeed = FormFeed + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
+                        billText = billText + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
                     // With a GSTIN, the full guest block including state prints here. Without one
                     // but with a name, a shorter block prints after the payments instead.
                     if (gstin != "")
                     {
-                        FormFeed = FormFeed + "Name : " + GuestName.PadRight(33) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
                         if (companyname != "")
-                            FormFeed = FormFeed + "Company : " + companyname.PadRight(30) + "\n";
-                        FormFeed = FormFeed + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        FormFeed = FormFeed + GuestAddress2.PadRight(40) + "\n";
-                        FormFeed = FormFeed + "Phone : " + guestPhone.PadRight(32) + "\n";
-                        FormFeed = FormFeed + "GSTIN : " + gstin.PadRight(32) + "\n";
-                        FormFeed = FormFeed + "State : " + statename.PadRight(32) + "\n";
+                            billText = billText + "Company : " + companyname.PadRight(30) + "\n";
+                        billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "GSTIN : " + gstin.PadRight(32) + "\n";
+                        billText = billText + "State : " + statename.PadRight(32) + "\n";
                     }
-                    FormFeed += "------------------------------------------\n";
-                    FormFeed += "Item Name           Qty    Rate     Amount\n";
+                    billText += "------------------------------------------\n";
+                    billText += "Item Name           Qty    Rate     Amount\n";
                     if (ShowFlag)
-                        FormFeed += "------------------------------------------\n";
+                        billText += "------------------------------------------\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
                     for (int j = 0; j <= itemname.Count - 1; j++)
                     {
                         if (itemname[j].ToString().Length > 20)
                         {
-                            FormFeed = FormFeed + itemname[j].ToString().Substring(0, 20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
-                            FormFeed = FormFeed + itemname[j].ToString().Substring(20).PadRight(40) + "\n";
+                            billText = billText + itemname[j].ToString().Substring(0, 20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[j].ToString().Substring(20).PadRight(40) + "\n";
                         }
                         else
-                            FormFeed = FormFeed + itemname[j].ToString().PadRight(20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + itemname[j].ToString().PadRight(20) + itemqty[j].ToString().PadLeft(3) + " " + Convert.ToDouble(itemRate[j]).ToString("0.00").PadLeft(7) + " " + (Convert.ToDouble(itemRate[j]) * Convert.ToDouble(itemqty[j])).ToString("0.00").PadLeft(10) + "\n";
 
                         if (variants[j].ToString() != "")
-                            FormFeed = FormFeed + variants[j].ToString().PadRight(40) + "\n";
+                            billText = billText + variants[j].ToString().PadRight(40) + "\n";
 
                         subtotal += (Convert.ToDouble(itemqty[j]) * Convert.ToDouble(itemRate[j]));
                     }
 
-                    FormFeed += "------------------------------------------\n";
+                    billText += "------------------------------------------\n";
                     if (ShowFlag)
-                        FormFeed = FormFeed + "Sub Total                       " + subtotal.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Sub Total                       " + subtotal.ToString("0.00").PadLeft(10) + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Sub Total                       " + subtotal.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + "Sub Total                       " + subtotal.ToString("0.00").PadLeft(10) + "\n";
                     string temp;
                     for (int i = 0; i <= strdiscount.Count - 1; i++)
                     {
                         if (Convert.ToDouble(dbldiscount[i]) != 0)
                         {
                             temp = "Discount " + Convert.ToDouble(strdiscount[i].ToString()).ToString("0.00") + "%";
-                            FormFeed = FormFeed + temp.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + temp.PadRight(32) + Convert.ToDouble(dbldiscount[i]).ToString("0.00").PadLeft(10) + "\n";
                         }
                     }
                     for (int i = 0; i <= strtaxdesc.Count - 1; i++)
                     {
                         if (Convert.ToDouble(dbltax[i]) != 0)
-                            FormFeed = FormFeed + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + strtaxdesc[i].ToString().PadRight(32) + Convert.ToDouble(dbltax[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
 
-                    FormFeed += "------------------------------------------\n";
+                    billText += "------------------------------------------\n";
 
                     // Double width again: "Gross Amount" is 12 characters and the amount 9,
                     // filling the 21-column line. The preview uses 32 + 10.
                     if (ShowFlag)
-                    FormFeed = FormFeed + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
+                    billText = billText + "Gross Amount".PadRight(32) + billamt.ToString("0.00").PadLeft(10) + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(32).ToString() + "Gross Amount".PadRight(12) + billamt.ToString("0.00").PadLeft(9) + "\n";
                     if (ShowFlag)
-                        FormFeed += "------------------------------------------\n";
+                        billText += "------------------------------------------\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(0).ToString() + "------------------------------------------\n";
 
                     if (totalbillamount != 0)
                     {
                         if (ShowFlag)
-                            FormFeed = FormFeed + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                         else
-                            FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
+                            billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(16).ToString() + "Total of Bills".PadRight(30) + totalbillamount.ToString("0.00").PadLeft(10) + "\n";
                     }
                     // Change is shown only for non-card bills with a tender; 1000.00 tendered on
                     // 845.00 shows 155.00. A tender below billamt prints a negative return.
                     if (tender != 0 && cardno == "")
                     {
-                        FormFeed = FormFeed + "Paid Amount".PadRight(30) + tender.ToString("0.00").PadLeft(10) + "\n";
-                        FormFeed = FormFeed + "Return Amount".PadRight(30) + (tender - billamt).ToString("0.00").PadLeft(10) + "\n";
-                        FormFeed += "------------------------------------------\n";
+                        billText = billText + "Paid Amount".PadRight(30) + tender.ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + "Return Amount".PadRight(30) + (tender - billamt).ToString("0.00").PadLeft(10) + "\n";
+                        billText += "------------------------------------------\n";
                     }
 
                     // The closing rule follows only when at least one payment row printed.
@@ -477,58 +477,58 @@ namespace Restaurant
                     for (int i = 0; i <= arpaymode.Count - 1; i++)
                     {
                         paymentflag = true;
-                        FormFeed = FormFeed + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
+                        billText = billText + arpaymode[i].ToString().PadRight(30) + Convert.ToDouble(arpayamt[i]).ToString("0.00").PadLeft(10) + "\n";
                     }
                     if (paymentflag)
-                        FormFeed += "------------------------------------------\n";
+                        billText += "------------------------------------------\n";
                     if (RoomNo != "")
-                        FormFeed = FormFeed + "Room No: " + RoomNo.PadRight(31) + "\n";
+                        billText = billText + "Room No: " + RoomNo.PadRight(31) + "\n";
 
                     // This fires only when the GSTIN block above did not.
                     if (gstin == "" && GuestName!="")
                     {
-                        FormFeed = FormFeed + "Name : " + GuestName.PadRight(33) + "\n";
-                        FormFeed = FormFeed + "Address : " + GuestAddress1.PadRight(30) + "\n";
-                        FormFeed = FormFeed + GuestAddress2.PadRight(40) + "\n";
-                        FormFeed = FormFeed + "Phone : " + guestPhone.PadRight(32) + "\n";
+                        billText = billText + "Name : " + GuestName.PadRight(33) + "\n";
+                        billText = billText + "Address : " + GuestAddress1.PadRight(30) + "\n";
+                        billText = billText + GuestAddress2.PadRight(40) + "\n";
+                        billText = billText + "Phone : " + guestPhone.PadRight(32) + "\n";
                     }
 
                     if (billstatus == "Q" || billstatus == "C")
                     {
-                        FormFeed = FormFeed + "Comp. Guest: " + billreason + "\n";
+                        billText = billText + "Comp. Guest: " + billreason + "\n";
                     }
 
                     if (billremark != "")
-                        FormFeed = FormFeed + billremark + "\n";
+                        billText = billText + billremark + "\n";
 
                     if (cardno != "")
                     {
                         try
                         {
-                            FormFeed = FormFeed + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
-                            FormFeed = FormFeed + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
-                            FormFeed = FormFeed + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
+                            billText = billText + "Card No : " + (cardno + "/" + session).PadRight(30) + "\n";
+                            billText = billText + "Refundable :         " + depositrefundable.ToString("0.00").PadRight(19) + "\n";
+                            billText = billText + "Balance : " + (Convert.ToDouble(cardbalance) - depositrefundable).ToString("0.00").PadRight(30) + "\n";
                         }
                         catch { }
                     }
 
                     if (billstatus == "Q")
                     {
-                        FormFeed = FormFeed + "\n";
-                        FormFeed = FormFeed + "\n";
-                        FormFeed = FormFeed + "                    Auth. Signature\n";
+                        billText = billText + "\n";
+                        billText = billText + "\n";
+                        billText = billText + "                    Auth. Signature\n";
                     }
 
                     if (ShowFlag)
-                        FormFeed = FormFeed + Footer + "\n";
+                        billText = billText + Footer + "\n";
                     else
-                        FormFeed = FormFeed + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
+                        billText = billText + Convert.ToChar(27).ToString() + "!" + Convert.ToChar(8).ToString() + Footer + "\n";
 
 
 
 
-                    StringToPrint = FormFeed;
-                    bw.Write(FormFeed.ToCharArray());
+                    StringToPrint = billText;
+                    bw.Write(billText.ToCharArray());
 
 
                     string mername = "", upiid = "";

@@ -573,7 +573,7 @@ namespace Restaurant
         {
             try
             {
-                string logo = "";
+                string receiptText = "";
                 Double linenofeed = 0;
                 // This sets the blank-line count used by the trailer loop below.
                 billAfter = 7;
@@ -587,10 +587,10 @@ namespace Restaurant
                     if (!ShowFlag)
                     txt.Write((char)0x40);
                     if (!ShowFlag)
-                        logo += Convert.ToChar(0x1B).ToString() + Convert.ToChar(0x61) + Convert.ToChar(0x01) + "\n";
-                    logo +=  Convert.ToChar(0x1B)+ "!" + Convert.ToChar(0x08) + "***************************************\n";
-                    logo += "Receipt\n";
-                    logo += "***************************************\n";
+                        receiptText += Convert.ToChar(0x1B).ToString() + Convert.ToChar(0x61) + Convert.ToChar(0x01) + "\n";
+                    receiptText +=  Convert.ToChar(0x1B)+ "!" + Convert.ToChar(0x08) + "***************************************\n";
+                    receiptText += "Receipt\n";
+                    receiptText += "***************************************\n";
 
 
                     DataSet ds = @global.GetDataset("select * from POS_Comp", "tbl");
@@ -598,8 +598,8 @@ namespace Restaurant
                     // than one name and address pair.
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        logo = logo + dr["Comp_Name"].ToString() + "\n";
-                        logo = logo + dr["Add1"].ToString() + "\n";
+                        receiptText = receiptText + dr["Comp_Name"].ToString() + "\n";
+                        receiptText = receiptText + dr["Add1"].ToString() + "\n";
                     }
                     DataSet dsT = GetParamDataset("Select * from POS_Buyer_Vendor_Trn where REF_No=@recno and DT=@dt", "tbl",
                         new SqlParameter("@recno", recno ?? ""),
@@ -608,16 +608,16 @@ namespace Restaurant
                     // is no row, the receipt holds only the heading and the company lines.
                     foreach (DataRow dr in dsT.Tables[0].Rows)
                     {
-                        logo = logo + "Receipt No   : " + recno.PadRight(25) + "\n";
-                        logo = logo + "Receipt Date : " + dt.ToString("dd/MM/yyyy").PadRight(12) + " Time: "+Convert.ToDateTime(dr["Time"]).ToString("HH:mm")+"\n";
+                        receiptText = receiptText + "Receipt No   : " + recno.PadRight(25) + "\n";
+                        receiptText = receiptText + "Receipt Date : " + dt.ToString("dd/MM/yyyy").PadRight(12) + " Time: "+Convert.ToDateTime(dr["Time"]).ToString("HH:mm")+"\n";
                         DataSet dst = GetParamDataset("select GuestName from POS_Guest where ID=@guestid", "tbl",
                             new SqlParameter("@guestid", dr["GuestID"].ToString()));
                         foreach (DataRow drt in dst.Tables[0].Rows)
                         {
-                            logo = logo + "Guest Name: " + drt["GuestName"].ToString().PadRight(28) + "\n";
+                            receiptText = receiptText + "Guest Name: " + drt["GuestName"].ToString().PadRight(28) + "\n";
                         }
-                        logo = logo + "Receipt Amount: " + Convert.ToDouble(dr["RecAmount"]).ToString("0.00").PadRight(24) + "\n";
-                        logo = logo + "Payment Mode: " + findPaymentMode(dr["SETTID"].ToString()).PadRight(26) + "\n";
+                        receiptText = receiptText + "Receipt Amount: " + Convert.ToDouble(dr["RecAmount"]).ToString("0.00").PadRight(24) + "\n";
+                        receiptText = receiptText + "Payment Mode: " + findPaymentMode(dr["SETTID"].ToString()).PadRight(26) + "\n";
                         // Dues cover every transaction of the guest, not only this receipt. For
                         // example, PayAmount 500 and RecAmount 300 on one row give 200. With no
                         // rows SUM yields NULL, which reads as "" and is skipped below.
@@ -627,23 +627,23 @@ namespace Restaurant
                         {
                             if (dr1[0].ToString() != "")
                             {
-                                logo = logo + "Due Amount: " + Convert.ToDouble(dr1[0]).ToString("0.00").PadRight(28) + "\n";
+                                receiptText = receiptText + "Due Amount: " + Convert.ToDouble(dr1[0]).ToString("0.00").PadRight(28) + "\n";
                             }
                         }
-                        logo = logo + "User ID : " + dr["UID"].ToString().PadRight(30) + "\n";
-                        logo = logo + "Remark  : " + dr["Payment_Remark"].ToString().PadRight(30) + "\n";
-                        logo +=  "***************************************\n";
+                        receiptText = receiptText + "User ID : " + dr["UID"].ToString().PadRight(30) + "\n";
+                        receiptText = receiptText + "Remark  : " + dr["Payment_Remark"].ToString().PadRight(30) + "\n";
+                        receiptText +=  "***************************************\n";
                     }
 
                     // The bound is inclusive, so this loop runs billAfter + 1 times: with
                     // billAfter set to 7, eight blank lines follow the last block.
                     for (int n = 0; n <= billAfter; n++)
                     {
-                        logo +=  "\n";
+                        receiptText +=  "\n";
                     }
-                    if (!ShowFlag)   logo += Convert.ToChar(0x1B) + "i";
+                    if (!ShowFlag)   receiptText += Convert.ToChar(0x1B) + "i";
                     // The buffer holds the text, then the four cut bytes below.
-                    txt.Write(logo.ToCharArray());
+                    txt.Write(receiptText.ToCharArray());
                     txt.Write((byte)29); txt.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     txt.Write((byte)(0x42));
                     txt.Write((byte)(0x03));
@@ -674,7 +674,7 @@ namespace Restaurant
                     // On screen the text is handed over through Set_ReturnValue before the dialog
                     // opens. frmShowBill is expected to read it from there, and the printer buffer
                     // is not used.
-                    @global.objmain.Set_ReturnValue(logo);
+                    @global.objmain.Set_ReturnValue(receiptText);
                     frmShowBill objfrm = new frmShowBill(); 
                     objfrm.ShowDialog();
                 }        
