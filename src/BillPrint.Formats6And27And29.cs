@@ -187,8 +187,7 @@ namespace Restaurant
 
                     // The shipping address uses double-quoted literals with CR LF breaks. Null or
                     // empty input gives "".
-                    string shippingAdd = ToCrystalFormulaString(shippingAddress);
-                    withBlock.DataDefinition.FormulaFields["shippingaddress"].Text = shippingAdd;
+                    withBlock.DataDefinition.FormulaFields["shippingaddress"].Text = ToCrystalFormulaString(shippingAddress);
 
                     // ShowFlag true opens the viewer. Otherwise the bill goes straight to the
                     // report's printer.

@@ -270,8 +270,7 @@ namespace Restaurant
                         }
                         if (feedbackURL != "")
                         {
-                            string qrstring = feedbackURL;
-                            printqrpayment(qrstring);
+                            printqrpayment(feedbackURL);
                             RenderQR(bw);
                         }
                     }
@@ -558,8 +557,7 @@ namespace Restaurant
                         }
                         if (feedbackURL != "")
                         {
-                            string qrstring = feedbackURL;
-                            printqrpayment(qrstring);
+                            printqrpayment(feedbackURL);
                             RenderQR(bw);
                         }
                     }
