@@ -79,13 +79,13 @@ namespace Restaurant
 
                     // Bill No padded to 12 plus Cashier padded to 10 keeps both on one line with
                     // their labels.
-                    ptr = ptr + "Bill No : " + BillNo.ToString().PadRight(12) + "Cashier : " + uid.ToString().PadRight(10) + "\n";
-                    ptr = ptr + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.ToString().PadRight(10) + "\n";
+                    ptr = ptr + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
+                    ptr = ptr + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
 
                     if (postype == "0")
-                        ptr = ptr + "Table: " + tbl.ToString().PadRight(10) + "Pax: " + pax.ToString().PadRight(3) + "Stw: " + stw.ToString().PadRight(10) + "\n";
+                        ptr = ptr + "Table: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
                     if (postype == "3")
-                        ptr = ptr + "Room: " + tbl.ToString().PadRight(10) + "Pax: " + pax.ToString().PadRight(3) + "Stw: " + stw.ToString().PadRight(10) + "\n";
+                        ptr = ptr + "Room: " + tbl.PadRight(10) + "Pax: " + pax.PadRight(3) + "Stw: " + stw.PadRight(10) + "\n";
 
                     // With a GSTIN, the guest block is printed here under the header. Without one,
                     // the shorter guest block further down is used instead, so the name never
@@ -396,13 +396,13 @@ namespace Restaurant
                 else
                 {
                     string str1 = Header.ToString() + "\n";
-                    str1 = str1 + "Bill No : " + BillNo.ToString().PadRight(12) + "Cashier : " + uid.ToString().PadRight(10) + "\n";
-                    str1 = str1 + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.ToString().PadRight(10) + "\n";
+                    str1 = str1 + "Bill No : " + BillNo.PadRight(12) + "Cashier : " + uid.PadRight(10) + "\n";
+                    str1 = str1 + "Date    : " + dt.ToString("dd/MM/yyyy") + "  Time    : " + time.PadRight(10) + "\n";
 
                     if (postype == "0")
-                        str1 = str1 + "Table : " + tbl.ToString().PadRight(12) + "Steward : " + stw.ToString().PadRight(10) + "\n";
+                        str1 = str1 + "Table : " + tbl.PadRight(12) + "Steward : " + stw.PadRight(10) + "\n";
                     if (postype == "4")
-                        str1 = str1 + "Room : " + tbl.ToString().PadRight(12) + "Steward : " + stw.ToString().PadRight(10) + "\n";
+                        str1 = str1 + "Room : " + tbl.PadRight(12) + "Steward : " + stw.PadRight(10) + "\n";
 
                     str1 = str1 + "------------------------------------------" + "\n";
                     str1 = str1 + "Item Name              Qty   Rate   Amount" + "\n";
