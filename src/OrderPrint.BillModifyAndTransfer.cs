@@ -44,7 +44,7 @@ namespace Restaurant
 
 
                 string header = "", POSName = "", Steward = "";
-                string dt1 = "", dt2 = "", uid = "", table = "";
+                string strdate = "", strtime = "", uid = "", table = "";
                 string footer = "";
                 int order_format = 0;
                 string postype = "";
@@ -101,9 +101,9 @@ namespace Restaurant
                     uid = dr1["UID"].ToString();
                     table = dr1["tbl"].ToString();
                     remark = dr1["Remark"].ToString();
-                    dt2 = Convert.ToDateTime(dr1["Time"]).ToString("HH:mm:ss");
+                    strtime = Convert.ToDateTime(dr1["Time"]).ToString("HH:mm:ss");
                     Steward = dr1["stw"].ToString();
-                    dt1 = Convert.ToDateTime(dr1["dt"]).ToString("dd/MM/yyyy");
+                    strdate = Convert.ToDateTime(dr1["dt"]).ToString("dd/MM/yyyy");
 
                     // Orders from the current system date are in the live item table. Any other
                     // date reads the history table.
@@ -234,7 +234,7 @@ namespace Restaurant
                 }
                 // Nothing prints when every line was removed, for example a modify that only
                 // lowered quantities. BM_KOT chooses which of the two ticket builders runs.
-                if (itemcode.Count > 0) if (ADD) KitchenFormat1BillKitchen(POSName, BillNo, dt1, dt2, uid, itemcode, itemname, itemrate, itemqty, ShowFlag, Steward, postype, table, itemKitname, OrderFlag, remark, itemremark, Order_After); else KitchenFormat1Bill(POSName, BillNo, dt1, dt2, uid, itemcode, itemname, itemrate, itemqty, ShowFlag, Steward, postype, table, itemKitname, OrderFlag, remark, itemremark, Order_After);
+                if (itemcode.Count > 0) if (ADD) KitchenFormat1BillKitchen(POSName, BillNo, strdate, strtime, uid, itemcode, itemname, itemrate, itemqty, ShowFlag, Steward, postype, table, itemKitname, OrderFlag, remark, itemremark, Order_After); else KitchenFormat1Bill(POSName, BillNo, strdate, strtime, uid, itemcode, itemname, itemrate, itemqty, ShowFlag, Steward, postype, table, itemKitname, OrderFlag, remark, itemremark, Order_After);
 
                 return true;
             }
@@ -282,7 +282,7 @@ namespace Restaurant
 
 
                 string header = "", POSName = "", Steward = "";
-                string dt1 = "", dt2 = "", uid = "", table = "";
+                string strdate = "", strtime = "", uid = "", table = "";
                 string footer = "";
                 int order_format = 0;
               
@@ -325,9 +325,9 @@ namespace Restaurant
                     uid = dr1["UID"].ToString();
                     table = dr1["tbl"].ToString();
                     remark = dr1["Remark"].ToString();
-                    dt2 = Convert.ToDateTime(dr1["Time"]).ToString("HH:mm:ss");
+                    strtime = Convert.ToDateTime(dr1["Time"]).ToString("HH:mm:ss");
                     Steward = dr1["stw"].ToString();
-                    dt1 = Convert.ToDateTime(dr1["dt"]).ToString("dd/MM/yyyy");
+                    strdate = Convert.ToDateTime(dr1["dt"]).ToString("dd/MM/yyyy");
 
                     if (global.objmain.Get_SYSDATE() == dt)
                     {
@@ -357,7 +357,7 @@ namespace Restaurant
               
                 // OrderNo is passed as given, so with "ALL" the notice carries that literal rather
                 // than an order number.
-                TableTransfer(POSName, OrderNo, dt1, dt2, uid,fromtbl, itemKitname,totbl);
+                TableTransfer(POSName, OrderNo, strdate, strtime, uid,fromtbl, itemKitname,totbl);
 
 
                 return true;

@@ -23,7 +23,7 @@ namespace Restaurant
         {
             try
             {
-                string tvpper = "";
+                string textToPrint = "";
                 MemoryStream ms = new MemoryStream();
                 using (BinaryWriter writer = new BinaryWriter(ms))
                 {
@@ -34,53 +34,53 @@ namespace Restaurant
                     writer.Write('3');
                     writer.Write((byte)0x18);
 
-                    tvpper += Convert.ToChar(27).ToString() + Convert.ToChar(64);
+                    textToPrint += Convert.ToChar(27).ToString() + Convert.ToChar(64);
 
-                    tvpper += Convert.ToChar(27).ToString() + Convert.ToChar(97)
+                    textToPrint += Convert.ToChar(27).ToString() + Convert.ToChar(97)
                         + Convert.ToChar(1);
                    
-                    tvpper += "*************Bill Modify**************" + "\n";
+                    textToPrint += "*************Bill Modify**************" + "\n";
                     // ESC ! 16 selects double-height text for the outlet and table lines.
-                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Outlet : " + posName + "\n";
+                    textToPrint += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Outlet : " + posName + "\n";
                     // Table and server lines appear only when postype is "0".
                     if (postype == "0")
-                        tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Table : " + tbl +  "\n";
+                        textToPrint += Convert.ToChar(27) + "!" + Convert.ToChar(16) + "Table : " + tbl +  "\n";
                     // ESC ! 8 switches to emphasized text for the rest of the ticket.
-                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "Bill No           Date          Time     " + "\n";
+                    textToPrint += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "Bill No           Date          Time     " + "\n";
                     // Column widths 19 + 14 + 9 make 42, the width of the dashed rules.
-                    tvpper += OrderNo.PadRight(19) + dt.PadRight(14) + time.PadRight(9) + "\n";
+                    textToPrint += OrderNo.PadRight(19) + dt.PadRight(14) + time.PadRight(9) + "\n";
                     
                         if (postype == "0")
-                            tvpper += "Cashier  : " + uid.PadRight(12) + "Server : " + Steward.PadRight(10) + "\n";
+                            textToPrint += "Cashier  : " + uid.PadRight(12) + "Server : " + Steward.PadRight(10) + "\n";
                         else
-                            tvpper += "Cashier  : " + uid.PadRight(12) + "" + "\n";
-                        if (orderRemark != "") tvpper += "Remark  : " + orderRemark + "" + "\n";
+                            textToPrint += "Cashier  : " + uid.PadRight(12) + "" + "\n";
+                        if (orderRemark != "") textToPrint += "Remark  : " + orderRemark + "" + "\n";
                     
 
-                    tvpper += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "------------------------------------------" + "\n";
-                    tvpper += "Item Name                              Qty" + "\n";
-                    tvpper += "------------------------------------------" + "\n";
+                    textToPrint += Convert.ToChar(27) + "!" + Convert.ToChar(8) + "------------------------------------------" + "\n";
+                    textToPrint += "Item Name                              Qty" + "\n";
+                    textToPrint += "------------------------------------------" + "\n";
                     // itemqty and itemremark are read by the same index as itemname. If either is
                     // shorter, the exception makes the method return false.
                     for (int i = 0; i <= itemname.Count - 1; i++)
                     {
                         // 36 + 5 gives 41 columns. Names longer than 36 characters are not cut and
                         // push the quantity right.
-                        tvpper += itemname[i].ToString().PadRight(36) + itemqty[i].ToString().PadLeft(5) + "\n";
+                        textToPrint += itemname[i].ToString().PadRight(36) + itemqty[i].ToString().PadLeft(5) + "\n";
                         if (itemremark[i].ToString() != "")
-                            tvpper += "   ##" + itemremark[i].ToString().PadRight(37) + "\n";
+                            textToPrint += "   ##" + itemremark[i].ToString().PadRight(37) + "\n";
                     }
-                    tvpper += "------------------------------------------" + "\n";
+                    textToPrint += "------------------------------------------" + "\n";
                     
                     // Feeds blank lines so the last printed line clears the cutter before the cut.
-                    tvpper += "\n";
-                    tvpper += "\n";
-                    tvpper += "\n";
-                    tvpper += "\n";
+                    textToPrint += "\n";
+                    textToPrint += "\n";
+                    textToPrint += "\n";
+                    textToPrint += "\n";
 
-                    tvpper += Convert.ToChar(27) + "i";
+                    textToPrint += Convert.ToChar(27) + "i";
 
-                    writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(tvpper));
+                    writer.Write(System.Text.Encoding.GetEncoding(437).GetBytes(textToPrint));
                     //---- Cut ----
                     writer.Write((byte)29); writer.Write((byte)86); // GS V: with 66 and 3, feed and cut
                     writer.Write((byte)(66));
@@ -106,7 +106,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    global.objmain.Set_ReturnValue(tvpper);
+                    global.objmain.Set_ReturnValue(textToPrint);
                 }
                 return true;
             }

@@ -41,7 +41,7 @@ namespace Restaurant
             try
             {
                 SqlDataAdapter da, da1;
-                String str = "", strcmpguest = "";
+                String steward = "", strcmpguest = "";
                 DataSet ds = new DataSet(), ds1 = new DataSet();
                 DataSet ds2 = new DataSet();
                 ArrayList Item_Code = new ArrayList();
@@ -130,7 +130,7 @@ namespace Restaurant
                     // In this routine Remark carries the order time as HH:mm:ss and is passed on
                     // in the remark position.
                     Remark = Convert.ToDateTime(KOT1["Time"]).ToString("HH:mm:ss");
-                    str = KOT1["stw"].ToString();
+                    steward = KOT1["stw"].ToString();
                     strdate = Convert.ToDateTime(KOT1["dt"]).ToString("dd/MM/yyyy");
                     // ds2 is reused for every order, so its rows are cleared first. Otherwise each
                     // order's items would be counted again.
@@ -167,7 +167,7 @@ namespace Restaurant
                 }
                 // Header values come from the last order row read. Sno and arrKitchenDesc are
                 // passed still empty.
-                OrderFormatComp(POSName, OrderNo, strdate, Remark, UID, Item_Code, Item_Desc, Sno, Item_Qty, ShowFlag, str, OrderFrom, TBL, strcmpguest, arrKitchenDesc);
+                OrderFormatComp(POSName, OrderNo, strdate, Remark, UID, Item_Code, Item_Desc, Sno, Item_Qty, ShowFlag, steward, OrderFrom, TBL, strcmpguest, arrKitchenDesc);
 
                 return true;
             }
@@ -218,7 +218,7 @@ namespace Restaurant
             try
             {
                 SqlDataAdapter da, da1, da2;
-                String str = "", str1 = "";
+                String steward = "", strtime12h = "";
                 DataSet ds = new DataSet(),ds3=new DataSet();
                 DataSet ds1 = new DataSet();
                 DataSet ds2 = new DataSet();
@@ -246,7 +246,7 @@ namespace Restaurant
                 String POSName = "";
                 int intFormat = 0;
                 String Header = "";
-                string strUid = "";
+                string strVarDetail = "";
                 string strcmpguest = "";
                 string strtime = "";
                 string Footer = "";
@@ -332,8 +332,8 @@ namespace Restaurant
                     strtime = Convert.ToDateTime(KOT1["Time"]).ToString("HH:mm:ss");
                     // A 12-hour time is kept separately because only format 13 prints it; every
                     // other format receives the 24-hour strtime.
-                    str1 = Convert.ToDateTime(KOT1["Time"]).ToString("hh:mm tt");
-                    str = KOT1["stw"].ToString();
+                    strtime12h = Convert.ToDateTime(KOT1["Time"]).ToString("hh:mm tt");
+                    steward = KOT1["stw"].ToString();
                     strdate = Convert.ToDateTime(KOT1["dt"]).ToString("dd/MM/yyyy");
                     BillNo = KOT1["Bill_No"].ToString();
                     Pax = KOT1["Pax"].ToString();
@@ -410,10 +410,10 @@ namespace Restaurant
                             }
                         }
                         ArrRemark.Add(dr["Item_remark"].ToString());
-                        // strUid is reset for each item row. Variants are joined as "Name #qty/",
+                        // strVarDetail is reset for each item row. Variants are joined as "Name #qty/",
                         // for example "Large #1/Extra #2/", and ArrVarDetail receives exactly one
                         // entry per item row, empty when the item has no variants.
-                        strUid = "";
+                        strVarDetail = "";
                         da2 = new SqlDataAdapter("Select * from POS_Variant_Trn a,POS_Variant b where a.variant_Code=b.Variant_Code   and Property_ID=@propid and POSid=@poscode and Order_No=@orderno and a.ITEMid=@itemid and S_No=@sno and DT='" + dt.ToString("yyyy/MM/dd") + "'", global.conn);
                         da2.SelectCommand.Parameters.AddWithValue("@propid", global.objmain.getPropertyID().ToString());
                         da2.SelectCommand.Parameters.AddWithValue("@poscode", poscode ?? "");
@@ -424,10 +424,10 @@ namespace Restaurant
                         da2.Fill(ds3);
                         foreach (DataRow dr2 in ds3.Tables[0].Rows)
                         {
-                            strUid = strUid + dr2["Variant_Name"].ToString() + " #" + dr2["Variant_Qty"].ToString() + "/";
+                            strVarDetail = strVarDetail + dr2["Variant_Name"].ToString() + " #" + dr2["Variant_Qty"].ToString() + "/";
 
                         }
-                        ArrVarDetail.Add(strUid);
+                        ArrVarDetail.Add(strVarDetail);
                     }
                 }
                 // Quantities in the item lists are replaced with differences from the last saved
@@ -517,80 +517,80 @@ namespace Restaurant
                 // 12, 14 and 15 print a single layout, and a format outside 1–15 prints nothing.
                 if (intFormat == 1)
                 {
-                    OrderFormat1(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
-                    KitchenFormat1(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
+                    OrderFormat1(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
+                    KitchenFormat1(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
                 }
                 else if (intFormat == 2)
                 {
-                    OrderFormat2(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
-                    KitchenFormat2(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
+                    OrderFormat2(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
+                    KitchenFormat2(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
                 }
                 else if (intFormat == 3)
                 {
-                    TableFormat(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest);
+                    TableFormat(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest);
                 }
                 else if (intFormat == 4)
                 {
                     // Format 4 prints a single ticket: the order layout for outlet types "2" and
                     // "4", and the kitchen layout for all other types.
                     if (OrderFrom == "2" || OrderFrom == "4")
-                        OrderFormat4(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before);
+                        OrderFormat4(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before);
                     else
-                        KitchenFormat4(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
+                        KitchenFormat4(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
                 }
                 else if (intFormat == 5)
                 {
-                    OrderFormat5(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
-                    KitchenFormat5(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
+                    OrderFormat5(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
+                    KitchenFormat5(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
                 }
                 else if (intFormat == 6)
                 {
-                    OrderFormat6(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, DelPer, order_before, order_after);
-                    KitchenFormat6(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, DelPer, BillNo);
+                    OrderFormat6(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, DelPer, order_before, order_after);
+                    KitchenFormat6(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, DelPer, BillNo);
                 }
                 else if (intFormat == 7)
                 {
-                    OrderFormat7(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
-                    KitchenFormat7(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
+                    OrderFormat7(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, order_before, order_after);
+                    KitchenFormat7(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, BillNo);
                 }
                 else if (intFormat == 8)
                 {
-                    OrderFormat8(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, Guest, Phone, order_before, order_after);
-                    KitchenFormat8(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, Guest, Phone, BillNo);
+                    OrderFormat8(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, Guest, Phone, order_before, order_after);
+                    KitchenFormat8(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, Guest, Phone, BillNo);
                 }
                 else if (intFormat == 9)
                 {
-                    KitchenFormat9(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,BillNo);
+                    KitchenFormat9(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,BillNo);
                 }
                 else if (intFormat == 10)
                 {
-                    KitchenFormat10(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
+                    KitchenFormat10(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
                 }
                 else if(intFormat==11)
                 {
-                    KitchenFormat11(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,TaxAmt,dblDisc,BillNo);
+                    KitchenFormat11(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,TaxAmt,dblDisc,BillNo);
                 }
                 else if( intFormat == 12)
                 {
-                    KitchenFormat12(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,TaxAmt,dblDisc,Guest,Phone,BillNo);
+                    KitchenFormat12(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,TaxAmt,dblDisc,Guest,Phone,BillNo);
                 }
                 else if (intFormat == 13)
                 {
-                    OrderFormat13(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, DelPer, order_before, order_after);
-                    KitchenFormat13(POSName, OrderNo, strdate, str1, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, DelPer, ArrVarDetail,BillNo);
+                    OrderFormat13(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, OrderFlag, Remark, ArrRemark, strcmpguest, DelPer, order_before, order_after);
+                    KitchenFormat13(POSName, OrderNo, strdate, strtime12h, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, DelPer, ArrVarDetail,BillNo);
                 }
                 else if (intFormat == 14)
                 {
-                    KitchenFormat14(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail, Pax,BillNo);
+                    KitchenFormat14(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail, Pax,BillNo);
                 }
                 else if (intFormat == 15)
                 {
                     // With format 15, a ticket that is shown on screen uses the format 10 kitchen
                     // layout, and only the printed path uses KitchenFormat15.
                     if (ShowFlag)
-                        KitchenFormat10(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
+                        KitchenFormat10(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
                     else
-                        KitchenFormat15(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, str, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
+                        KitchenFormat15(POSName, OrderNo, strdate, strtime, UID, Item_Code, Item_Desc, Item_Rate, Item_Qty, ShowFlag, steward, OrderFrom, TBL, arrKitchen, OrderFlag, Remark, ArrRemark, strcmpguest, order_after, order_before, ArrVarDetail,Pax,BillNo);
                 }
                 return true;
             }
