@@ -195,20 +195,20 @@ namespace Restaurant
                 {
                     // Row 0 is cloned as a template for the cell layout, so grdundo must still
                     // hold a row after Rows.Clear or this indexer throws.
-                    System.Windows.Forms.DataGridViewRow dt = (System.Windows.Forms.DataGridViewRow)grdundo.Rows[0].Clone();
-                    dt.Cells[0].Value = j;
-                    dt.Cells[1].Value = dr["ITEMID"].ToString();
+                    System.Windows.Forms.DataGridViewRow row = (System.Windows.Forms.DataGridViewRow)grdundo.Rows[0].Clone();
+                    row.Cells[0].Value = j;
+                    row.Cells[1].Value = dr["ITEMID"].ToString();
                     // Column 2 holds the display name, which may differ from the item master for
                     // open items.
-                    dt.Cells[2].Value = finditemName(System.Convert.ToInt32(dr["ITEMID"]), dr["POSID"].ToString(), dr["Order_No"].ToString(), dr["S_NO"].ToString());
-                    dt.Cells[3].Value = "";
-                    dt.Cells[4].Value = dr["ITEM_QTY"].ToString();
-                    dt.Cells[5].Value = System.Convert.ToDouble(dr["ITEM_RATE"].ToString()).ToString("0.00");
+                    row.Cells[2].Value = finditemName(System.Convert.ToInt32(dr["ITEMID"]), dr["POSID"].ToString(), dr["Order_No"].ToString(), dr["S_NO"].ToString());
+                    row.Cells[3].Value = "";
+                    row.Cells[4].Value = dr["ITEM_QTY"].ToString();
+                    row.Cells[5].Value = System.Convert.ToDouble(dr["ITEM_RATE"].ToString()).ToString("0.00");
                     // The amount is rate times quantity, formatted to two places; for example,
                     // 45.5 × 2 gives "91.00".
-                    dt.Cells[6].Value = (System.Convert.ToDouble(dr["ITEM_RATE"]) * System.Convert.ToDouble(dr["ITEM_QTY"])).ToString("0.00");
-                    dt.Cells[7].Value = dr["ITEM_REMARK"].ToString();
-                    grdundo.Rows.Add(dt);
+                    row.Cells[6].Value = (System.Convert.ToDouble(dr["ITEM_RATE"]) * System.Convert.ToDouble(dr["ITEM_QTY"])).ToString("0.00");
+                    row.Cells[7].Value = dr["ITEM_REMARK"].ToString();
+                    grdundo.Rows.Add(row);
                 }
             }
         }

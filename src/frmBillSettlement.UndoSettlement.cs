@@ -132,13 +132,13 @@ namespace Restaurant
             cmd1.SelectCommand.Parameters.AddWithValue("@dt", dtpundosettlement.Value.ToString("yyyy/MM/dd"));
             DataSet ds1 = new DataSet();
             cmd1.Fill(ds1);
-            int tmpsel = 1;
+            int sno = 1;
 
             grdundosettlement.Rows.Clear();
             foreach (DataRow dr in ds1.Tables[0].Rows)
             {
                 DataGridViewRow dgrow = (System.Windows.Forms.DataGridViewRow)grdundosettlement.Rows[0].Clone();
-                dgrow.Cells[0].Value = tmpsel;
+                dgrow.Cells[0].Value = sno;
                 dgrow.Cells[1].Value = dr["ITEMID"].ToString();
                 dgrow.Cells[2].Value = finditemName(Convert.ToInt32(dr["ITEMID"]), dr["POSID"].ToString(), dr["Order_No"].ToString(), dr["S_NO"].ToString());
                 dgrow.Cells[3].Value = "";
@@ -321,15 +321,15 @@ namespace Restaurant
 
         private void btnbillhepsett_Click(object sender, EventArgs e)
         {
-            String postId = "";
+            String posId = "";
 
             if (cboSettPOS.SelectedValue != null)
-                postId = cboSettPOS.SelectedValue.ToString();
+                posId = cboSettPOS.SelectedValue.ToString();
 
             // Lists bills of the chosen date and outlet with status 'B'. With no outlet selected,
             // the filter uses an empty POS id. The selection handler is then called so the chosen
             // bill's details load.
-            cboSettBillNo.Text = global.objmain.Help_OneColum("POS_Bill_Trn_Data", "Bill_No", "Bill Number", "Bill Help", 100, 100, "DT='" + dtpSettDate.Value.ToString("yyyy/MM/dd") + "' and POSID='" + postId + "' and sts='B'");
+            cboSettBillNo.Text = global.objmain.Help_OneColum("POS_Bill_Trn_Data", "Bill_No", "Bill Number", "Bill Help", 100, 100, "DT='" + dtpSettDate.Value.ToString("yyyy/MM/dd") + "' and POSID='" + posId + "' and sts='B'");
             cboSettBillNo_SelectedIndexChanged(this, new EventArgs());
         }
 
