@@ -148,8 +148,8 @@ namespace Restaurant
                     if (!ShowFlag)
                     {
                         SqlDataAdapter sqlDataAdapter = new SqlDataAdapter("select * from POS_Printer where Flag='K' and KIT_CODE=@KitCode and MachineName=@MachineName", global.conn);
-                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", Convert.ToString(findkitcode(kitchen)) ?? "");
-                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", Convert.ToString(global.objmain.Get_MachineName()) ?? "");
+                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", findkitcode(kitchen) ?? "");
+                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                         DataSet dataSet = new DataSet();
                         sqlDataAdapter.Fill(dataSet);
                         foreach (DataRow dataRow in dataSet.Tables[0].Rows)
@@ -285,8 +285,8 @@ namespace Restaurant
                     if (!ShowFlag)
                     {
                         SqlDataAdapter sqlDataAdapter = new SqlDataAdapter("select * from POS_Printer where Flag='K' and KIT_CODE=@KitCode and MachineName=@MachineName", global.conn);
-                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", Convert.ToString(findkitcode(kitchen)) ?? "");
-                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", Convert.ToString(global.objmain.Get_MachineName()) ?? "");
+                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", findkitcode(kitchen) ?? "");
+                        sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
                         DataSet dataSet2 = new DataSet();
                         sqlDataAdapter.Fill(dataSet2);
                         foreach (DataRow dataRow in dataSet2.Tables[0].Rows)
@@ -627,8 +627,8 @@ namespace Restaurant
                         // Direct kitchen printing uses native PrintDocument
                         SqlDataAdapter printerAdapter = new SqlDataAdapter(
                             "SELECT * FROM POS_Printer WHERE Flag='K' AND KIT_CODE=@KitCode AND MachineName=@MachineName", global.conn);
-                        printerAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", Convert.ToString(findkitcode(deptName)) ?? "");
-                        printerAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", Convert.ToString(global.objmain.Get_MachineName()) ?? "");
+                        printerAdapter.SelectCommand.Parameters.AddWithValue("@KitCode", findkitcode(deptName) ?? "");
+                        printerAdapter.SelectCommand.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName() ?? "");
 
                         DataSet printers = new DataSet();
                         printerAdapter.Fill(printers);

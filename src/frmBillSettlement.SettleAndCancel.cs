@@ -754,7 +754,7 @@ namespace Restaurant
             cboSettPOS.BackColor = Color.White;
             if (cboSettPOS.Text != "")
             {
-                if (Convert.ToInt32(cboSettPOS.SelectedIndex) == -1)
+                if (cboSettPOS.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Outlet", "Wrong Input");
                     cboSettPOS.Text = "";
@@ -767,7 +767,7 @@ namespace Restaurant
 
             if (cboSettBillNo.Text != "")
             {
-                if (Convert.ToInt32(cboSettBillNo.SelectedIndex) == -1)
+                if (cboSettBillNo.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Bill Number", "Wrong Input");
                     cboSettBillNo.Text = "";
@@ -780,7 +780,7 @@ namespace Restaurant
             cboSettMode.BackColor = Color.White;
             if (cboSettMode.Text != "")
             {
-                if (Convert.ToInt32(cboSettMode.SelectedIndex) == -1)
+                if (cboSettMode.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Settlement Mode", "Wrong Input");
                     cboSettMode.Text = "";
@@ -793,7 +793,7 @@ namespace Restaurant
             cboSettModeTip.BackColor = Color.White;
             if (cboSettModeTip.Text != "")
             {
-                if (Convert.ToInt32(cboSettModeTip.SelectedIndex) == -1)
+                if (cboSettModeTip.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Settlement Mode", "Wrong Input");
                     cboSettModeTip.Text = "";
@@ -806,7 +806,7 @@ namespace Restaurant
             cboCancelPos.BackColor = Color.White;
             if (cboCancelPos.Text != "")
             {
-                if (Convert.ToInt32(cboCancelPos.SelectedIndex) == -1)
+                if (cboCancelPos.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Outlet", "Wrong Input");
                     cboCancelPos.Text = "";

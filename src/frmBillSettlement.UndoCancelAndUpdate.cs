@@ -16,7 +16,7 @@ namespace Restaurant
             cboCancelBillNo.BackColor = System.Drawing.Color.White;
             // SelectedIndex is -1 when the typed text matches no list item. Unmatched text is
             // rejected and cleared; empty text is allowed.
-            if (cboCancelBillNo.Text != "" && System.Convert.ToInt32(cboCancelBillNo.SelectedIndex) == -1)
+            if (cboCancelBillNo.Text != "" && cboCancelBillNo.SelectedIndex == -1)
             {
                 System.Windows.Forms.MessageBox.Show("Incorrect Bill Number", "Wrong Input");
                 cboCancelBillNo.Text = "";
@@ -405,13 +405,13 @@ namespace Restaurant
             if (lblcode.Text == "Buyer Code")
             {
                 System.Collections.ArrayList w = new System.Collections.ArrayList();
-                w.Add((object)"a.ID");
-                w.Add((object)"a.GuestName");
-                w.Add((object)"a.Phone");
+                w.Add("a.ID");
+                w.Add("a.GuestName");
+                w.Add("a.Phone");
                 System.Collections.ArrayList H = new System.Collections.ArrayList();
-                H.Add((object)"Guest ID");
-                H.Add((object)"Guest Name");
-                H.Add((object)"Phone");
+                H.Add("Guest ID");
+                H.Add("Guest Name");
+                H.Add("Phone");
                 System.Collections.ArrayList Widths = new System.Collections.ArrayList();
                 Widths.Add(100);
                 Widths.Add(200);
@@ -450,13 +450,13 @@ namespace Restaurant
             else if (lblcode.Text == "Member Code")
             {
                 System.Collections.ArrayList w2 = new System.Collections.ArrayList();
-                w2.Add((object)"a.ID");
-                w2.Add((object)"a.GuestName");
-                w2.Add((object)"a.Phone");
+                w2.Add("a.ID");
+                w2.Add("a.GuestName");
+                w2.Add("a.Phone");
                 System.Collections.ArrayList H2 = new System.Collections.ArrayList();
-                H2.Add((object)"Guest ID");
-                H2.Add((object)"Guest Name");
-                H2.Add((object)"Phone");
+                H2.Add("Guest ID");
+                H2.Add("Guest Name");
+                H2.Add("Phone");
                 System.Collections.ArrayList Widths2 = new System.Collections.ArrayList();
                 Widths2.Add(100);
                 Widths2.Add(200);
@@ -477,13 +477,13 @@ namespace Restaurant
             else if (lblcode.Text == "Guest Code")
             {
                 System.Collections.ArrayList w3 = new System.Collections.ArrayList();
-                w3.Add((object)"a.ID");
-                w3.Add((object)"a.GuestName");
-                w3.Add((object)"a.Phone");
+                w3.Add("a.ID");
+                w3.Add("a.GuestName");
+                w3.Add("a.Phone");
                 System.Collections.ArrayList H3 = new System.Collections.ArrayList();
-                H3.Add((object)"Guest ID");
-                H3.Add((object)"Guest Name");
-                H3.Add((object)"Phone");
+                H3.Add("Guest ID");
+                H3.Add("Guest Name");
+                H3.Add("Phone");
                 System.Collections.ArrayList Widths3 = new System.Collections.ArrayList();
                 Widths3.Add(100);
                 Widths3.Add(200);

@@ -392,7 +392,7 @@ namespace Restaurant
             {
                 // Text typed that matches no list item leaves SelectedIndex at -1 and is cleared.
                 // An empty box is accepted.
-                if (Convert.ToInt32(cboposundo.SelectedIndex) == -1)
+                if (cboposundo.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect POS", "Wrong Input");
                     cboposundo.Text = "";
@@ -406,7 +406,7 @@ namespace Restaurant
             if (cbobillnoundo.Text != "")
             {
                 // A bill number not in the list is rejected and cleared. An empty box is accepted.
-                if (Convert.ToInt32(cbobillnoundo.SelectedIndex) == -1)
+                if (cbobillnoundo.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Bill Number", "Wrong Input");
                     cbobillnoundo.Text = "";
@@ -422,7 +422,7 @@ namespace Restaurant
             {
                 // Text typed that matches no outlet in the list is rejected and cleared. An empty
                 // box is accepted.
-                if (Convert.ToInt32(cboundosettlementpos.SelectedIndex) == -1)
+                if (cboundosettlementpos.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect POS", "Wrong Input");
                     cboundosettlementpos.Text = "";
@@ -436,7 +436,7 @@ namespace Restaurant
             if (cboundosettleBill.Text != "")
             {
                 // A bill number not in the list is rejected and cleared. An empty box is accepted.
-                if (Convert.ToInt32(cboundosettleBill.SelectedIndex) == -1)
+                if (cboundosettleBill.SelectedIndex == -1)
                 {
                     MessageBox.Show("Incorrect Bill Number", "Wrong Input");
                     cboundosettleBill.Text = "";
