@@ -1674,8 +1674,8 @@ namespace Restaurant {
         /// </summary>
         private static string getDatFileName(string pn)
         {
-            string aksible = string.Format("{0}.next.dat", pn);
-            return Path.Combine(Directory.GetCurrentDirectory(), aksible);
+            string fileName = string.Format("{0}.next.dat", pn);
+            return Path.Combine(Directory.GetCurrentDirectory(), fileName);
         }
         /// <summary>
         /// Stores the data as base64 text and overwrites any earlier file. Write errors are
@@ -1768,7 +1768,7 @@ namespace Restaurant {
                         dr.Dispose();
                         cmd.Dispose();
                         
-                        string temp1 = "";
+                        string gatewayResponse = "";
                         if (billingguest == true)
                         {
                             // The gateway is called only when SMS_ON is "G". A log row is still
@@ -1779,17 +1779,17 @@ namespace Restaurant {
                                 // #Msg#, while the mobile number goes into #ToMobile# unencoded.
                                 Gateway = Gateway.Replace("#Msg#", HttpUtility.UrlEncode(txtmsg));
                                 Gateway = Gateway.Replace("#ToMobile#",Mobile);
-                                temp1 = GetResponse(Gateway);
+                                gatewayResponse = GetResponse(Gateway);
                             }
                             // Long gateway replies are cut to their first 99 characters before
                             // logging.
-                            if (temp1.Length > 100)
-                                temp1 = temp1.Substring(0, 99);
+                            if (gatewayResponse.Length > 100)
+                                gatewayResponse = gatewayResponse.Substring(0, 99);
                             cmd.CommandText = "Insert into POS_WHATSAPPSMS_LOG(Flag,MSG,DT,Process,RESPONSE,NUM) values('S',@Msg,@DT,'P',@Response,@Num)";
                             cmd.Parameters.Clear();
                             cmd.Parameters.Add(Prm("@Msg", txtmsg));
                             cmd.Parameters.Add(Prm("@DT", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm")));
-                            cmd.Parameters.Add(Prm("@Response", temp1));
+                            cmd.Parameters.Add(Prm("@Response", gatewayResponse));
                             cmd.Parameters.Add(Prm("@Num", Mobile));
                             cmd.Connection = conn;
                             cmd.ExecuteNonQuery();
@@ -1875,8 +1875,8 @@ namespace Restaurant {
                         if (billingguest == true)
                         {
                             
-                            bool temp2 = objmain.sendEmail(sub, Emailtxt,email, "", Application.StartupPath + "/Doc/Bill.Pdf");
-                            if (temp2 == true)
+                            bool sent = objmain.sendEmail(sub, Emailtxt,email, "", Application.StartupPath + "/Doc/Bill.Pdf");
+                            if (sent == true)
                             {
                             }
                             else
@@ -2701,7 +2701,7 @@ namespace Restaurant {
         {
             try
             {
-                string smtpServer = "", in1 = "", in2 = "", password = "";
+                string smtpServer = "", fromMail = "", port = "", password = "";
                 SqlCommand objCmd1 = new SqlCommand();
                 objCmd1.CommandText = "Select * from POS_Config";
                 objCmd1.Connection = conn;
@@ -2709,24 +2709,24 @@ namespace Restaurant {
                 if (dr.Read())
                 {
                     smtpServer = dr["Smtp_Server"].ToString();
-                    in1 = dr["Email"].ToString();
-                    in2 = dr["port"].ToString();
+                    fromMail = dr["Email"].ToString();
+                    port = dr["port"].ToString();
                     password = dr["password"].ToString();
                 }
                 dr.Dispose();
                 objCmd1.Dispose();
 
                 SmtpClient SC = new SmtpClient();
-                SC.Port = Convert.ToInt32(in2);
+                SC.Port = Convert.ToInt32(port);
                 SC.Host = smtpServer;
                 SC.EnableSsl = true;
                 SC.Timeout = 10000;
                 SC.DeliveryMethod = SmtpDeliveryMethod.Network;
                 SC.UseDefaultCredentials = false;
-                SC.Credentials = new NetworkCredential(in1, password); //in1-from mail pwd-password
+                SC.Credentials = new NetworkCredential(fromMail, password); //fromMail-from mail pwd-password
 
                 // tomail may list several addresses separated by commas (the day end's recipients).
-                MailMessage MM = new MailMessage(in1, tomail);
+                MailMessage MM = new MailMessage(fromMail, tomail);
 
 
                 // Only one CC address is taken. "" means none, and so does the attachment path.
