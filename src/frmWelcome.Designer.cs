@@ -84,8 +84,8 @@ namespace Restaurant
                         string billno = ""; double netsale = 0, taxes = 0, total = 0, discount = 0; int cover = 0;
                         string items = "", reciept = "";
                         
-                        DataSet t = globalclass.GetDataset("select min(Bill_No) as mini,max(Bill_No) as maxi,sum(sub_Total-Disc) as netsale,sum(tax1+tax2+tax3+tax4) as taxes,sum(Total) as total,sum(Disc) as Discount,sum(Pax) as cover  from POS_BILL_TRN where STS not in('C','Q')", "tbl");
-                        foreach (DataRow dr in t.Tables[0].Rows)
+                        DataSet billTotals = globalclass.GetDataset("select min(Bill_No) as mini,max(Bill_No) as maxi,sum(sub_Total-Disc) as netsale,sum(tax1+tax2+tax3+tax4) as taxes,sum(Total) as total,sum(Disc) as Discount,sum(Pax) as cover  from POS_BILL_TRN where STS not in('C','Q')", "tbl");
+                        foreach (DataRow dr in billTotals.Tables[0].Rows)
                         {
                             billno = dr["mini"].ToString() + "-" + dr["maxi"].ToString();
                             if (dr["netsale"].ToString() != "")
@@ -104,8 +104,8 @@ namespace Restaurant
                         parameter2.text = billno;
                         parameters.Add(parameter2);
                         items = "";
-                        DataSet t1 = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate-Item_Qty*Item_Rate*a.Item_Disc/100) as amt,Grp_Desc FROM POS_ITEM_TRN a,POS_ORDER_TRN b,POS_ITEM_MST c,POS_CAT_MST d,POS_GROUP_MST e where a.itemid=c.id and c.catid=d.id and d.GRPID=e.id and  b.sts not in('C','Q') and  a.posid=b.posid and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by Grp_Desc ", "tbl");
-                        foreach (DataRow dr in t1.Tables[0].Rows)
+                        DataSet groupSales = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate-Item_Qty*Item_Rate*a.Item_Disc/100) as amt,Grp_Desc FROM POS_ITEM_TRN a,POS_ORDER_TRN b,POS_ITEM_MST c,POS_CAT_MST d,POS_GROUP_MST e where a.itemid=c.id and c.catid=d.id and d.GRPID=e.id and  b.sts not in('C','Q') and  a.posid=b.posid and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by Grp_Desc ", "tbl");
+                        foreach (DataRow dr in groupSales.Tables[0].Rows)
                         {
                             if (dr["Amt"].ToString() != "")
                                 items = items + dr["Grp_desc"].ToString() + " : " + Convert.ToDouble(dr["Amt"]).ToString("0.00") + " ";
@@ -138,8 +138,8 @@ namespace Restaurant
                         Restaurant.Model.Parameter parameter8 = new Restaurant.Model.Parameter();
                         parameter8.type = "text";
                         double pendingKot = 0;
-                        DataSet t2 = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate) as amt FROM POS_ITEM_TRN a,POS_ORDER_TRN b where   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "   ", "tbl");
-                        foreach (DataRow dr in t2.Tables[0].Rows)
+                        DataSet pendingKotSale = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate) as amt FROM POS_ITEM_TRN a,POS_ORDER_TRN b where   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "   ", "tbl");
+                        foreach (DataRow dr in pendingKotSale.Tables[0].Rows)
                         {
                             if (dr["Amt"].ToString() != "")
                                 pendingKot = Convert.ToDouble(dr["Amt"]);
@@ -160,16 +160,16 @@ namespace Restaurant
                         parameter10.text = avgcheck.ToString("0");
                         parameters.Add(parameter10);
 
-                        DataSet t3 = globalclass.GetDataset("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC", "tbl");
+                        DataSet payments = globalclass.GetDataset("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC", "tbl");
                         reciept = "Payment: ";
-                        foreach (DataRow dr in t3.Tables[0].Rows)
+                        foreach (DataRow dr in payments.Tables[0].Rows)
                         {
                             reciept = reciept + dr["sett_Desc"].ToString() + " : " + Convert.ToDouble(dr["Amt"]).ToString("0.00") + "  ";
                         }
                         double mtdAmt = 0;
                         DateTime monthStart = Convert.ToDateTime("01/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Month.ToString() + "/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Year.ToString());
-                        DataSet t4 = globalclass.GetDataset("Select sum(Total) as Total from POS_Bill_Trn_Data where DT>='" + monthStart.ToString("yyyy/MM/dd") + "' and DT<='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'", "tbl");
-                        foreach (DataRow dr in t4.Tables[0].Rows)
+                        DataSet monthSale = globalclass.GetDataset("Select sum(Total) as Total from POS_Bill_Trn_Data where DT>='" + monthStart.ToString("yyyy/MM/dd") + "' and DT<='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'", "tbl");
+                        foreach (DataRow dr in monthSale.Tables[0].Rows)
                         {
                             if (dr[0].ToString() != "")
                                 mtdAmt = Convert.ToDouble(dr[0]);
@@ -485,16 +485,16 @@ namespace Restaurant
                     {
                         ch = ordno.Substring(0, indx);
                     }
-                    string one = "";
+                    string zeros = "";
                     for (int i = indx; i <= ordno.Length; i++)
                     {
-                        one = one + "0";
+                        zeros = zeros + "0";
                     }
 
-                    string zro = "1";
+                    string firstNumber = "1";
 
-                    if (one.Length > zro.Length) { zro = zro.PadLeft((one.Length - 1), '0'); }
-                    ch = ch + zro;
+                    if (zeros.Length > firstNumber.Length) { firstNumber = firstNumber.PadLeft((zeros.Length - 1), '0'); }
+                    ch = ch + firstNumber;
                     if (refno == "G")
                         globalclass.ExecuteNon("update POS_OrderBill set ORD='" + ch + "'" + " where POSID='" + dr["POSID"].ToString() + "' and ORD='" + dr["ORD"].ToString() + "' and GRPID='" + dr["GRPID"].ToString() + "'");
                     else if (refno == "P")
