@@ -17,22 +17,22 @@ namespace Restaurant
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                  
-                using (SplashForm p = new SplashForm())
+                using (SplashForm splash = new SplashForm())
                 {
-                    p.Show();
+                    splash.Show();
                     // Paints the splash now, because no message loop is running yet.
-                    p.Refresh();
+                    splash.Refresh();
 
                     int i = 0;
                     // Steps 0, 20, …, 100 give six updates, about 1.8 seconds of splash.
                     while (i <= 100)
                     {
                         Thread.Sleep(300);
-                        p.UpdateProgress(i, "Loading... " + i + "%");
+                        splash.UpdateProgress(i, "Loading... " + i + "%");
                         i = i + 20;
                     }
 
-                    p.Close();
+                    splash.Close();
                 }
                 MainClass f = new MainClass();
                 // Mono's Application.Exit ends only the innermost message loop: the day end calls

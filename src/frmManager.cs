@@ -349,8 +349,8 @@ namespace Restaurant
 
 			}
 
-			frmReceiptPrinterReport frmLoggerRep = new frmReceiptPrinterReport();
-			frmLoggerRep.ShowDialog();
+			frmReceiptPrinterReport frmReport = new frmReceiptPrinterReport();
+			frmReport.ShowDialog();
 		}
 
 		/// <summary>
