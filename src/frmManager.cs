@@ -119,7 +119,7 @@ namespace Restaurant
 			// The POS code is bound as a parameter rather than concatenated into the SQL. If no
 			// row matches, the loop below does nothing and the four bill buttons keep their
 			// designer state.
-			adapParam.SelectCommand.Parameters.AddWithValue("@ID", Convert.ToString(global.objmain.Get_strPosCode()) ?? "");
+			adapParam.SelectCommand.Parameters.AddWithValue("@ID", global.objmain.Get_strPosCode() ?? "");
 			DataSet dsParam = new DataSet();
 			adapParam.Fill(dsParam);
 			foreach (DataRow dr in dsParam.Tables[0].Rows)

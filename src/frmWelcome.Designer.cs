@@ -104,7 +104,7 @@ namespace Restaurant
                         parameter2.text = billno;
                         parameters.Add(parameter2);
                         items = "";
-                        DataSet groupSales = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate-Item_Qty*Item_Rate*a.Item_Disc/100) as amt,Grp_Desc FROM POS_ITEM_TRN a,POS_ORDER_TRN b,POS_ITEM_MST c,POS_CAT_MST d,POS_GROUP_MST e where a.itemid=c.id and c.catid=d.id and d.GRPID=e.id and  b.sts not in('C','Q') and  a.posid=b.posid and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by Grp_Desc ", "tbl");
+                        DataSet groupSales = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate-Item_Qty*Item_Rate*a.Item_Disc/100) as amt,Grp_Desc FROM POS_ITEM_TRN a,POS_ORDER_TRN b,POS_ITEM_MST c,POS_CAT_MST d,POS_GROUP_MST e where a.itemid=c.id and c.catid=d.id and d.GRPID=e.id and  b.sts not in('C','Q') and  a.posid=b.posid and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by Grp_Desc ", "tbl");
                         foreach (DataRow dr in groupSales.Tables[0].Rows)
                         {
                             if (dr["Amt"].ToString() != "")
@@ -117,7 +117,7 @@ namespace Restaurant
 
                         Restaurant.Model.Parameter parameter4 = new Restaurant.Model.Parameter();
                         parameter4.type = "text";
-                        parameter4.text = Convert.ToDouble(netsale).ToString("0.00");
+                        parameter4.text = netsale.ToString("0.00");
                         parameters.Add(parameter4);
 
                         Restaurant.Model.Parameter parameter5 = new Restaurant.Model.Parameter();
@@ -138,7 +138,7 @@ namespace Restaurant
                         Restaurant.Model.Parameter parameter8 = new Restaurant.Model.Parameter();
                         parameter8.type = "text";
                         double pendingKot = 0;
-                        DataSet pendingKotSale = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate) as amt FROM POS_ITEM_TRN a,POS_ORDER_TRN b where   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "   ", "tbl");
+                        DataSet pendingKotSale = globalclass.GetDataset("SELECT sum(Item_Qty*Item_Rate) as amt FROM POS_ITEM_TRN a,POS_ORDER_TRN b where   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "   ", "tbl");
                         foreach (DataRow dr in pendingKotSale.Tables[0].Rows)
                         {
                             if (dr["Amt"].ToString() != "")
@@ -160,14 +160,14 @@ namespace Restaurant
                         parameter10.text = avgcheck.ToString("0");
                         parameters.Add(parameter10);
 
-                        DataSet payments = globalclass.GetDataset("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC", "tbl");
+                        DataSet payments = globalclass.GetDataset("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC", "tbl");
                         reciept = "Payment: ";
                         foreach (DataRow dr in payments.Tables[0].Rows)
                         {
                             reciept = reciept + dr["sett_Desc"].ToString() + " : " + Convert.ToDouble(dr["Amt"]).ToString("0.00") + "  ";
                         }
                         double mtdAmt = 0;
-                        DateTime monthStart = Convert.ToDateTime("01/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Month.ToString() + "/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Year.ToString());
+                        DateTime monthStart = Convert.ToDateTime("01/" + global.objmain.Get_SYSDATE().Month.ToString() + "/" + global.objmain.Get_SYSDATE().Year.ToString());
                         DataSet monthSale = globalclass.GetDataset("Select sum(Total) as Total from POS_Bill_Trn_Data where DT>='" + monthStart.ToString("yyyy/MM/dd") + "' and DT<='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr in monthSale.Tables[0].Rows)
                         {

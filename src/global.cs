@@ -1474,9 +1474,9 @@ namespace Restaurant {
             // about 1.334.
             frm.Width = Convert.ToInt32(Convert.ToDouble(frm.Width) * objmain.Get_Mdi_width() / 1024);
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746);
             frm.Height = Convert.ToInt32(temp);
-            frm.Left = Convert.ToInt32(objmain.Get_Mdi_width() - frm.Width) / 2;
+            frm.Left = (objmain.Get_Mdi_width() - frm.Width) / 2;
             frm.Top = Convert.ToInt32((Convert.ToDouble(objmain.Get_Mdi_Height() - frm.Height)) / 2);
             foreach (Control c in frm.Controls)
             {
@@ -1905,7 +1905,7 @@ namespace Restaurant {
             int startingHeight = 768;
             frm.Width = Convert.ToInt32(Convert.ToDouble(frm.Width) * objmain.Get_Mdi_width() / 1024);
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746);
             frm.Height = Convert.ToInt32(temp);
             frm.Left = 0;
             frm.Top = 0;
@@ -2069,7 +2069,7 @@ namespace Restaurant {
             int startingWidth = 1024;
             int startingHeight = 768;
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746);
             if (frm != null)
             {
                 foreach (Control c in frm.Controls)
@@ -2115,7 +2115,7 @@ namespace Restaurant {
             int startingWidth = 1024;
             int startingHeight = 768;
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746);
             if (frm != null)
             {
                 foreach (Control c in frm.Controls)
@@ -2181,7 +2181,7 @@ namespace Restaurant {
             int startingWidth = 1024;
             int startingHeight = 768;
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Parent.Height) * objmain.Get_Mdi_Height() / 746);
             if (frm != null)
             {
                 foreach (Control c in frm.Controls)
@@ -2197,7 +2197,7 @@ namespace Restaurant {
                     // The font factor is each ratio rounded to a whole number. A parent 1366 wide
                     // gives 1 and one 1920 wide gives 2. A parent under 512 wide or under 384 high
                     // gives 0, and Font rejects a size of 0.
-                    c.Font = new Font(c.Font.Name.ToString(), c.Font.SizeInPoints * Convert.ToInt32(Convert.ToDouble(frm.Parent.Width) / startingWidth) * Convert.ToInt32(Convert.ToDouble(frm.Parent.Height) / startingHeight));
+                    c.Font = new Font(c.Font.Name, c.Font.SizeInPoints * Convert.ToInt32(Convert.ToDouble(frm.Parent.Width) / startingWidth) * Convert.ToInt32(Convert.ToDouble(frm.Parent.Height) / startingHeight));
                     if (c is DataGridView)
                     {
                         DataGridView dg = (DataGridView)c;
@@ -2241,7 +2241,7 @@ namespace Restaurant {
             int startingHeight = 671;
             frm.Width = Convert.ToInt32(Convert.ToDouble(frm.Width) * objmain.Get_Mdi_width() / 1024);
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746);
             frm.Height = Convert.ToInt32(temp);
             foreach (Control c in frm.Controls)
             {
@@ -2428,7 +2428,7 @@ namespace Restaurant {
             int startingHeight = 580;
             frm.Width = Convert.ToInt32(Convert.ToDouble(frm.Width) * objmain.Get_Mdi_width() / 1024);
             double rat;
-            double temp = Convert.ToInt32(Convert.ToDouble(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746));
+            double temp = Convert.ToInt32(Convert.ToDouble(frm.Height) * objmain.Get_Mdi_Height() / 746);
             frm.Height = Convert.ToInt32(temp);
             foreach (Control c in frm.Controls)
             {
@@ -3619,7 +3619,7 @@ namespace Restaurant {
                 cmd.Dispose();
             }
             // Rounded through a string to three decimals, so 1/3 becomes 0.333.
-            return Convert.ToDouble(Convert.ToDouble(finalQty).ToString("0.000"));
+            return Convert.ToDouble(finalQty.ToString("0.000"));
         }
 
         /// <summary>
