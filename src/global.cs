@@ -2943,10 +2943,8 @@ namespace Restaurant {
                 // 24.5.
                 qoh = op + rec - isu;
 
-                double temp = Convert.ToDouble(qoh);
-
                 // Rounded through a string to three places, so 24.49951 comes back as 24.500.
-                return Convert.ToDouble(temp.ToString("0.000"));
+                return Convert.ToDouble(qoh.ToString("0.000"));
             }
             catch (Exception ex)
             {
