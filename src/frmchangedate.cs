@@ -140,7 +140,7 @@ namespace Restaurant
                         DataSet dscat = global.GetDataset("SELECT sum(Item_Qty*Item_Rate-Item_Qty*Item_Rate*a.Item_Disc/100) as amt,Grp_Desc " +
                            "FROM POS_ITEM_TRN a,POS_ORDER_TRN b,POS_ITEM_MST c,POS_CAT_MST d,POS_GROUP_MST e where a.itemid=c.id and c.catid=d.id " +
                            "and d.GRPID=e.id and  b.sts not in('C','Q') and  a.posid=b.posid and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID " +
-                           "and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' " +
+                           "and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' " +
                            " and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by Grp_Desc ", "tbl");
                         foreach (DataRow dr4 in dscat.Tables[0].Rows)
                         {
@@ -171,7 +171,7 @@ namespace Restaurant
                         // The complimentary value counts only orders with sts 'Q', at gross
                         // quantity times rate with no discount applied.
                         DataSet ds4 = global.GetDataset("SELECT sum(Item_Qty*Item_Rate) as amt FROM POS_ITEM_TRN a,POS_ORDER_TRN b where" +
-                     "   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' " +
+                     "   b.sts ='Q' and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' " +
                     "  and  a.Property_ID=" + global.objmain.getPropertyID().ToString() + "   ", "tbl");
                         foreach (DataRow dr3 in ds4.Tables[0].Rows)
                         {
@@ -188,7 +188,7 @@ namespace Restaurant
                         pm.text = palt.ToString("0");
                         lpm.Add(pm);
                         DataSet ds5 = global.GetDataset("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN a," +
-                            "POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' " +
+                            "POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' " +
                            " and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC", "tbl");
                         string cmode = "Payment: ";
                         foreach (DataRow dr3 in ds5.Tables[0].Rows)
@@ -199,7 +199,7 @@ namespace Restaurant
                         // The first of the month is built as "01/month/year", for example
                         // "01/3/yyyy". Parsing it relies on the current culture reading the day
                         // first.
-                        DateTime frmdate = Convert.ToDateTime("01/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Month.ToString() + "/" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).Year.ToString());
+                        DateTime frmdate = Convert.ToDateTime("01/" + global.objmain.Get_SYSDATE().Month.ToString() + "/" + global.objmain.Get_SYSDATE().Year.ToString());
                         DataSet ds7 = global.GetDataset("Select sum(Sub_Total-Disc) as Total from POS_Bill_Trn_Data where DT>='" + frmdate.ToString("yyyy/MM/dd") + "' and DT<='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'", "tbl");
                         foreach (DataRow dr3 in ds7.Tables[0].Rows)
                         {
@@ -445,7 +445,7 @@ namespace Restaurant
                 // Moving from the 10th to the 11th logs the 10th on both sides.
                 global.InsertTransactionLog("UPDATE", "DATE CHANGE", global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "-" + dtpRundate.Value.AddDays(-1).ToString("yyyy/MM/dd"), "", "S", "T");
                 // This keeps the in-memory date in step with the value just written to POS_Config.
-                global.objmain.Set_SYSDATE(Convert.ToDateTime(dtpRundate.Value));
+                global.objmain.Set_SYSDATE(dtpRundate.Value);
                 btnnext.Enabled = true; btnPrevious.Enabled = true;
                 // The upload must run before Application.Exit below, which ends the whole
                 // application.
@@ -770,7 +770,7 @@ namespace Restaurant
                 // The constant columns fill positions in the CompReport table. Changing their
                 // count or order shifts every column after them.
                 SqlDataAdapter da = new SqlDataAdapter("SELECT a.DT,b.POS_Desc,a.Bill_No,a.Reason as [Remark],'','',0,0,a.Total,1,a.UID,a.Time,a.AUID,a.DV_Time " +
-                    "FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and a.sts='C' and a.dt='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "'  " +
+                    "FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and a.sts='C' and a.dt='" + dt.ToString("yyyy/MM/dd") + "'  " +
                                         "order by a.dt,a.Bill_no", global.conn);
                 da.Fill(ds, "CompReport");
                 crp.SetDataSource(ds);
@@ -919,7 +919,7 @@ namespace Restaurant
                 DataSet dss = new DataSet();
                 // This picks every bill of the day with a non-zero discount, whatever its status.
                 SqlDataAdapter da = new SqlDataAdapter("SELECT a.DT,b.POS_Desc,a.Bill_No,a.Remark,'','',0,0,a.Total,1,a.UID,a.Time,a.AUID,a.DV_Time,a.DISC " +
-                    "FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and disc<>0 and a.dt='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "' order by a.dt,a.Bill_no", global.conn);
+                    "FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and disc<>0 and a.dt='" + dt.ToString("yyyy/MM/dd") + "' order by a.dt,a.Bill_no", global.conn);
                 da.Fill(ds, "CompReport");
                 crp.SetDataSource(ds);
 
@@ -983,14 +983,14 @@ namespace Restaurant
                    ",convert(float,Total) as Amt,convert(float,Taxable) as Taxable" +
                    ",convert(float,NonTaxable) as Nontax" +
                    ",convert(float,Tax1) as Tax1,convert(float,Tax2) as Tax2,convert(float,Tax3) as Tax3,convert(float,Tax4) as Tax4" +
-                   ",convert(float,Disc) as Discount,UID,POS_DESC as POS,Roundoff,SUB_TOTAL FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and dt='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "' ", global.conn);
+                   ",convert(float,Disc) as Discount,UID,POS_DESC as POS,Roundoff,SUB_TOTAL FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and dt='" + dt.ToString("yyyy/MM/dd") + "' ", global.conn);
                 da.Fill(ds, "POSSale");
                 crp.Load(Application.StartupPath + "/RPT/" + "RERP_SALE_SUMMARY.rpt");
                 crp.SetDataSource(ds);
                 da = new SqlDataAdapter("Select comp_Name,Add1,Add2,Add3 from POS_COMP ", global.conn);
                 DataSet ds1 = new DataSet();
                 da.Fill(ds1);
-                SqlDataAdapter da2 = new SqlDataAdapter("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN_DATA a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + Convert.ToDateTime(dt).ToString("yyyy/MM/dd") + "' " +
+                SqlDataAdapter da2 = new SqlDataAdapter("Select sum(Amount) as amt,sett_Desc from POS_REC_TRN_DATA a,POS_SETTLEMENT_MST b where a.SETTID=b.ID and  dt='" + dt.ToString("yyyy/MM/dd") + "' " +
                     " and Property_ID=" + global.objmain.getPropertyID().ToString() + "  group by SETT_DESC", global.conn);
                 DataSet ds2 = new DataSet();
                 da2.Fill(ds2, "Collection");
@@ -1160,7 +1160,7 @@ namespace Restaurant
                   ",convert(float,Total) as Amt,convert(float,Taxable) as Taxable" +
                   ",convert(float,NonTaxable) as Nontax" +
                   ",convert(float,Tax1) as Tax1,convert(float,Tax2) as Tax2,convert(float,Tax3) as Tax3,convert(float,Tax4) as Tax4" +
-                  ",convert(float,Disc) as Discount,UID,POS_DESC as POS,Roundoff,SUB_TOTAL FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and dt='" + Convert.ToDateTime(dtt).ToString("yyyy/MM/dd") + "' order by Bill_No", global.conn);
+                  ",convert(float,Disc) as Discount,UID,POS_DESC as POS,Roundoff,SUB_TOTAL FROM POS_BILL_TRN_DATA a,POS_POS_MST b where a.POSID=b.ID and dt='" + dtt.ToString("yyyy/MM/dd") + "' order by Bill_No", global.conn);
                 da.Fill(ds, "SalesReport");
                 crp.SetDataSource(ds);
 
@@ -1170,7 +1170,7 @@ namespace Restaurant
                 // Covers come from the distinct bill and pax pairs among the day's orders with STS
                 // 'B'. Two orders of one bill that both have pax 4 count 4 once. If their pax
                 // differ, both values are added. Rows with an empty bill number are skipped.
-                SqlDataAdapter da2 = new SqlDataAdapter("Select distinct Bill_No,Pax from POS_ORDER_TRN_DATA where dt='" + Convert.ToDateTime(dtt).ToString("yyyy/MM/dd") + "'" +
+                SqlDataAdapter da2 = new SqlDataAdapter("Select distinct Bill_No,Pax from POS_ORDER_TRN_DATA where dt='" + dtt.ToString("yyyy/MM/dd") + "'" +
               "  and STS='B'", global.conn);
                 DataSet ds2 = new DataSet();
                 da2.Fill(ds2);
@@ -1459,7 +1459,7 @@ namespace Restaurant
                 {
                     string filter = "";
                     string dreport = global.objmain.getCompName() + "\n";
-                    dreport = dreport + "Sale Audit Log  : " + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("dd/MM/yyyy") + "\n";
+                    dreport = dreport + "Sale Audit Log  : " + global.objmain.Get_SYSDATE().ToString("dd/MM/yyyy") + "\n";
                     dreport = dreport + "Department Wise Sales\n";
                     dreport = dreport + "----------------------------------------\n";
                     dreport = dreport + " QTY DESC                          Total\n";
@@ -1471,10 +1471,10 @@ namespace Restaurant
                         SqlDataAdapter dapos;
                         if (filter == "") dapos = new SqlDataAdapter("SELECT sum(item_Qty) as sold,sum(ITEM_QTY*ITEM_RATE-ITEM_QTY*ITEM_RATE*a.item_Disc/100) as amt " +
              " FROM POS_ITEM_TRN_Data a,POS_ORDER_TRN_Data b,POS_iTEM_mST C where c.CATID='" + dracat["ID"].ToString() + "' and C.ID=A.iTEMiD AND b.sts not in('C','Q') and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO " +
-             "and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and b.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  ", global.conn);
+             "and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and b.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  ", global.conn);
                         else dapos = new SqlDataAdapter("SELECT sum(item_Qty) as sold,sum(ITEM_QTY*ITEM_RATE-ITEM_QTY*ITEM_RATE*a.item_Disc/100) as amt " +
              " FROM POS_ITEM_TRN_Data a,POS_ORDER_TRN_Data b,POS_iTEM_mST C where c.CATID='" + dracat["ID"].ToString() + "' and C.ID=A.iTEMiD AND b.sts not in('C','Q') and  a.POSID=b.POSID and a.ORDER_NO=b.ORDER_NO " +
-             "and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and b.dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and a.posid in(" + filter + ") ", global.conn);
+             "and a.Property_ID=b.Property_ID and a.dt=b.dt and a.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and b.dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and a.posid in(" + filter + ") ", global.conn);
                         DataSet dssold = new DataSet();
                         dapos.Fill(dssold);
                         if (dssold.Tables[0].Rows.Count > 0)
@@ -1498,10 +1498,10 @@ namespace Restaurant
                     dreport = dreport + "Tenders\n";
                     SqlDataAdapter dtrec;
                     if (filter == "") dtrec = new SqlDataAdapter("Select count(*) as bills ,sum(Amount) as amt,sett_Desc,b.SETT_TYP from pos_REC_TRN_data a,pos_SETTLEMENT_MST b where a.sett_typ='B' and  a.SETTID=b.ID " +
-                        "and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' " +
+                        "and  dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' " +
                         " and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC,b.SETT_TYP", global.conn);
                     else dtrec = new SqlDataAdapter("Select  count(*) as bills ,sum(Amount) as amt,sett_Desc,b.SETT_TYP from pos_REC_TRN_data a,pos_SETTLEMENT_MST b where a.sett_typ='B' and  a.SETTID=b.ID " +
-                        "and a.POSID in(" + filter + ") and  dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' " +
+                        "and a.POSID in(" + filter + ") and  dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' " +
                        " and Property_ID=" + global.objmain.getPropertyID().ToString() + "   group by SETT_DESC,b.SETT_TYP", global.conn);
                     DataSet ds2 = new DataSet();
                     dtrec.Fill(ds2, "Collection");
@@ -1522,14 +1522,14 @@ namespace Restaurant
                     dreport = dreport + "Net Total".PadRight(30) + nts.ToString().PadLeft(10) + "\n";
                     dreport = dreport + "----------------------------------------\n";
                     DataSet dslp = new DataSet();
-                    dslp = global.GetDataset("Select sum(Qty) as qty,sum(Qty*Rate) as amt from POS_Item_Del where dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  ", "tbl");
+                    dslp = global.GetDataset("Select sum(Qty) as qty,sum(Qty*Rate) as amt from POS_Item_Del where dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  ", "tbl");
                     double ilqty = 0; double ilvalue = 0;
                     foreach (DataRow drd1 in dslp.Tables[0].Rows)
                     {
                         if (drd1[0].ToString() != "") ilqty = Convert.ToDouble(drd1[0]);
                         if (drd1[0].ToString() != "") ilvalue = Convert.ToDouble(drd1[1]);
                     }
-                    DataSet dscn = global.GetDataset("select count(*),sum(Total) from pos_bill_trn_Data where dt>='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' and STS='C'", "tbl");
+                    DataSet dscn = global.GetDataset("select count(*),sum(Total) from pos_bill_trn_Data where dt>='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' and STS='C'", "tbl");
                     int ntcan = 0; double txcan = 0;
                     foreach (DataRow drd1 in dscn.Tables[0].Rows)
                     {
@@ -1538,14 +1538,14 @@ namespace Restaurant
                     }
                     DataSet dsmd = new DataSet();
                     int ntmd = 0;
-                    if (filter == "") dsmd = global.GetDataset("select count(Bill_No) as Bills from POS_BILL_TRN_MOD where DT='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and SNO=1", "tbl");
-                    else dsmd = global.GetDataset("select count(Bill_No) as Bills from POS_BILL_TRN_MOD where POSID in(" + filter + ") and  DT='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "'  and SNO=1", "tbl");
+                    if (filter == "") dsmd = global.GetDataset("select count(Bill_No) as Bills from POS_BILL_TRN_MOD where DT='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and SNO=1", "tbl");
+                    else dsmd = global.GetDataset("select count(Bill_No) as Bills from POS_BILL_TRN_MOD where POSID in(" + filter + ") and  DT='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "'  and SNO=1", "tbl");
                     foreach (DataRow drd1 in dsmd.Tables[0].Rows)
                     {
                         if (drd1[0].ToString() != "") ntmd = Convert.ToInt32(drd1[0]);
                     }
                     double ntchng = 0;
-                    DataSet dstchg = global.GetDataset("select sum(Tender-Total) from pos_bill_trn_Data where dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' and STS<>'C'", "tbl");
+                    DataSet dstchg = global.GetDataset("select sum(Tender-Total) from pos_bill_trn_Data where dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' and STS<>'C'", "tbl");
                     foreach (DataRow drd1 in dstchg.Tables[0].Rows)
                     {
                         if (drd1[0].ToString() != "") ntchng = Convert.ToDouble(drd1[0]);
@@ -1564,7 +1564,7 @@ namespace Restaurant
                     double salekot = 0;
                     int ntcust = 0;
                     double recamt = 0; double payamt = 0;
-                    DataSet dsnt = global.GetDataset("Select Sum(Total),count(*) from Pos_bill_trn_Data where STS not in('C','Q') and dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' ", "tbl");
+                    DataSet dsnt = global.GetDataset("Select Sum(Total),count(*) from Pos_bill_trn_Data where STS not in('C','Q') and dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' ", "tbl");
                     foreach (DataRow drnt in dsnt.Tables[0].Rows)
                     {
                         if (drnt[0].ToString() != "") salekot = Convert.ToDouble(drnt[0]);
@@ -1573,7 +1573,7 @@ namespace Restaurant
                             ntcust = Convert.ToInt32(drnt[1]);
                         }
                     }
-                    DataSet dsexp = global.GetDataset("Select Sum(Rec),sum(Pay) from POS_EXP_TRN where dt='" + Convert.ToDateTime(global.objmain.Get_SYSDATE()).ToString("yyyy/MM/dd") + "' ", "tbl");
+                    DataSet dsexp = global.GetDataset("Select Sum(Rec),sum(Pay) from POS_EXP_TRN where dt='" + global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd") + "' ", "tbl");
                     foreach (DataRow drnt in dsexp.Tables[0].Rows)
                     {
                         if (drnt[0].ToString() != "") recamt = Convert.ToDouble(drnt[0]);
@@ -1636,42 +1636,42 @@ namespace Restaurant
                             // Get_SYSDATE still gives the day being closed here. cmdsave_Click
                             // saves the new date only after NextDate returns, so every report
                             // below covers the closed day.
-                            ExportSaleReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportSaleReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/SALE_REPORT.PDF" + "#";
                         }
                         if (cr)
                         {
-                            ExportCollectionReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportCollectionReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/COLLECTION_REPORT.PDF" + "#";
                         }
                         if (tcr)
                         {
-                            ExportTaxCollectionReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportTaxCollectionReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/TAX_COLLECTION_REPORT.PDF" + "#";
                         }
                         if (isr)
                         {
-                            ExportItemSalesReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportItemSalesReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/ITEM_SALE_REPORT.PDF" + "#";
                         }
                         if (ssr)
                         {
-                            ExportSaleSummaryReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportSaleSummaryReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/SALE_SUMMARY.PDF" + "#";
                         }
                         if (drr)
                         {
-                            ExportDiscountedBillReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportDiscountedBillReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/DISCOUNTED_BILL.PDF" + "#";
                         }
                         if (dbmr)
                         {
-                            ExportBillModificationReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportBillModificationReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/MODIFIED_BILL.PDF" + "#";
                         }
                         if (dbcr)
                         {
-                            ExportBillCancellationReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()));
+                            ExportBillCancellationReport(global.objmain.Get_SYSDATE());
                             attach1 = attach1 + Application.StartupPath + "/DOC/BILL_CANCELLATION_REPORT.PDF" + "#";
                         }
                         // Paths are joined with '#' and the trailing '#' is removed, so two
@@ -2091,42 +2091,42 @@ namespace Restaurant
                             // This button is meant for use after the date has moved, so every
                             // report uses the system date minus one day, the day that was just
                             // closed.
-                            ExportSaleReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportSaleReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/SALE_REPORT.PDF" + "#";
                         }
                         if (cr)
                         {
-                            ExportCollectionReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportCollectionReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/COLLECTION_REPORT.PDF" + "#";
                         }
                         if (tcr)
                         {
-                            ExportTaxCollectionReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportTaxCollectionReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/TAX_COLLECTION_REPORT.PDF" + "#";
                         }
                         if (isr)
                         {
-                            ExportItemSalesReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportItemSalesReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/ITEM_SALE_REPORT.PDF" + "#";
                         }
                         if (ssr)
                         {
-                            ExportSaleSummaryReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportSaleSummaryReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/SALE_SUMMARY.PDF" + "#";
                         }
                         if (drr)
                         {
-                            ExportDiscountedBillReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportDiscountedBillReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/DISCOUNTED_BILL.PDF" + "#";
                         }
                         if (dbmr)
                         {
-                            ExportBillModificationReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportBillModificationReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/MODIFIED_BILL.PDF" + "#";
                         }
                         if (dbcr)
                         {
-                            ExportBillCancellationReport(Convert.ToDateTime(global.objmain.Get_SYSDATE()).AddDays(-1));
+                            ExportBillCancellationReport(global.objmain.Get_SYSDATE().AddDays(-1));
                             attach1 = attach1 + Application.StartupPath + "/DOC/BILL_CANCELLATION_REPORT.PDF" + "#";
                         }
                         if (attach1.Length > 0) attach1 = attach1.Substring(0, attach1.Length - 1);

@@ -277,7 +277,7 @@ namespace Restaurant.Reports
             objCmd.Parameters.AddWithValue("@Store", storecode);
             // The date goes in as yyyy/MM/dd text for SQL Server to convert, and the picker's time
             // part is dropped.
-            objCmd.Parameters.AddWithValue("@FromDate", Convert.ToDateTime(dateTimePicker1.Value).ToString("yyyy/MM/dd"));
+            objCmd.Parameters.AddWithValue("@FromDate", dateTimePicker1.Value.ToString("yyyy/MM/dd"));
             objCmd.Parameters.AddWithValue("@PropertyId", global.objmain.Get_PropertyId().ToString());
             objCmd.Connection = global.conn;
             SqlDataReader objOdr = objCmd.ExecuteReader();
