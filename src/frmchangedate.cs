@@ -153,7 +153,7 @@ namespace Restaurant
                         lpm.Add(pm);
                         pm = new Parameter();
                         pm.type = "text";
-                        pm.text = Convert.ToDouble(netsale).ToString("0.00");
+                        pm.text = netsale.ToString("0.00");
                         lpm.Add(pm);
                         pm = new Parameter();
                         pm.type = "text";

@@ -92,7 +92,7 @@ namespace Restaurant
             // Centres the form across the MDI width; the designer sets StartPosition to Manual, so
             // these values hold. Example: width 1366 and form width 886 give Left = (1366 - 886) /
             // 2 = 240.
-            this.Left = (Convert.ToInt32(@global.objmain.Get_Mdi_width()) - Convert.ToInt32(this.Width )) / 2;
+            this.Left = (@global.objmain.Get_Mdi_width() - this.Width) / 2;
             this.Top = 80;
             // An empty Tally_Link (a null value also gives "") leaves the button in its designer
             // state, which is enabled. If there are no rows it also stays enabled. If there are

@@ -494,21 +494,21 @@ namespace Restaurant.Reports
                     if (dr["Trn_Type"].ToString() == "MI" || dr["Trn_Type"].ToString() == "GR" || dr["Trn_Type"].ToString() == "SP" || dr["Trn_Type"].ToString() == "RE" || dr["Trn_Type"].ToString() == "TR" || dr["Trn_Type"].ToString() == "HR")
                     {
                         dblopeningQty = dblopeningQty + Convert.ToDouble(dr["Qty"]);
-                        dblopeningValue = dblopeningValue + Convert.ToDouble(Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]));
+                        dblopeningValue = dblopeningValue + Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]);
 
                         row.Cells[7].Value = Convert.ToDouble(dr["Qty"]).ToString("0.000");
                         row.Cells[8].Value = Convert.ToDouble(dr["Rate"]).ToString("0.00");
-                        row.Cells[9].Value = Convert.ToDouble(Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"])).ToString("0.00");
+                        row.Cells[9].Value = (Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"])).ToString("0.00");
                         intQty += Convert.ToDouble(dr["Qty"]);
                         intValue += Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]);
                     }
                     else
                     {
                         dblopeningQty = dblopeningQty - Convert.ToDouble(dr["Qty"]);
-                        dblopeningValue = dblopeningValue - Convert.ToDouble(Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]));
+                        dblopeningValue = dblopeningValue - Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]);
                         row.Cells[10].Value = Convert.ToDouble(dr["Qty"]).ToString("0.000");
                         row.Cells[11].Value = Convert.ToDouble(dr["Rate"]).ToString("0.00");
-                        row.Cells[12].Value = Convert.ToDouble(Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"])).ToString("0.00");
+                        row.Cells[12].Value = (Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"])).ToString("0.00");
                         intOutQty += Convert.ToDouble(dr["Qty"]);
                         intOutValue += Convert.ToDouble(dr["Qty"]) * Convert.ToDouble(dr["Rate"]);
                     }

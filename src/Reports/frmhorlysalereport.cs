@@ -465,7 +465,7 @@ namespace Restaurant.Reports
                         {
                             string Time_Slot = "";
                             int TimeSlot1 = 0;
-                            for (int i = 0; (Convert.ToInt32(i) <= (Convert.ToInt32(Row) - 1)); i++)
+                            for (int i = 0; (i <= (Row - 1)); i++)
                             {
                                 // Both ends of a configured slot are inclusive and the loop does
                                 // not break, so when slots overlap or share a boundary the later
@@ -480,7 +480,7 @@ namespace Restaurant.Reports
                                     TimeSlot1 = i;
                                     Time_Slot = ST[i, 1];
                                 }
-                                else if (Convert.ToInt32(i) == (Convert.ToInt32(Row) - 1) && Time_Slot == "")
+                                else if (i == (Row - 1) && Time_Slot == "")
                                 {
                                     // This is the fallback: a bill that matched no slot by the
                                     // last pass goes to the last slot, the one with the latest
@@ -552,14 +552,14 @@ namespace Restaurant.Reports
                             // slot name would block the fallback, and this bill would keep that
                             // bill's Time_Slot.
                             str = "";
-                            for (int i = 0; Convert.ToInt32(i) <= Convert.ToInt32(Row) - 1; i++)
+                            for (int i = 0; i <= Row - 1; i++)
                             {
                                 if (DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) >= DateTime.ParseExact(Convert.ToDateTime(ST[i, 2]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) && DateTime.ParseExact(Convert.ToDateTime(dr["Time"]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture) <= DateTime.ParseExact(Convert.ToDateTime(ST[i, 3]).ToString("HH:mm"), "HH:mm", CultureInfo.InvariantCulture))
                                 {
                                     Time_Slot = i;
                                     str = ST[i, 1];
                                 }
-                                else if (Convert.ToInt32(i) == (Convert.ToInt32(Row) - 1) && str == "")
+                                else if (i == (Row - 1) && str == "")
                                 {
                                     Time_Slot = i;
                                     str = ST[i, 1];
