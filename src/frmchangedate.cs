@@ -535,8 +535,7 @@ namespace Restaurant
             cmd.Connection = global.conn;
             // If the ID is missing, ExecuteScalar returns null and the ToString call throws.
             // Inside ExportCollectionReport, that empty catch then drops the whole report.
-            string disp = cmd.ExecuteScalar().ToString();
-            return disp;
+            return cmd.ExecuteScalar().ToString();
         }
 
         private void ExportTaxCollectionReport(System.DateTime dtt)
