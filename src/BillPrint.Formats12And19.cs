@@ -321,8 +321,7 @@ namespace Restaurant
                     // is null is not sent and the command fails.
                     cmd1.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     cmd1.Connection = @global.conn;
-                    SqlDataReader sdr1 = cmd1.ExecuteReader();
-                    try
+                    using (SqlDataReader sdr1 = cmd1.ExecuteReader())
                     {
                         while (sdr1.Read())
                         {
@@ -330,10 +329,6 @@ namespace Restaurant
                             // With no matching row nothing is sent, yet the method still returns true.
                             Print(sdr1["Printer"].ToString(), m.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        sdr1.Dispose();
                     }
                     cmd1.Dispose();
                 }
@@ -596,17 +591,12 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     cmd1.Connection = @global.conn;
-                    SqlDataReader sdr1 = cmd1.ExecuteReader();
-                    try
+                    using (SqlDataReader sdr1 = cmd1.ExecuteReader())
                     {
                         while (sdr1.Read())
                         {
                             Print(sdr1["Printer"].ToString(), m.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        sdr1.Dispose();
                     }
                     cmd1.Dispose();
                 }

@@ -229,8 +229,7 @@ namespace Restaurant
                     COM_Printer.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     COM_Printer.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     COM_Printer.Connection = @global.conn;
-                    SqlDataReader dr_Printer = COM_Printer.ExecuteReader();
-                    try
+                    using (SqlDataReader dr_Printer = COM_Printer.ExecuteReader())
                     {
                         while (dr_Printer.Read())
                         {
@@ -240,10 +239,6 @@ namespace Restaurant
                             // after the writer's disposal has closed it.
                             Print(dr_Printer["Printer"].ToString(), m.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        dr_Printer.Dispose();
                     }
                     COM_Printer.Dispose();
                 }
@@ -526,8 +521,7 @@ namespace Restaurant
                     COM_Printer.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     COM_Printer.Parameters.AddWithValue("@MachineName", @global.objmain.Get_MachineName() ?? "");
                     COM_Printer.Connection = @global.conn;
-                    SqlDataReader dr_Printer = COM_Printer.ExecuteReader();
-                    try
+                    using (SqlDataReader dr_Printer = COM_Printer.ExecuteReader())
                     {
                         while (dr_Printer.Read())
                         {
@@ -535,10 +529,6 @@ namespace Restaurant
                             // the same bytes.
                             Print(dr_Printer["Printer"].ToString(), m.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        dr_Printer.Dispose();
                     }
                     COM_Printer.Dispose();
                 }

@@ -172,8 +172,7 @@ namespace Restaurant
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
                     // ExecuteReader needs global.conn to be open already.
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    try
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
                         while (dr1.Read())
                         {
@@ -181,10 +180,6 @@ namespace Restaurant
                             // it in the result get nothing.
                             Print(dr1["Printer"].ToString(), printed.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        dr1.Dispose();
                     }
                     cmd1.Dispose();
                 }
@@ -294,17 +289,12 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    try
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
                         while (dr1.Read())
                         {
                             Print(dr1["Printer"].ToString(), printed.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        dr1.Dispose();
                     }
                     cmd1.Dispose();
                 }
@@ -384,17 +374,12 @@ namespace Restaurant
                     cmd1.CommandText = "select * from POS_Printer where Flag='B' and MachineName=@MachineName";
                     cmd1.Parameters.AddWithValue("@MachineName", global.objmain.Get_MachineName());
                     cmd1.Connection = global.conn;
-                    SqlDataReader dr1 = cmd1.ExecuteReader();
-                    try
+                    using (SqlDataReader dr1 = cmd1.ExecuteReader())
                     {
                         while (dr1.Read())
                         {
                             Print(dr1["Printer"].ToString(), printed.ToArray());
                         }
-                    }
-                    finally
-                    {
-                        dr1.Dispose();
                     }
                     cmd1.Dispose();
                 }
