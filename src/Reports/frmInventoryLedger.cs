@@ -296,7 +296,7 @@ namespace Restaurant.Reports
 
             // The same command and its parameters are reused; only the text changes, to the issue
             // codes. A code that is in neither list counts for neither side.
-            objCmd.CommandText = "select sum(Qty),sum(Qty*Rate) from POS_INV_ITEM_TRN where Code=@Code and S_CODE=@Store and DT<@FromDate and Property_ID=@PropertyId and trn_type in('IE','MD','CO','SW','ST','SA','PR','HI','HT')";
+            objCmd.CommandText = "select sum(Qty),sum(Qty*Rate) from POS_INV_ITEM_TRN where Code=@Code and S_CODE=@Store and DT<@FromDate and Property_ID=@PropertyId and trn_type in('IE','MD','CO','SW','ST','SA','SR','PR','HI','HT')";
             objCmd.Connection = global.conn;
             objOdr = objCmd.ExecuteReader();
             if (objOdr.Read())

@@ -248,6 +248,12 @@ namespace Restaurant.Tests
             Assert.Contains("Store:Main Store", text);
             foreach (string item in new[] { "I01 Paneer", "I02 Milk", "I03 Onion" })
                 Assert.Contains(text.Split('\n'), l => l.Contains(item) && l.Contains("Op. Bal."));
+
+            // a sales return is an issue in the listing, and so in an opening that starts after it
+            TestDb.Exec("insert into pos_inv_bill_trn values (CURRENT_DATE - 4, 1, 'S01', 'R0001', 'SR', '', '', '12:00'); insert into pos_inv_item_trn (dt, property_id, s_code, ref_no, trn_type, code, qty, rate, remark, uom) values (CURRENT_DATE - 4, 1, 'S01', 'R0001', 'SR', 'I03', 5, 30, '', 1)");
+            TestDb.Field<DateTimePicker>(frm, "dateTimePicker1").Value = DateTime.Today.AddDays(-3);
+            Assert.Empty(Click(frm, "btnShow_Click"));
+            Assert.Contains(TestDb.Field<DataGridView>(frm, "grd").Rows.Cast<DataGridViewRow>().Select(Row), r => r.StartsWith("||I03|Onion|Op. Bal. : |||65.000||1990.00"));
         }
 
         [Fact]
