@@ -315,6 +315,7 @@ namespace Restaurant
                 g.DrawString(stite, InvoiceFont, BlackBrush, SubTitleX, CurrentY);
    
                 CurrentY = CurrentY + 8;
+                stite = "-------------------------------------------------------------";
                 CurrentY = CurrentY + InvSubTitleHeight;
                 StringWidth1 = (int)g.MeasureString(stite, InvoiceFont).Width;
                 SubTitleX = CurrentX + ((InvoiceWidth - StringWidth1) / 2);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -157,6 +158,8 @@ namespace Restaurant.Tests
             Assert.Matches(@"Cashier :\s+CASHIER", pdf);
             foreach (string t in new[] { "Masala Dosa", "210.00", "CASH", "500.00", "290.00" })
                 Assert.Contains(t, pdf);
+            // The change (500 tendered on 210) is printed once, the dashed rule after it.
+            Assert.Single(Regex.Matches(pdf, @"Return\s+290\.00"));
             // Format 29, found by its table line: items, amounts and totals all on the page.
             Format(29);
             pdf = Pdf("Pax : 3", () => Assert.Empty(Reprint(Today, "B401")));
