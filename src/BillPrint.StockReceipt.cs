@@ -103,14 +103,20 @@ namespace Restaurant
                                 // The total adds the rounded amount strings, so it always equals
                                 // the sum of the printed amounts.
                                 rowTotal += Convert.ToDouble(amt);
-                                // Rows with names longer than 22 characters are not listed but
-                                // still count in the total.
+                                // A name longer than 22 characters is cut at 22 and the rest
+                                // goes on the next line, so a 31-character name prints 22 and
+                                // then 9.
                                 if (name.Length <= 22)
                                 {
                                     // The columns are 22 + 8 + 10 = 40 wide, matching the dash
                                     // rules. PadLeft never truncates, so a long qty or unit string
                                     // pushes the amount to the right.
                                     pho = pho + name.PadRight(22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                }
+                                else
+                                {
+                                    pho = pho + name.Substring(0, 22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                    pho = pho + name.Substring(22) + "\n";
                                 }
 
                             }
@@ -147,6 +153,11 @@ namespace Restaurant
                                     if (name.Length <= 22)
                                     {
                                         pho = pho + name.PadRight(22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                    }
+                                    else
+                                    {
+                                        pho = pho + name.Substring(0, 22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                        pho = pho + name.Substring(22) + "\n";
                                     }
 
                                 }
@@ -200,6 +211,11 @@ namespace Restaurant
                                     if (name.Length <= 22)
                                     {
                                         pho = pho + name.PadRight(22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                    }
+                                    else
+                                    {
+                                        pho = pho + name.Substring(0, 22) + qty.PadLeft(8) + amt.PadLeft(10) + "\n";
+                                        pho = pho + name.Substring(22) + "\n";
                                     }
 
                                 }

@@ -280,11 +280,15 @@ namespace Restaurant.Tests
         public void PrintStockReceiptPrintsTheSlip()
         {
             string dir = StartSpool();
+            // An item whose name is longer than 22 characters: its first 22 on the row, the rest below.
+            TestDb.Exec("insert into POS_ITEM_MST (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) values (404, '404', 'Rava Onion Masala Dosa with Ghee', 41, 41, 1, 5, 75, 41)");
+            TestDb.Exec("insert into POS_Stock_Operation (dt, itemid, rec, iss, rate, vendor, trn_type) values (CURRENT_DATE, 404, 2, 0, 75, '', 'R')");
             Assert.Empty(Dialogs.Run(() => Assert.True(new BillPrint().PrintStockReceipt(Today, "R", "", false))));
             string s = Text(Spool(dir));
             Assert.Contains("Receipt", s);
             Assert.Matches(@"Gulab Jamun\s+10\.00\s+250\.00", s);
-            Assert.Matches(@"Total\s+250\.00", s);
+            Assert.Matches(@"\nRava Onion Masala Dosa\s+2\.00\D+150\.00\n with Ghee\n", s);
+            Assert.Matches(@"Total\s+400\.00", s);
         }
 
         [Fact]
