@@ -419,20 +419,23 @@ namespace Restaurant
 
                             }
 
-                            // A row joins an existing line when its item id, name and variant text
-                            // are already listed, and the line's position is taken from the name.
-                            // Quantity, discount, tax and GST amounts add up. Rate, order rate,
-                            // HSN code and unit stay those of the first row. Example: 2 and then 1
-                            // of the same item at rate 100 become one line of 3 at 100.
-                            if (itemcode.Contains(drow["Itemid"].ToString()) && itemname.Contains(itemname1) && variants.Contains(variant))
+                            // A row joins the existing line whose item id, name and variant text
+                            // all match its own. Quantity, discount, tax and GST amounts add up.
+                            // Rate, order rate, HSN code and unit stay those of the first row.
+                            // Example: 2 and then 1 of the same item at rate 100 become one line
+                            // of 3 at 100.
+                            int line = itemname.IndexOf(itemname1);
+                            while (line >= 0 && (itemcode[line].ToString() != drow["Itemid"].ToString() || variants[line].ToString() != variant))
+                                line = itemname.IndexOf(itemname1, line + 1);
+                            if (line >= 0)
                             {
                                 // itemqty holds the row's text when a line is created and a double
                                 // once a row merges into it, so readers must convert each entry
                                 // rather than cast it.
-                                itemqty[itemname.IndexOf(itemname1)] = Convert.ToDouble(itemqty[itemname.IndexOf(itemname1)]) + Convert.ToDouble(drow["Item_Qty"].ToString());
+                                itemqty[line] = Convert.ToDouble(itemqty[line]) + Convert.ToDouble(drow["Item_Qty"].ToString());
 
-                                itemdiscount[itemname.IndexOf(itemname1)] = Convert.ToDouble(itemdiscount[itemname.IndexOf(itemname1)]) + Convert.ToDouble(drow["Item_Qty"]) * Convert.ToDouble(drow["Item_Rate"]) * Convert.ToDouble(drow["Item_Disc"]) / 100;
-                                itemtaxes[itemname.IndexOf(itemname1)] = Convert.ToDouble(itemtaxes[itemname.IndexOf(itemname1)]) + Convert.ToDouble(drow["Item_Tax1"]) + Convert.ToDouble(drow["Item_Tax2"]) + Convert.ToDouble(drow["Item_Tax3"]) + Convert.ToDouble(drow["Item_Tax4"]);
+                                itemdiscount[line] = Convert.ToDouble(itemdiscount[line]) + Convert.ToDouble(drow["Item_Qty"]) * Convert.ToDouble(drow["Item_Rate"]) * Convert.ToDouble(drow["Item_Disc"]) / 100;
+                                itemtaxes[line] = Convert.ToDouble(itemtaxes[line]) + Convert.ToDouble(drow["Item_Tax1"]) + Convert.ToDouble(drow["Item_Tax2"]) + Convert.ToDouble(drow["Item_Tax3"]) + Convert.ToDouble(drow["Item_Tax4"]);
 
 
                                 // The string from CalculateTaxRate is split into parts on
@@ -447,27 +450,27 @@ namespace Restaurant
                                 {
                                     string[] taxunion2 = taxunion1[tax].Split(Convert.ToChar(1));
 
-                                    // taxCodeCount is the number of active tax codes. With none, this loop
-                                    // never runs and no rate or GST amount is recorded for the
+                                    // taxCodeCount is the number of active tax codes. With none, this block
+                                    // is skipped and no rate or GST amount is recorded for the
                                     // item.
-                                    for (int inx = 0; inx <= taxCodeCount - 1; inx++)
+                                    if (taxCodeCount > 0)
                                     {
                                         if (taxunion2[0] != null)
                                         {
                                             if (taxunion2[0].ToString() == "0")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname1)] = taxunion2[1].ToString();
-                                                dblCGST[itemname.IndexOf(itemname1)] = (Convert.ToDouble(dblCGST[itemcode.IndexOf(drow["ItemID"].ToString())]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
+                                                dblTaxRate[line] = taxunion2[1].ToString();
+                                                dblCGST[line] = (Convert.ToDouble(dblCGST[line]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
                                             }
                                             if (taxunion2[0].ToString() == "1")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname1)] = taxunion2[1].ToString();
-                                                dblSGST[itemname.IndexOf(itemname1)] = (Convert.ToDouble(dblSGST[itemcode.IndexOf(drow["ItemID"].ToString())]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
+                                                dblTaxRate[line] = taxunion2[1].ToString();
+                                                dblSGST[line] = (Convert.ToDouble(dblSGST[line]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
                                             }
                                             if (taxunion2[0].ToString() == "2")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname1)] = taxunion2[1].ToString();
-                                                dblIGST[itemname.IndexOf(itemname1)] = (Convert.ToDouble(dblIGST[itemcode.IndexOf(drow["ItemID"].ToString())]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
+                                                dblTaxRate[line] = taxunion2[1].ToString();
+                                                dblIGST[line] = (Convert.ToDouble(dblIGST[line]) + Convert.ToDouble(taxunion2[2].ToString())).ToString();
                                             }
                                         }
                                     }
@@ -500,7 +503,7 @@ namespace Restaurant
                                 {
                                     string[] taxunion2 = taxunion1[tax].Split(Convert.ToChar(1));
 
-                                    for (int inx = 0; inx <= taxCodeCount - 1; inx++)
+                                    if (taxCodeCount > 0)
                                     {
                                         if (taxunion2[0] != null)
                                         {

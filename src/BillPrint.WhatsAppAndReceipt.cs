@@ -36,8 +36,7 @@ namespace Restaurant
                 StrBillNo = BillNo;
                 SqlCommand cmd = new SqlCommand();
                 SqlCommand cmd1 = new SqlCommand();
-                // The count of active tax codes sets how many times the inner tax loop below
-                // repeats for each segment.
+                // With no active tax codes, the tax segments below record nothing.
                 cmd1.CommandText = "Select count(*) from POS_TAXCODE where status='A'";
                 cmd1.Connection = global.conn;
                 // The reader must be disposed before the next command runs on global.conn, since a
@@ -317,37 +316,39 @@ namespace Restaurant
                             {
                                 variant = variant + dr7["Variant_Name"].ToString() + "/";
                             }
-                            // Each Contains check runs on its own list, so a row merges when its
-                            // code, name and variant each appear somewhere, not necessarily in the
-                            // same entry. The entry updated is the first one with this name.
-                            if (itemcode.Contains(dr3["Itemid"].ToString()) && itemname.Contains(itemname2) && variants.Contains(variant))
+                            // A row merges into the entry whose code, name and variant all match
+                            // its own.
+                            int line = itemname.IndexOf(itemname2);
+                            while (line >= 0 && (itemcode[line].ToString() != dr3["Itemid"].ToString() || variants[line].ToString() != variant))
+                                line = itemname.IndexOf(itemname2, line + 1);
+                            if (line >= 0)
                             {
-                                itemqty[itemname.IndexOf(itemname2)] = Convert.ToDouble(itemqty[itemname.IndexOf(itemname2)]) + Convert.ToDouble(dr3["Item_Qty"].ToString());
+                                itemqty[line] = Convert.ToDouble(itemqty[line]) + Convert.ToDouble(dr3["Item_Qty"].ToString());
 
                                 string[] tx = strTax.Split(Convert.ToChar(2));
                                 for (int c = 0; c <= tx.Length - 1; c++)
                                 {
                                     string[] tx1 = tx[c].Split(Convert.ToChar(1));
 
-                                    for (int j = 0; j <= tax - 1; j++)
+                                    if (tax > 0)
                                     {
 
                                         if (tx1[0] != null)
                                         {
                                             if (tx1[0].ToString() == "0")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname2)] = tx1[1].ToString();
-                                                dblCGST[itemname.IndexOf(itemname2)] = (Convert.ToDouble(dblCGST[itemcode.IndexOf(dr3["ItemID"].ToString())]) + Convert.ToDouble(tx1[2].ToString())).ToString();
+                                                dblTaxRate[line] = tx1[1].ToString();
+                                                dblCGST[line] = (Convert.ToDouble(dblCGST[line]) + Convert.ToDouble(tx1[2].ToString())).ToString();
                                             }
                                             if (tx1[0].ToString() == "1")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname2)] = tx1[1].ToString();
-                                                dblSGST[itemname.IndexOf(itemname2)] = (Convert.ToDouble(dblSGST[itemcode.IndexOf(dr3["ItemID"].ToString())]) + Convert.ToDouble(tx1[2].ToString())).ToString();
+                                                dblTaxRate[line] = tx1[1].ToString();
+                                                dblSGST[line] = (Convert.ToDouble(dblSGST[line]) + Convert.ToDouble(tx1[2].ToString())).ToString();
                                             }
                                             if (tx1[0].ToString() == "2")
                                             {
-                                                dblTaxRate[itemname.IndexOf(itemname2)] = tx1[1].ToString();
-                                                dblIGST[itemname.IndexOf(itemname2)] = (Convert.ToDouble(dblIGST[itemcode.IndexOf(dr3["ItemID"].ToString())]) + Convert.ToDouble(tx1[2].ToString())).ToString();
+                                                dblTaxRate[line] = tx1[1].ToString();
+                                                dblIGST[line] = (Convert.ToDouble(dblIGST[line]) + Convert.ToDouble(tx1[2].ToString())).ToString();
                                             }
                                         }
                                     }
@@ -370,7 +371,7 @@ namespace Restaurant
                                 for (int c = 0; c <= tx.Length - 1; c++)
                                 {
                                     string[] tx1 = tx[c].Split(Convert.ToChar(1));
-                                    for (int j = 0; j <= tax - 1; j++)
+                                    if (tax > 0)
                                     {
                                         if (tx1[0] != null)
                                         {

@@ -131,6 +131,15 @@ namespace Restaurant.Tests
             Assert.Contains(Reprint(Today, "B401"), m => m.StartsWith("Print Error"));
             TestDb.Exec("update POS_Printer set Printer='BILLPRN' where Flag='B' and Printer=''");
             Assert.Empty(Reprint(Today, "B401"));
+
+            // Filter Coffee again, without its variant, after Masala Dosa: a line of its own,
+            // and the variant line keeps its quantity.
+            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401')");
+            File.Delete(Path.Combine(dir, "BILLPRN"));
+            Assert.Empty(Reprint(Today, "B401"));
+            s = Text(Spool(dir));
+            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar #1", s);
+            Assert.Matches(@"Filter Coffee\s+2(\.0+)?\s+40\.00\s+80\.00", s);
         }
 
         [Fact]
@@ -230,6 +239,8 @@ namespace Restaurant.Tests
         public void PrintBillWhatsAppSendsFormat3ToThePhone()
         {
             TestDb.Reset();
+            // Filter Coffee again, without its variant, after Masala Dosa.
+            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401')");
             List<string> got = new List<string>();
             HttpListener http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:18504/");
@@ -255,6 +266,8 @@ namespace Restaurant.Tests
             Assert.StartsWith("/v20.0/PHONE401/media Bearer TOKEN401", got[0]);
             AssertB401(got[0]);
             Assert.DoesNotContain("\x1B", got[0]);
+            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar/", got[0]);
+            Assert.Matches(@"Filter Coffee\s+2(\.0+)?\s+40\.00\s+80\.00", got[0]);
             Assert.StartsWith("/v20.0/PHONE401/messages", got[1]);
             Assert.Contains("\"to\":\"919000000401\"", got[1]);
             Assert.Contains("\"id\":\"m401\"", got[1]);
