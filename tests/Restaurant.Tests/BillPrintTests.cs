@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -130,6 +131,15 @@ namespace Restaurant.Tests
             Assert.Contains(Reprint(Today, "B401"), m => m.StartsWith("Print Error"));
             TestDb.Exec("update POS_Printer set Printer='BILLPRN' where Flag='B' and Printer=''");
             Assert.Empty(Reprint(Today, "B401"));
+
+            // Filter Coffee again, without its variant, after Masala Dosa: a line of its own,
+            // and the variant line keeps its quantity.
+            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401')");
+            File.Delete(Path.Combine(dir, "BILLPRN"));
+            Assert.Empty(Reprint(Today, "B401"));
+            s = Text(Spool(dir));
+            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar #1", s);
+            Assert.Matches(@"Filter Coffee\s+2(\.0+)?\s+40\.00\s+80\.00", s);
         }
 
         [Fact]
@@ -157,6 +167,8 @@ namespace Restaurant.Tests
             Assert.Matches(@"Cashier :\s+CASHIER", pdf);
             foreach (string t in new[] { "Masala Dosa", "210.00", "CASH", "500.00", "290.00" })
                 Assert.Contains(t, pdf);
+            // The change (500 tendered on 210) is printed once, the dashed rule after it.
+            Assert.Single(Regex.Matches(pdf, @"Return\s+290\.00"));
             // Format 29, found by its table line: items, amounts and totals all on the page.
             Format(29);
             pdf = Pdf("Pax : 3", () => Assert.Empty(Reprint(Today, "B401")));
@@ -227,6 +239,8 @@ namespace Restaurant.Tests
         public void PrintBillWhatsAppSendsFormat3ToThePhone()
         {
             TestDb.Reset();
+            // Filter Coffee again, without its variant, after Masala Dosa.
+            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401')");
             List<string> got = new List<string>();
             HttpListener http = new HttpListener();
             http.Prefixes.Add("http://127.0.0.1:18504/");
@@ -252,6 +266,8 @@ namespace Restaurant.Tests
             Assert.StartsWith("/v20.0/PHONE401/media Bearer TOKEN401", got[0]);
             AssertB401(got[0]);
             Assert.DoesNotContain("\x1B", got[0]);
+            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar/", got[0]);
+            Assert.Matches(@"Filter Coffee\s+2(\.0+)?\s+40\.00\s+80\.00", got[0]);
             Assert.StartsWith("/v20.0/PHONE401/messages", got[1]);
             Assert.Contains("\"to\":\"919000000401\"", got[1]);
             Assert.Contains("\"id\":\"m401\"", got[1]);
@@ -277,11 +293,15 @@ namespace Restaurant.Tests
         public void PrintStockReceiptPrintsTheSlip()
         {
             string dir = StartSpool();
+            // An item whose name is longer than 22 characters: its first 22 on the row, the rest below.
+            TestDb.Exec("insert into POS_ITEM_MST (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) values (404, '404', 'Rava Onion Masala Dosa with Ghee', 41, 41, 1, 5, 75, 41)");
+            TestDb.Exec("insert into POS_Stock_Operation (dt, itemid, rec, iss, rate, vendor, trn_type) values (CURRENT_DATE, 404, 2, 0, 75, '', 'R')");
             Assert.Empty(Dialogs.Run(() => Assert.True(new BillPrint().PrintStockReceipt(Today, "R", "", false))));
             string s = Text(Spool(dir));
             Assert.Contains("Receipt", s);
             Assert.Matches(@"Gulab Jamun\s+10\.00\s+250\.00", s);
-            Assert.Matches(@"Total\s+250\.00", s);
+            Assert.Matches(@"\nRava Onion Masala Dosa\s+2\.00\D+150\.00\n with Ghee\n", s);
+            Assert.Matches(@"Total\s+400\.00", s);
         }
 
         [Fact]
