@@ -191,6 +191,7 @@ namespace Restaurant
 
         private void btnokundosettlement_Click(object sender, EventArgs e)
         {
+            SqlTransaction trn = null;
             try
             {
                 if (cboundosettlementpos.Text == "")
@@ -240,12 +241,14 @@ namespace Restaurant
                 dr11.Dispose();
                 cmd11.Dispose();
                 string check_card1 = "";
-                // Each statement below commits on its own. An exception part way through leaves
-                // the balance updates and deletes already done, and the catch only shows the
-                // message.
+                // The card refunds below and UNDOSETT run in one transaction, committed after
+                // UNDOSETT succeeds. An exception part way through rolls back the balance updates
+                // and deletes already done, and the catch shows the message.
+                trn = global.conn.BeginTransaction();
                 if (check_card == "Y")
                 {
                     SqlDataAdapter sdaCard = new SqlDataAdapter("Select * from POS_CARD_TRN where TRN_REFNO=@billno and DT=@dt", global.conn);
+                    sdaCard.SelectCommand.Transaction = trn;
                     sdaCard.SelectCommand.Parameters.AddWithValue("@billno", cboundosettleBill.Text);
                     sdaCard.SelectCommand.Parameters.AddWithValue("@dt", dtpundosettlement.Value.ToString("yyyy/MM/dd"));
                     DataSet ds = new DataSet();
@@ -253,6 +256,7 @@ namespace Restaurant
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         SqlDataAdapter sdaMaster = new SqlDataAdapter("Select * from POS_CARD_Master where Card_No=@cardno and Session=@session", global.conn);
+                        sdaMaster.SelectCommand.Transaction = trn;
                         sdaMaster.SelectCommand.Parameters.AddWithValue("@cardno", dr["C_No"].ToString());
                         sdaMaster.SelectCommand.Parameters.AddWithValue("@session", dr["Session"].ToString());
                         DataSet ds1 = new DataSet();
@@ -264,6 +268,7 @@ namespace Restaurant
                             // a Pay of 75.50 gives 275.50. The update runs once for each master
                             // row matched for that card and session.
                             SqlCommand cmdBalance = new SqlCommand("update POS_Card_Master Set Balance=Balance + @pay where Card_No=@cardno and Session=@session", global.conn);
+                            cmdBalance.Transaction = trn;
                             cmdBalance.Parameters.AddWithValue("@pay", Convert.ToDouble(dr["Pay"]));
                             cmdBalance.Parameters.AddWithValue("@cardno", dr["C_No"].ToString());
                             cmdBalance.Parameters.AddWithValue("@session", dr["Session"].ToString());
@@ -272,6 +277,7 @@ namespace Restaurant
                             // The delete is keyed by the transaction row's own card, session,
                             // Ref_No and date, so only the refunded row is removed.
                             SqlCommand cmdDelete = new SqlCommand("Delete From  POS_CARD_TRN  where C_No=@cardno and Session=@session and Ref_No=@refno and DT=@dt", global.conn);
+                            cmdDelete.Transaction = trn;
                             cmdDelete.Parameters.AddWithValue("@cardno", dr["C_No"].ToString());
                             cmdDelete.Parameters.AddWithValue("@session", dr["Session"].ToString());
                             cmdDelete.Parameters.AddWithValue("@refno", dr["Ref_No"].ToString());
@@ -285,6 +291,7 @@ namespace Restaurant
                     // master, the method returns and the settlement itself is not undone.
                     if (check_card1 == "")
                     {
+                        trn.Rollback();
                         MessageBox.Show("Card is Not Active", "Card");
                         return;
                     }
@@ -295,6 +302,7 @@ namespace Restaurant
                 // value is passed with its time of day, unlike the yyyy/MM/dd strings used in the
                 // queries.
                 SqlCommand cmd = new SqlCommand("UNDOSETT", global.conn);
+                cmd.Transaction = trn;
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.Add("@uid", SqlDbType.NVarChar).Value = global.objmain.GetUID();
                 cmd.Parameters.Add("@BillNo", SqlDbType.NVarChar).Value = cboundosettleBill.Text;
@@ -302,6 +310,7 @@ namespace Restaurant
                 cmd.Parameters.Add("@POS", SqlDbType.NVarChar).Value = cboundosettlementpos.SelectedValue;
                 cmd.Parameters.Add("@dt", SqlDbType.DateTime).Value = dtpundosettlement.Value;
                 cmd.ExecuteNonQuery();
+                trn.Commit();
                 // The form is cleared only after the stored procedure succeeds. On an error the
                 // entered values stay.
                 btnclearundosettlement_Click(this, new EventArgs());
@@ -309,6 +318,8 @@ namespace Restaurant
             catch (Exception ex)
             {
                 // Every failure in this method ends here and is shown as a message, not rethrown.
+                // An open transaction is rolled back first.
+                if (trn != null && trn.Connection != null) trn.Rollback();
                 MessageBox.Show(ex.Message.ToString(), "Error");
             }
 
