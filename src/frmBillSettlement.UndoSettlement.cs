@@ -247,10 +247,15 @@ namespace Restaurant
                 trn = global.conn.BeginTransaction();
                 if (check_card == "Y")
                 {
-                    SqlDataAdapter sdaCard = new SqlDataAdapter("Select * from POS_CARD_TRN where TRN_REFNO=@billno and DT=@dt", global.conn);
+                    // POS_CARD_TRN has no outlet: only the cards among this outlet's receipts of
+                    // the bill are taken, so another outlet's bill of the same number and date
+                    // keeps its card payments. Card undo runs only on the current date, so the
+                    // receipts are in the live POS_REC_TRN.
+                    SqlDataAdapter sdaCard = new SqlDataAdapter("Select * from POS_CARD_TRN where TRN_REFNO=@billno and DT=@dt and C_No in (select CC_No from POS_REC_TRN where Bill_No=@billno and DT=@dt and POSID=@posid)", global.conn);
                     sdaCard.SelectCommand.Transaction = trn;
                     sdaCard.SelectCommand.Parameters.AddWithValue("@billno", cboundosettleBill.Text);
                     sdaCard.SelectCommand.Parameters.AddWithValue("@dt", dtpundosettlement.Value.ToString("yyyy/MM/dd"));
+                    sdaCard.SelectCommand.Parameters.AddWithValue("@posid", Convert.ToString(cboundosettlementpos.SelectedValue));
                     DataSet ds = new DataSet();
                     sdaCard.Fill(ds, "tbl");
                     foreach (DataRow dr in ds.Tables[0].Rows)

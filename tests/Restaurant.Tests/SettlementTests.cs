@@ -219,11 +219,18 @@ namespace Restaurant.Tests
             C<ComboBox>("cboundosettlementpos").SelectedValue = 1;
             Assert.Empty(Help("btnbillhelpundosettlement_Click", "B304"));
             Assert.Equal(2, C<DataGridView>("grdsettdetail").Rows.Count - 1);
+            // The Bar's bill of the same number and date, paid by another card: that card is not refunded
+            TestDb.Exec("insert into pos_card_master (card_no, type, balance, guest, session, dt) values ('C302', 0, 500, '302', 1, CURRENT_DATE)");
+            TestDb.Exec("insert into pos_bill_trn (dt, property_id, posid, bill_no, tbl, pax, sub_total, total, sts, uid, time) values (CURRENT_DATE, 1, 2, 'B304', 'T1', 1, 150, 150, 'P', 'ADMIN', '12:40:00')");
+            TestDb.Exec("insert into pos_rec_trn (dt, property_id, posid, bill_no, settid, amount, cc_no, uid, time, sett_typ) values (CURRENT_DATE, 1, 2, 'B304', 3, 150, 'C302', 'ADMIN', '12:45:00', 'B')");
+            TestDb.Exec("insert into pos_card_trn (propertyid, ref_no, dt, head, rec, pay, flag, guest, c_no, session, settid, trn_refno, uid) values (1, 'P00302', CURRENT_DATE, 'BILL', 0, 150, 'P', '302', 'C302', 1, 3, 'B304', 'ADMIN')");
             Assert.Empty(Call("btnokundosettlement_Click"));
-            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B304'"));
-            Assert.Equal("0", Sql("select count(*) from pos_rec_trn where bill_no='B304'"));
+            Assert.Equal("B", Sql("select sts from pos_bill_trn where bill_no='B304' and posid=1"));
+            Assert.Equal("0", Sql("select count(*) from pos_rec_trn where bill_no='B304' and posid=1"));
             Assert.Equal("1200.00", Sql("select balance from pos_card_master where card_no='C301'"));
-            Assert.Equal("0", Sql("select count(*) from pos_card_trn where trn_refno='B304'"));
+            Assert.Equal("0", Sql("select count(*) from pos_card_trn where trn_refno='B304' and c_no='C301'"));
+            Assert.Equal("500.00", Sql("select balance from pos_card_master where card_no='C302'"));
+            Assert.Equal("1", Sql("select count(*) from pos_card_trn where trn_refno='B304' and c_no='C302'"));
             Close();
         }
 
