@@ -637,8 +637,9 @@ namespace Restaurant
                 }
                 bindgridsettlement();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message.ToString(), "Error");
             }
         }
     }

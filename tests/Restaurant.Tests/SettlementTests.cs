@@ -110,6 +110,10 @@ namespace Restaurant.Tests
             Assert.Equal("Room Guest", C<Label>("lblRoomGuest").Text);
             C<TextBox>("txtroomNo").Text = "102";
             Assert.Equal(new[] { "Guest Name: Guest Name Can't be Blank" }, Call("btnOK_Click"));
+            // a bill whose time can't be read: the error is shown, not dropped with the last bill's amounts left
+            TestDb.Exec("update pos_bill_trn set time='' where bill_no='B303'");
+            f.cboSettPOS.SelectedValue = 1;
+            Assert.Contains("Error: String was not recognized as a valid DateTime.", Help("btnbillhepsett_Click", "B303"));
             Close();
         }
 
