@@ -84,7 +84,8 @@ namespace Restaurant
             if (e.KeyCode == Keys.Return)
             {
                 Control nextCtrl = this.GetNextControl(this.ActiveControl, true);
-                nextCtrl.Focus();
+                if (nextCtrl != null)
+                    nextCtrl.Focus();
             }
         }
 

@@ -731,7 +731,8 @@ namespace Restaurant.Reports
             if (e.KeyCode == Keys.Enter)
             {
                 Control nextControl = this.GetNextControl(this.ActiveControl, true);
-                nextControl.Focus();
+                if (nextControl != null)
+                    nextControl.Focus();
             }
         }
 

@@ -248,6 +248,9 @@ namespace Restaurant.Tests
             Assert.Contains("Store:Main Store", text);
             foreach (string item in new[] { "I01 Paneer", "I02 Milk", "I03 Onion" })
                 Assert.Contains(text.Split('\n'), l => l.Contains(item) && l.Contains("Op. Bal."));
+            // Enter on the last control in tab order, which has no next control to move to
+            frm.ActiveControl = TestDb.Field<RadioButton>(frm, "optcategory");
+            Assert.Empty(Dialogs.Run(() => TestDb.Call(frm, "frmInventoryLedger_KeyDown", frm, new KeyEventArgs(Keys.Enter))));
         }
 
         [Fact]

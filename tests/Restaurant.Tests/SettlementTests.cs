@@ -235,6 +235,9 @@ namespace Restaurant.Tests
             Assert.Equal("0", Sql("select count(*) from pos_card_trn where trn_refno='B304' and c_no='C301'"));
             Assert.Equal("500.00", Sql("select balance from pos_card_master where card_no='C302'"));
             Assert.Equal("1", Sql("select count(*) from pos_card_trn where trn_refno='B304' and c_no='C302'"));
+            // Enter on the last control in tab order, which has no next control to move to
+            Focus("btnundosettclose");
+            Assert.Empty(Dialogs.Run(() => TestDb.Call(f, "frmBillSettlement_KeyDown", f, new KeyEventArgs(Keys.Enter))));
             Close();
         }
 
