@@ -254,6 +254,10 @@ namespace Restaurant.Tests
             TestDb.Field<DateTimePicker>(frm, "dateTimePicker1").Value = DateTime.Today.AddDays(-3);
             Assert.Empty(Click(frm, "btnShow_Click"));
             Assert.Contains(TestDb.Field<DataGridView>(frm, "grd").Rows.Cast<DataGridViewRow>().Select(Row), r => r.StartsWith("||I03|Onion|Op. Bal. : |||65.000||1990.00"));
+
+            // Enter on the last control in tab order, which has no next control to move to
+            frm.ActiveControl = TestDb.Field<RadioButton>(frm, "optcategory");
+            Assert.Empty(Dialogs.Run(() => TestDb.Call(frm, "frmInventoryLedger_KeyDown", frm, new KeyEventArgs(Keys.Enter))));
         }
 
         [Fact]
