@@ -451,8 +451,7 @@ namespace Restaurant
                                     string[] taxunion2 = taxunion1[tax].Split(Convert.ToChar(1));
 
                                     // taxCodeCount is the number of active tax codes. With none, this block
-                                    // is skipped and no rate or GST amount is recorded for the
-                                    // item.
+                                    // is skipped and the line's rate and GST amounts stay 0.
                                     if (taxCodeCount > 0)
                                     {
                                         if (taxunion2[0] != null)
@@ -495,8 +494,10 @@ namespace Restaurant
 
                                 UOM.Add(finditemunit(Convert.ToInt32(drow["ItemID"].ToString())));
 
-                                // Same parsing as for a merged line, but a new line appends its
-                                // rate and amount instead of adding to an existing entry.
+                                // Same parsing as for a merged line. A new line gets one entry,
+                                // zero until its parts set it, in the rate and in each GST list,
+                                // so they stay in step with the item lists.
+                                dblTaxRate.Add("0"); dblCGST.Add("0"); dblSGST.Add("0"); dblIGST.Add("0");
                                 string[] taxunion1 = taxunion.Split(Convert.ToChar(2));
 
                                 for (int tax = 0; tax <= taxunion1.Length - 1; tax++)
@@ -509,18 +510,18 @@ namespace Restaurant
                                         {
                                             if (taxunion2[0].ToString() == "0")
                                             {
-                                                dblTaxRate.Add(taxunion2[1].ToString());
-                                                dblCGST.Add(taxunion2[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = taxunion2[1].ToString();
+                                                dblCGST[dblCGST.Count - 1] = taxunion2[2].ToString();
                                             }
                                             if (taxunion2[0].ToString() == "1")
                                             {
-                                                dblTaxRate.Add(taxunion2[1].ToString());
-                                                dblSGST.Add(taxunion2[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = taxunion2[1].ToString();
+                                                dblSGST[dblSGST.Count - 1] = taxunion2[2].ToString();
                                             }
                                             if (taxunion2[0].ToString() == "2")
                                             {
-                                                dblTaxRate.Add(taxunion2[1].ToString());
-                                                dblIGST.Add(taxunion2[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = taxunion2[1].ToString();
+                                                dblIGST[dblIGST.Count - 1] = taxunion2[2].ToString();
                                             }
                                         }
                                     }

@@ -36,7 +36,7 @@ namespace Restaurant
                 StrBillNo = BillNo;
                 SqlCommand cmd = new SqlCommand();
                 SqlCommand cmd1 = new SqlCommand();
-                // With no active tax codes, the tax segments below record nothing.
+                // With no active tax codes, the tax segments below leave each line's rate and GST at 0.
                 cmd1.CommandText = "Select count(*) from POS_TAXCODE where status='A'";
                 cmd1.Connection = global.conn;
                 // The reader must be disposed before the next command runs on global.conn, since a
@@ -367,6 +367,7 @@ namespace Restaurant
                                 variants.Add(variant);
                                 itemcombo.Add("");
                                 UOM.Add(finditemunit(Convert.ToInt32(dr3["ItemID"].ToString())));
+                                dblTaxRate.Add("0"); dblCGST.Add("0"); dblSGST.Add("0"); dblIGST.Add("0");
                                 string[] tx = strTax.Split(Convert.ToChar(2));
                                 for (int c = 0; c <= tx.Length - 1; c++)
                                 {
@@ -377,18 +378,18 @@ namespace Restaurant
                                         {
                                             if (tx1[0].ToString() == "0")
                                             {
-                                                dblTaxRate.Add(tx1[1].ToString());
-                                                dblCGST.Add(tx1[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = tx1[1].ToString();
+                                                dblCGST[dblCGST.Count - 1] = tx1[2].ToString();
                                             }
                                             if (tx1[0].ToString() == "1")
                                             {
-                                                dblTaxRate.Add(tx1[1].ToString());
-                                                dblSGST.Add(tx1[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = tx1[1].ToString();
+                                                dblSGST[dblSGST.Count - 1] = tx1[2].ToString();
                                             }
                                             if (tx1[0].ToString() == "2")
                                             {
-                                                dblTaxRate.Add(tx1[1].ToString());
-                                                dblIGST.Add(tx1[2].ToString());
+                                                dblTaxRate[dblTaxRate.Count - 1] = tx1[1].ToString();
+                                                dblIGST[dblIGST.Count - 1] = tx1[2].ToString();
                                             }
                                         }
                                     }
