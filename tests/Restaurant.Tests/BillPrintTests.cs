@@ -132,22 +132,15 @@ namespace Restaurant.Tests
             TestDb.Exec("update POS_Printer set Printer='BILLPRN' where Flag='B' and Printer=''");
             Assert.Empty(Reprint(Today, "B401"));
 
-            // Filter Coffee again, without its variant, after Masala Dosa: a line of its own,
-            // and the variant line keeps its quantity.
-            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401')");
-            File.Delete(Path.Combine(dir, "BILLPRN"));
-            Assert.Empty(Reprint(Today, "B401"));
-            s = Text(Spool(dir));
-            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar #1", s);
-            Assert.Matches(@"Filter Coffee\s+2(\.0+)?\s+40\.00\s+80\.00", s);
-
-            // A tax-free item first, then the plain Filter Coffee on a third row: it joins its line.
+            // Filter Coffee again, without its variant, after Masala Dosa, on two rows: a line of
+            // its own, and the variant line keeps its quantity. A tax-free item comes first.
             TestDb.Exec("insert into POS_ITEM_MST (id, item_code, item_desc, catid, grpid, kitid, item_uom, rate, taxid) values (404, '404', 'Mineral Water', 41, 41, 1, 5, 20, 99)");
-            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4001', 0, 404, '404', 41, 1, 20, 20, 99, 'B401'), (CURRENT_DATE, 1, 1, '4002', 4, 402, '402', 41, 1, 40, 40, 41, 'B401')");
+            TestDb.Exec("insert into POS_Item_trn (dt, property_id, posid, order_no, s_no, itemid, item_code, grpid, item_qty, item_rate, order_rate, taxid, bill_no) values (CURRENT_DATE, 1, 1, '4001', 0, 404, '404', 41, 1, 20, 20, 99, 'B401'), (CURRENT_DATE, 1, 1, '4002', 3, 402, '402', 41, 2, 40, 40, 41, 'B401'), (CURRENT_DATE, 1, 1, '4002', 4, 402, '402', 41, 1, 40, 40, 41, 'B401')");
             File.Delete(Path.Combine(dir, "BILLPRN"));
             Assert.Empty(Reprint(Today, "B401"));
             s = Text(Spool(dir));
             Assert.Matches(@"Mineral Water\s+1(\.0+)?\s+20\.00\s+20\.00", s);
+            Assert.Matches(@"Filter Coffee\s+1(\.0+)?\s+40\.00\s+40\.00\s*\nExtra Sugar #1", s);
             Assert.Matches(@"Filter Coffee\s+3(\.0+)?\s+40\.00\s+120\.00", s);
         }
 
